@@ -1,0 +1,9 @@
+/*
+ * An empty MonoBehaviour component with no fields or behaviour of its own.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ButtonScript : MonoBehaviour
+{
+}

@@ -1,0 +1,20 @@
+/*
+ * Opens the BuyPopup with the open sound once the transition gate allows it.
+ */
+using UnityEngine;
+using Dortefen.Common;
+
+public class Button_BuyItem : Button_Base
+{
+	public void ShowBuyPopup ()
+	{
+		if ( CheckTransition () == false )
+		{
+			return;
+		}
+
+		SingletonBehaviour<SoundPlayManager>.Instance.PlaySeOpen();
+
+		PopupManager.CreatePopup ( "BuyPopup", true );
+	}
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Button_Game : Button_Base {
+}

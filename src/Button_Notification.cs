@@ -1,0 +1,15 @@
+using UnityEngine;
+using Dortefen.PageFlow;
+using Dortefen.Common;
+
+public class Button_Notification : Button_PopupCloseAnimation {
+
+    public void EnableAlert()
+	{
+		if (!CheckTransition(0f))
+		{
+			return;
+		}
+		base.Close(false);
+	}
+}

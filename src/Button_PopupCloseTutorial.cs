@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Button_PopupCloseTutorial : Button_PopupCloseAnimation {
+    void Awake()
+    {
+        callBack += () =>
+        {
+            MainGameManager.Instance.GameStart();
+        };
+    }
+}

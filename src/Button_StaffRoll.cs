@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Button_StaffRoll : MonoBehaviour {
+    public void OnClickStaffRollButton() {
+        SingletonBehaviour<StaffRollManager>.Instance.StaffRollButton();
+    }
+}

@@ -1,0 +1,16 @@
+/*
+ * Sends one screen view, named by screenName, when the object starts.
+ */
+using UnityEngine;
+
+namespace Dortefen.Analytics
+{
+    public class AnalyticsTrackScreen : MonoBehaviour
+    {
+        public string screenName;
+        void Start()
+        {
+            SimpleGoogleAnalytics.Instance.analytics.TrackScreenview(screenName);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using Dortefen.PageFlow;
+
+
+public class TutorialManager : SingletonBehaviour<TutorialManager>
+{
+
+    // Use this for initialization
+    void Awake()
+    {
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+
+    /// <summary>
+    /// チュートリアル用のストーリー遷移を行う
+    /// </summary>
+    /// <param name="minorId">ストーリー番号</param>
+    public void StartTutorial(int minorId)
+    {
+        Debug.Log("チュートリアル:" + minorId);
+        UserData.NowStoryMajorID = 2;       //ここにチュートリアルいれとく
+        UserData.NowStoryMinorID = minorId;
+
+        GameObject uiStoryPrefab = (GameObject)Resources.Load("Screen/UI/UI_Story");
+
+        if (uiStoryPrefab != null)
+        {
+            InstantiateManager.Instantiate(GameObjectManager.GetUiScreenParentObj(), uiStoryPrefab);
+        }
+        UserData.isTutorialShowed[minorId] = true;
+        SingletonBehaviour<SaveDataManager>.Instance.SaveIsTutorialShowed(UserData.isTutorialShowed);
+    }
+
+}
