@@ -49,9 +49,9 @@ public class BattleTextManager : SingletonBehaviour<BattleTextManager>
 	public void SetBattleWindowMessageText(string srcString, bool isClearOldText = false)
 	{
 		if (UserData.isEndingShowed[0] && UserData.isEndingShowed[1] && UserData.isEndingShowed[2]) {
-			srcString = CommonUtil.ParseEnemyName (srcString, isLastBattle: true);
+			srcString = CommonUtil.ParseEnemyName (srcString, isBoss: true);
 		} else {
-			srcString = CommonUtil.ParseEnemyName (srcString, isLastBattle: false);
+			srcString = CommonUtil.ParseEnemyName (srcString, isBoss: false);
 		}
 
 		isClearOldText = true;

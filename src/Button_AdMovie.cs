@@ -3,7 +3,6 @@
  * the footer ad.
  */
 using UnityEngine;
-using Dortefen.Common;
 using Dortefen.PageFlow;
 using Casual.Advertisements;
 

@@ -4,7 +4,6 @@
  * after the given time (default 0 seconds), so a second tap before the release is ignored.
  */
 using UnityEngine;
-using Dortefen.Common;
 using Dortefen.PageFlow;
 
 /// <summary>

@@ -5,7 +5,6 @@
  * detail buttons are inactive.
  */
 using UnityEngine;
-using Dortefen.MiniJSON;
 
 /// <summary>
 /// 生物折り畳みギミック.

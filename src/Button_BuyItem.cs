@@ -2,7 +2,6 @@
  * Opens the BuyPopup with the open sound once the transition gate allows it.
  */
 using UnityEngine;
-using Dortefen.Common;
 
 public class Button_BuyItem : Button_Base
 {

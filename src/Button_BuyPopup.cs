@@ -4,7 +4,6 @@
  * Closing passes the gate and then calls the base popup close.
  */
 using UnityEngine;
-using Dortefen.Common;
 using Dortefen.PageFlow;
 
 public class Button_BuyPopup : Button_PopupCloseAnimation

@@ -3,7 +3,6 @@
  * close animation finishes.
  */
 using UnityEngine;
-using Dortefen.Common;
 
 public class Button_Detail : Button_PopupCloseAnimation
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using Dortefen.PageFlow;
 using Casual.Advertisements;
 using Dortefen.Analytics;
-using Dortefen.Common;
 
 public class Button_Dialog : Button_PopupCloseAnimation {
 
@@ -85,7 +84,7 @@ public class Button_Dialog : Button_PopupCloseAnimation {
         {
             StoryManager.Instance.MoveToNextScene();
         }
-        else if(CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameKinds.Training])
+        else if(CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.Training])
         { 
             TrainingManager.isGetRewardByReview = true;
             BuddhaPowerUnleashManager.Instance.ShowBuddhaPowerUnleash();

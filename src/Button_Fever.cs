@@ -1,7 +1,6 @@
 using UnityEngine;
 using Casual.Advertisements;
 using Dortefen.PageFlow;
-using Dortefen.Common;
 using Dortefen.Analytics;
 
 public class Button_Fever : Button_PopupCloseAnimation {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Dortefen.PageFlow;
-using Dortefen.Common;
 
 public class Button_Notification : Button_PopupCloseAnimation {
 

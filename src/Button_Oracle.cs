@@ -1,5 +1,4 @@
 using UnityEngine;
-using Dortefen.Common;
 
 public class Button_Oracle : Button_PopupCloseAnimation {
 

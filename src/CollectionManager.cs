@@ -126,7 +126,7 @@ public class CollectionManager : SingletonBehaviour<CollectionManager> {
         ApplyButtonsName();
 
         bool buddhaCompleteFlg = false;
-        for (int i = 1; i < (int)MuscleData.muscleType.Total; i++) {
+        for (int i = 1; i < MuscleDataManager.PARTS_NUM; i++) {
             if (SingletonBehaviour<MuscleDataManager>.Instance.IsPartsUsed((MuscleData.muscleType)i, true))
             {
                 buddhaCompleteFlg = true;
@@ -250,7 +250,7 @@ public class CollectionManager : SingletonBehaviour<CollectionManager> {
             return;
         int tanInt = 0;
 
-        for (int i = 0; i < (int)MuscleData.muscleType.Total; i++)
+        for (int i = 0; i < MuscleDataManager.PARTS_NUM; i++)
         {
             if (isSuntan)
             {

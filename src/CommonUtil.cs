@@ -222,7 +222,7 @@ public class CommonUtil : SingletonBehaviour<CommonUtil> {
 	/// 筋肉くっつけ替え、リセマラの呪文追加のダイアログを作成
 	/// なんで「id」使って分岐してるかっていうと、CommonUtilって前に呼ばれることあるからStoryManager介さなきゃダメなんだ
 	/// </summary>
-	public void ShowGotResetMarathonSpellDialog(int id)
+	public void ShowGotResetMarathonSpellDialog(int id = 0)
 	{
 		string dialogText = CommonConst.NewGameWithResetMarathonSpellText[id];
 

@@ -401,12 +401,14 @@ public class DebugManager : SingletonBehaviour<DebugManager>
         TestID,
         ProductID,
     }
+    public enum AdMobType { None = (int)AdType.None, Test = (int)AdType.TestID, Normal = (int)AdType.ProductID }
+    public enum AmoAdType { None = (int)AdType.None, Test = (int)AdType.TestID, Normal = (int)AdType.ProductID }
 
     [SerializeField]
-    public int selectedAdMobAd;
+    public AdMobType selectedAdMobAd;
 
     [SerializeField]
-    public int selectedAmoAd;
+    public AmoAdType selectedAmoAd;
 
     [SerializeField]
     public bool isNotificationFastMode;

@@ -8,6 +8,8 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
     #region Private_Enum
     private enum ButtonKind
     { ShareButton, ChangeBackgroundButton, ChangeMaterialButton, MemoryButton, InfoButton, HideButton}
+    // materialNameの添字 (木:0)
+    public enum MaterialKinds { Wood }
     #endregion
 
     #region Const
@@ -151,7 +153,7 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
     }
     
     //ボタンの非表示
-    public void HideButtons(bool isCallFrommBuddhaInfo)
+    public void HideButtons(bool isCallFrommBuddhaInfo = false)
     {
         //全てのボタン非表示
         foreach (GameObject button in buttons) {

@@ -10,8 +10,6 @@
 using UnityEngine;
 using System.Collections;
 using Casual.Advertisements;
-using UniRx;
-using UniRx.Triggers;
 
 /// <summary>
 /// "FromXXXXX"用フローロジック.
@@ -132,7 +130,7 @@ public class FlowLogic_FromStory : FlowBaseLogic
 						// and nowFace is saved before docking. Before that, the current nowFace is
 						// docked as it is and only the added-face flags are saved.
 						if (UserData.TransmigrationCount >= 6) {
-								if (UserData.nowFace == MuscleDataManager.FACE_PARTS.NONE) {
+								if (UserData.nowFace == FaceData.FacePattern.TypeA) {
 										UserData.nowFace = MuscleDataManager.Instance.GetRandomFaceParts ();
 								}
 
@@ -192,6 +190,7 @@ public class FlowLogic_FromStory : FlowBaseLogic
 						// its ID is saved before it is overwritten. IDs below 3 are cleared to -1
 						// and JudgeTrueEnding picks the next screen; IDs of 3 and above are kept
 						// for the check below.
+						UserData.nowEndingID = UserData.NowStoryMinorID;
 						SaveDataManager.Instance.SaveNowEndingID (UserData.nowEndingID);
 
 						if (UserData.nowEndingID < 3) {

@@ -15,8 +15,6 @@ using System.Collections;
 using Dortefen.PageFlow;
 using System.Collections;
 using Casual.Advertisements;
-using UniRx;
-using UniRx.Triggers;
 public class FlowLogic_StageClear : FlowBaseLogic
 {
 		public override IEnumerator ExecutePreProcess ()

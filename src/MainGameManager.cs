@@ -10,6 +10,7 @@ public class MainGameManager : MonoBehaviour {
     {
 		Init, // 初期化    
 		Start, // ゲーム開始
+		NewGameStart, // 新規ゲーム開始
 
 		Logo, // ロゴシーン
 		Opening, // オープニング

@@ -9,6 +9,9 @@ public class MuscleDataManager : SingletonBehaviour<MuscleDataManager>
 {
 	public const int PARTS_NUM = 18;
 
+	// エンディングID (NON: 未選択)
+	public enum ENDING_ID { NON = -1, TRUEEND = 3, NORMALEND2 = 4 }
+
 	public const string DATA_FILE_PATH = "Csv/MuscleData";
 
 	public MuscleData[] muscleData;

@@ -70,7 +70,7 @@ public class OracleController : SingletonBehaviour<OracleController>
 		normalEffectObject.SetActive (false);
 
 		int fortuneId = GetRandomFortuneNameIdFromIncidence();
-		CommonUtil.nowUIName = CommonUtil.UINames[(int)CommonUtil.UINameType.Oracle];
+		CommonUtil.nowUIName = CommonUtil.UINames[(int)CommonUtil.UINameType.OraclePopup];
 
 		GetRandomTarotFromIncidence ();
 		if (isRare) {

@@ -508,7 +508,7 @@ public class RankUpManager : SingletonBehaviour<RankUpManager>{
 		Move ();
 	}
 
-	public void SetInvisibleButtonEnable(bool objValue, bool buttonEnable) {
+	public void SetInvisibleButtonEnable(bool objValue, bool buttonEnable = false) {
 		invisibleButtonObject.SetActive(objValue);
 		invisibleButton.interactable = buttonEnable;
 	}

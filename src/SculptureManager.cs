@@ -420,7 +420,7 @@ public class SculptureManager : SingletonBehaviour<SculptureManager>
 	/// <summary>
 	/// アイキャッチを画面上に見せる/見せないの別に応じて、テキスト群の位置を変える
 	/// </summary>	
-	public void SetNewTextImageObjectActive(bool visible)
+	public void SetNewTextImageObjectActive(bool visible = true)
 	{
 		// Each visibility state has its own fixed pair of local positions for the two remaining
 		// text objects.

@@ -30,6 +30,9 @@ public class StoryData{
 		STORY = 3 ,
 		BUDDHA_STORY = 4 ,
 		ENDING = 5,
+		NORMAL = STORY,
+		BUDDHA = BUDDHA_STORY,
+		TRUE = ENDING,
 		OTHER = 6
 	}
 

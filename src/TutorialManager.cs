@@ -4,6 +4,8 @@ using Dortefen.PageFlow;
 
 public class TutorialManager : SingletonBehaviour<TutorialManager>
 {
+    // チュートリアルのストーリー番号 (isTutorialShowedの添字)
+    public enum TUTO { NEXT_BUDDHA_STEP = 3, MEMORY_CHARGE = 4 }
 
     // Use this for initialization
     void Awake()

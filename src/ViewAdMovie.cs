@@ -3,7 +3,6 @@
  */
 using UnityEngine;
 
-using UniRx;
 using UnityEngine.UI;
 
 public class ViewAdMovie : SingletonBehaviour<ViewAdMovie>

@@ -44,6 +44,15 @@ namespace Dortefen.PageFlow
 			Debug.Log("<color=#666666ff>FlowBaseLogic</color>.intermediateProcess(): start.");
 
             // 次の画面に遷移する時の処理を実行
+			// 今の画面を前の画面として記録し、次の画面 UI_<NextScreenId> を UIScreenParent の下に生成する
+			PageFlowDataStorage data = PageFlowDataStorage.Instance;
+			Transform parent = GameObjectManager.GetUiScreenParentObj().transform;
+			data.previousScreenId = data.screenId;
+			data.screenId = PageFlowConst.UIPrefabNamePrefixScreenUI + NextScreenId;
+			// 同じ画面へ遷移する時は、前の画面を別名にして削除対象と区別する
+			if (data.previousScreenId == data.screenId) parent.Find(data.screenId).name = data.previousScreenId += "(Old)";
+			// 残してある画面へ戻る時は、その画面を使う
+			if (parent.Find(data.screenId) == null) InstantiateManager.Instantiate(parent.gameObject, (GameObject)Resources.Load(PageFlowConst.UIResourcePathScreenUI + data.screenId));
 
 			// 継承クラスにて各画面独自の処理を実装します。
 

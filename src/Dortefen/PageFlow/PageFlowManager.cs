@@ -169,14 +169,14 @@ namespace Dortefen.PageFlow
 				{
 					case PageFlowConst.PageFlowPattern.Normal:
 						//画面を削除
-						GameObject.Destroy(GameObjectManager.GetUiScreenParentObj().transform.Find(PageFlowDataStorage.Instance.previousScreenId).gameObject);
+						GameObject.Destroy(GameObjectManager.GetUiScreenParentObj().transform.Find(PageFlowDataStorage.Instance.previousScreenId)?.gameObject);
 						break;
 					case PageFlowConst.PageFlowPattern.ScreenDontDestroy:
 						//何もしない
 						break;
 					case PageFlowConst.PageFlowPattern.BackScreenDontDestroy:
 						//画面を削除
-						GameObject.Destroy(GameObjectManager.GetUiScreenParentObj().transform.Find(PageFlowDataStorage.Instance.screenId).gameObject);
+						GameObject.Destroy(GameObjectManager.GetUiScreenParentObj().transform.Find(PageFlowDataStorage.Instance.previousScreenId)?.gameObject);
 						break;
 				}
 

@@ -1,0 +1,59 @@
+// Stands in for the Google Mobile Ads plugin (GoogleMobileAds.Api): banner and interstitial ads and the
+// ad request builder. There is no network: ads load and show nothing, an interstitial is never loaded,
+// and each call is logged.
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    public enum AdPosition { Bottom }
+
+    public class AdSize
+    {
+        public static readonly AdSize Banner = new AdSize();
+    }
+
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public Builder AddTestDevice(string deviceId)
+            {
+                Debug.Log("GoogleMobileAds: test device " + deviceId);
+                return this;
+            }
+
+            public AdRequest Build() { return new AdRequest(); }
+        }
+    }
+
+    public class BannerView
+    {
+        readonly string adUnitId;
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position)
+        {
+            this.adUnitId = adUnitId;
+            Debug.Log("GoogleMobileAds: banner " + adUnitId + " at " + position);
+        }
+
+        public void LoadAd(AdRequest request) { Debug.Log("GoogleMobileAds: banner " + adUnitId + " load (no network)"); }
+        public void Show() { Debug.Log("GoogleMobileAds: banner " + adUnitId + " show"); }
+        public void Hide() { Debug.Log("GoogleMobileAds: banner " + adUnitId + " hide"); }
+    }
+
+    public class InterstitialAd
+    {
+        readonly string adUnitId;
+
+        public InterstitialAd(string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+            Debug.Log("GoogleMobileAds: interstitial " + adUnitId);
+        }
+
+        public void LoadAd(AdRequest request) { Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " load (no network)"); }
+        public bool IsLoaded() { return false; }
+        public void Show() { Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " show"); }
+        public void Destroy() { Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " destroy"); }
+    }
+}
