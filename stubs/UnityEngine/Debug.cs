@@ -3,15 +3,22 @@ using System;
 
 namespace UnityEngine
 {
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
     public static class Debug
     {
         public static bool isDebugBuild { get { return false; } }
 
-        public static void Log(object message) { Write("Log", message); }
-        public static void LogWarning(object message) { Write("Warning", message); }
-        public static void LogError(object message) { Write("Error", message); }
-        public static void LogException(Exception exception) { Write("Exception", exception); }
+        public static void Log(object message) { Write(LogType.Log, message); }
+        public static void LogWarning(object message) { Write(LogType.Warning, message); }
+        public static void LogError(object message) { Write(LogType.Error, message); }
+        public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
 
-        static void Write(string level, object message) { Console.WriteLine("[" + level + "] " + (message ?? "Null")); }
+        static void Write(LogType type, object message)
+        {
+            string text = (message ?? "Null").ToString();
+            Console.WriteLine("[" + type + "] " + text);
+            Application.RaiseLog(text, type);
+        }
     }
 }

@@ -26,6 +26,7 @@ namespace Dortefen.DebugConsole
 		public void EnableLogTracking()
 		{
 			isTracking = true;
+			Application.logMessageReceived += HandleLog;
 		}
 
 		/// <summary>
@@ -44,7 +45,7 @@ namespace Dortefen.DebugConsole
 			isVisible = false;
 		}
 
-		private void HandleLog(string condition, string stackTrace)
+		private void HandleLog(string condition, string stackTrace, LogType type)
 		{
 			if (!isTracking)
 			{

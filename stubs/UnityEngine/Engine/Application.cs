@@ -16,6 +16,10 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isPlaying => true;
 
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        internal static void RaiseLog(string condition, LogType type) => logMessageReceived?.Invoke(condition, "", type);
+
         public static string persistentDataPath
         {
             get
