@@ -59,7 +59,7 @@ public static class GameScene
 		var debug = Get<DebugManager>(manager);
 		debug.useGamecenter = true;
 		debug.useAppPurchase = true;
-		debug.selectedAdMobAd = DebugManager.AdMobType.Normal;
+		debug.selectedAdMobAd = DebugManager.AdType.ProductID;
 		Get<CommonDataStorage>(manager).verNo = VersionNo;
 		var init = Get<GameInitManager>(manager);
 		init.verNo = VersionNo;

@@ -66,7 +66,7 @@ public class BattleEnemyController : SingletonBehaviour<BattleEnemyController>
 			}
 				
 			isFadeInComplete = false;
-			Dortefen.Fade.FadeManager.Instance.PlayAll(Dortefen.Fade.FadeManager.FadeType.In, 1.5f);
+			Dortefen.Fade.FadeManager.Instance.PlayAll(Dortefen.Fade.FadeManager.FadeType.FADEOUT, 1.5f);
 		}
 
 		if (isFadeOutComplete && isFadeInComplete == false && Dortefen.Fade.FadeManager.Instance.IsFade() == false)
@@ -96,7 +96,7 @@ public class BattleEnemyController : SingletonBehaviour<BattleEnemyController>
 		SingletonBehaviour<SoundPlayManager>.Instance.PlaySeBomb();
 		isFadeStarted = true;
 		animator.speed = 0;
-		Dortefen.Fade.FadeManager.Instance.PlayAll(Dortefen.Fade.FadeManager.FadeType.Out, 1.5f);
+		Dortefen.Fade.FadeManager.Instance.PlayAll(Dortefen.Fade.FadeManager.FadeType.FADEIN, 1.5f);
 		isFadeOutComplete = false;
 		isFadeInComplete = false;
 	}

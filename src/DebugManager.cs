@@ -401,14 +401,12 @@ public class DebugManager : SingletonBehaviour<DebugManager>
         TestID,
         ProductID,
     }
-    public enum AdMobType { None = (int)AdType.None, Test = (int)AdType.TestID, Normal = (int)AdType.ProductID }
-    public enum AmoAdType { None = (int)AdType.None, Test = (int)AdType.TestID, Normal = (int)AdType.ProductID }
 
     [SerializeField]
-    public AdMobType selectedAdMobAd;
+    public AdType selectedAdMobAd;
 
     [SerializeField]
-    public AmoAdType selectedAmoAd;
+    public AdType selectedAmoAd;
 
     [SerializeField]
     public bool isNotificationFastMode;

@@ -29,15 +29,15 @@ public class FlowLogic_FromStory : FlowBaseLogic
 				// that array's length.
 				if (UserData.NowStoryMinorID >= 0) {
 						switch ((StoryData.STORY_MAJOR_ID)UserData.NowStoryMajorID) {
-						case StoryData.STORY_MAJOR_ID.NORMAL:
+						case StoryData.STORY_MAJOR_ID.STORY:
 								UserData.isStoryShowed [UserData.NowStoryMinorID] = true;
 								SaveDataManager.Instance.SaveIsStoryShowed (UserData.isStoryShowed);
 								break;
-						case StoryData.STORY_MAJOR_ID.BUDDHA:
+						case StoryData.STORY_MAJOR_ID.BUDDHA_STORY:
 								UserData.isBuddhaStoryShowed [UserData.NowStoryMinorID] = true;
 								SaveDataManager.Instance.SaveIsBuddhaStoryShowed (UserData.isBuddhaStoryShowed);
 								break;
-						case StoryData.STORY_MAJOR_ID.TRUE:
+						case StoryData.STORY_MAJOR_ID.ENDING:
 								UserData.isEndingStoryShowed [UserData.NowStoryMinorID] = true;
 								SaveDataManager.Instance.SaveIsEndingStoryShowed (UserData.isEndingStoryShowed);
 								break;
@@ -51,14 +51,14 @@ public class FlowLogic_FromStory : FlowBaseLogic
 				// 特例処理.
 
 				// エンディング1終了処理.
-				if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.NORMAL
+				if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.STORY
 						&& UserData.NowStoryMinorID == 10) {
 						// Normal story 10 closes the first ending, so the flow goes to the ending
 						// select screen with the banner off.
 						NextScreenId = "EndingSelect";
 						AdManager.Instance.DisableAd (AdManager.AdType.Footer);
 				}
-				else if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.TRUE
+				else if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.ENDING
 						&& UserData.NowStoryMinorID == 4) {
 						// True story 4 finishes the game: the three ending flags are cleared, the
 						// after-ending reset runs, everything is saved, the music stops,
@@ -151,7 +151,7 @@ public class FlowLogic_FromStory : FlowBaseLogic
 						SaveDataManager.Instance.SaveIsGetHeadRoute (UserData.isGetHeadRoute);
 				}
 				// ストーリー10から、個別の「ストーリー」に移行する場合の特別処理.
-				else if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.TRUE && UserData.NowStoryMinorID == 3) {
+				else if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.ENDING && UserData.NowStoryMinorID == 3) {
 						// 次回はバトルトランジションから。
 						NextScreenId = "Battle";
 
@@ -185,7 +185,7 @@ public class FlowLogic_FromStory : FlowBaseLogic
 						UserData.SaveAllUserData ();
 				}
 				// エンディングから、個別の「ストーリー」に移行する場合の特別処理.(本来reset訪問しないと来れないルート)
-				else if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.TRUE) {
+				else if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.ENDING) {
 						// Any other true-ending story is an ending chosen from ending select, and
 						// its ID is saved before it is overwritten. IDs below 3 are cleared to -1
 						// and JudgeTrueEnding picks the next screen; IDs of 3 and above are kept

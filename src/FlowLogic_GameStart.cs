@@ -45,7 +45,7 @@ public class FlowLogic_GameStart : FlowBaseLogic
 						if (UserData.lastExitFromNormalEnding != (int)MuscleDataManager.ENDING_ID.NON) {
 								// The last exited normal ending is replayed as the true-story
 								// minor ID, so the ending restarts instead of being skipped.
-								UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.TRUE;
+								UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.ENDING;
 								UserData.NowStoryMinorID = UserData.lastExitFromNormalEnding;
 								NextScreenId = "Story";
 								AdManager.Instance.DisableAd(AdManager.AdType.Footer);
@@ -60,7 +60,7 @@ public class FlowLogic_GameStart : FlowBaseLogic
 								AdManager.Instance.DisableAd(AdManager.AdType.Footer);
 
 								MainGameManager.NowGameState = MainGameManager.GameState.StoryAfterRankUp;
-								UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.NORMAL;
+								UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.STORY;
 								// Example: an exit at rank 3 replays normal story 6, the same ID
 								// ToStory sets for the rank-up story. The flag is cleared and
 								// saved so the replay happens once.

@@ -38,7 +38,7 @@ public class FlowLogic_StageClear : FlowBaseLogic
 						UserData.isMovieRewardGot [UserData.NowRank] = false;
 						SaveDataManager.Instance.SaveIsMovieRewardGot (UserData.isMovieRewardGot);
 
-						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.NORMAL;
+						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.STORY;
 						// Odd minor IDs are the post-training stories, as in ToStory: at rank 2
 						// this queues normal story 5.
 						UserData.NowStoryMinorID = UserData.NowRank * 2 + 1;

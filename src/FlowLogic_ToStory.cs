@@ -29,7 +29,7 @@ public class FlowLogic_ToStory : FlowBaseLogic
 
 				// 特殊ルートを作るフロー.
 				// ストーリー10から誰かのストーリーにいくときに発生.
-				if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.TRUE && UserData.NowStoryMinorID == 3) {
+				if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.ENDING && UserData.NowStoryMinorID == 3) {
 						DefaultProcess ();
 
 				}
@@ -42,7 +42,7 @@ public class FlowLogic_ToStory : FlowBaseLogic
 								// sends achievements. Other states leave the screen and story IDs
 								// unchanged.
 								NextScreenId = "Story";
-								UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.TRUE;
+								UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.ENDING;
 								UserData.NowStoryMinorID = 4;
 								break;
 						
@@ -72,14 +72,14 @@ public class FlowLogic_ToStory : FlowBaseLogic
 				switch (tempState) {
 				case MainGameManager.GameState.Training:
 						MainGameManager.NowGameState = MainGameManager.GameState.StoryAfterTraining;
-						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.NORMAL;
+						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.STORY;
 						// Example: training at rank 2 queues normal story 5, and a later rank-up
 						// at rank 3 queues even story 6.
 						UserData.NowStoryMinorID = UserData.NowRank * 2 + 1;
 						break;
 				case MainGameManager.GameState.Sculpture:
 						MainGameManager.NowGameState = MainGameManager.GameState.BuddhaStory;
-						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.BUDDHA;
+						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.BUDDHA_STORY;
 						UserData.NowStoryMinorID = UserData.NowRank+1;
 						break;
 
@@ -101,7 +101,7 @@ public class FlowLogic_ToStory : FlowBaseLogic
 						MainGameManager.NowGameState = MainGameManager.GameState.StoryAfterRankUp;
 						
 
-						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.NORMAL;
+						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.STORY;
 						UserData.NowStoryMinorID = UserData.NowRank * 2;
 
 						UserData.isIllegalExitFromGetBuddha = false;
@@ -111,7 +111,7 @@ public class FlowLogic_ToStory : FlowBaseLogic
 				case MainGameManager.GameState.DetailView:
 						MainGameManager.NowGameState = MainGameManager.GameState.Memory;
 						// Only the major ID changes; the minor ID is left unchanged.
-						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.BUDDHA;
+						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.BUDDHA_STORY;
 						break;
 
 				default:

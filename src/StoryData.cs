@@ -30,9 +30,6 @@ public class StoryData{
 		STORY = 3 ,
 		BUDDHA_STORY = 4 ,
 		ENDING = 5,
-		NORMAL = STORY,
-		BUDDHA = BUDDHA_STORY,
-		TRUE = ENDING,
 		OTHER = 6
 	}
 

@@ -120,11 +120,11 @@ namespace Casual.Advertisements
 
             // 使用する広告を設定する
             useAdPattern = AdPattern.AdMob;
-            if (DebugManager.Instance.selectedAdMobAd != DebugManager.AdMobType.None)
+            if (DebugManager.Instance.selectedAdMobAd != DebugManager.AdType.None)
             {
                 useAdPattern = AdPattern.AdMob;
             }
-            if (DebugManager.Instance.selectedAmoAd != DebugManager.AmoAdType.None)
+            if (DebugManager.Instance.selectedAmoAd != DebugManager.AdType.None)
             {
                 useAdPattern = AdPattern.AmoAd;
             }
@@ -134,8 +134,8 @@ namespace Casual.Advertisements
             {
                 // Admob
                 case(AdPattern.AdMob):
-                    if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Test ||
-                        DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Normal)
+                    if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.TestID ||
+                        DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.ProductID)
                     {
                         LoadAdMobRequestInterstitial();         // インタースティシャル読み込み
                         LoadAdMobRequestBannerFooter();         // バナー読み込み
@@ -143,11 +143,11 @@ namespace Casual.Advertisements
                     break;
                 // AmoAd
                 case (AdPattern.AmoAd):
-                    if (DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Test ||
-                        DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Normal)
+                    if (DebugManager.Instance.selectedAmoAd == DebugManager.AdType.TestID ||
+                        DebugManager.Instance.selectedAmoAd == DebugManager.AdType.ProductID)
                     {
                         // テスト広告チェック
-                        if (DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Test)
+                        if (DebugManager.Instance.selectedAmoAd == DebugManager.AdType.TestID)
                         {
                             amoAdBannerFooter.androidSID = AMOAD_TEST_ID;
                             amoAdBannerFooter.iOSSID  = AMOAD_TEST_ID;
@@ -196,8 +196,8 @@ namespace Casual.Advertisements
                         {
                             case (AdType.Footer):
                                 isBannerAdShowing = true;
-                                if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Test ||
-                                    DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Normal)
+                                if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.TestID ||
+                                    DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.ProductID)
                                 {
                                     adMobBannerFooterBannerView?.Show();
                                 }
@@ -207,8 +207,8 @@ namespace Casual.Advertisements
                                 if (IsShowInterstitialInterval())
                                 {
                                     interstitialIntervalNow = INTERSTITIAL_INTERVAL_COUNT;
-                                    if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Test ||
-                                        DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Normal)
+                                    if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.TestID ||
+                                        DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.ProductID)
                                     {
                                         if (adMobInterstitialAd != null && adMobInterstitialAd.IsLoaded())
                                         {
@@ -224,8 +224,8 @@ namespace Casual.Advertisements
                                 else
                                 {
                                     // 何を元に表示するか判断する
-                                    if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Test ||
-                                        DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Normal)
+                                    if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.TestID ||
+                                        DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.ProductID)
                                     {
                                         if (adMobInterstitialAd != null)
                                         {
@@ -246,8 +246,8 @@ namespace Casual.Advertisements
                         {
                             case (AdType.Footer):
                                 isBannerAdShowing = true;
-                                if (DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Test ||
-                                    DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Normal)
+                                if (DebugManager.Instance.selectedAmoAd == DebugManager.AdType.TestID ||
+                                    DebugManager.Instance.selectedAmoAd == DebugManager.AdType.ProductID)
                                 {
                                     ShowAmoAdBanner();
                                 }
@@ -256,8 +256,8 @@ namespace Casual.Advertisements
                                 if (IsShowInterstitialInterval())
                                 {
                                     interstitialIntervalNow = INTERSTITIAL_INTERVAL_COUNT;
-                                    if (DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Test ||
-                                        DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Normal)
+                                    if (DebugManager.Instance.selectedAmoAd == DebugManager.AdType.TestID ||
+                                        DebugManager.Instance.selectedAmoAd == DebugManager.AdType.ProductID)
                                     {
                                         ShowAmoAdInterstitial();
                                     }
@@ -323,16 +323,16 @@ namespace Casual.Advertisements
                 {
                     // AdMob
                     case(AdPattern.AdMob):
-                        if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Test ||
-                            DebugManager.Instance.selectedAdMobAd == DebugManager.AdMobType.Normal)
+                        if (DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.TestID ||
+                            DebugManager.Instance.selectedAdMobAd == DebugManager.AdType.ProductID)
                         {
                             adMobBannerFooterBannerView?.Hide();
                         }
                         break;
                     // AmoAd
                     case(AdPattern.AmoAd):
-                        if (DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Test ||
-                            DebugManager.Instance.selectedAmoAd == DebugManager.AmoAdType.Normal)
+                        if (DebugManager.Instance.selectedAmoAd == DebugManager.AdType.TestID ||
+                            DebugManager.Instance.selectedAmoAd == DebugManager.AdType.ProductID)
                         {
                             HideAmoAdBanner();
                         }

@@ -20,8 +20,6 @@ namespace Dortefen.Fade
 			FADEIN,
 			/// <summary>画面を見せる</summary>
 			FADEOUT,
-			Out = FADEIN,
-			In = FADEOUT,
 		}
 
 		/// <summary>時間指定がない時のフェード時間(秒)</summary>
