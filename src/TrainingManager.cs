@@ -276,7 +276,7 @@ public class TrainingManager : SingletonBehaviour<TrainingManager>
                 Button_Fever.isFeverJinglePlaying = false;
                 return;
             }
-            if (!SoundManager.Instance.IsPlayingSE(SoundManager.Instance.ConvertStringSEIdToInt("jgl_fever")))
+            if (!System.Array.Exists(SoundManager.Instance.GetComponents<AudioSource>(), a => a.isPlaying && a.clip != null && a.clip.name == "jgl_fever"))
             {
                 Button_Fever.isFeverJinglePlaying = false;
                 if (!StageManager.CheckVirtueQuota(UserData.NowVirtueQuantity))

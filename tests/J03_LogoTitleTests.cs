@@ -1,0 +1,78 @@
+using System.Reflection;
+using Casual.DalbezoLogo;
+using Dortefen.PageFlow;
+using UnityEngine;
+using UnityEngine.Events;
+using Xunit;
+
+public class J03_LogoTitleTests : GameTest
+{
+	static int assetCount;
+
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	// A prefab part: an asset object (not in the scene) under the given parent.
+	static GameObject Asset(string name, GameObject parent, bool active = true)
+	{
+		var go = (GameObject)Resources.Load("J03/" + ++assetCount + "/" + name);
+		go.transform.SetParent(parent.transform, false);
+		go.SetActive(active);
+		return go;
+	}
+
+	// The title screen prefab as the flow loads it: TitleManager, the logo animation and its parts.
+	static void BuildTitleScreenPrefab()
+	{
+		var screen = (GameObject)Resources.Load(PageFlowConst.UIResourcePathScreenUI + "UI_Title");
+		var title = screen.AddComponent<TitleManager>();
+		var logo = Asset("TitleLogo", screen);
+		Set(logo.AddComponent<TitleLogoController>(), "titleManager", title);
+		var shine = Asset("Shine", screen);
+		var delay = shine.AddComponent<DelayActive>();
+		delay.delayTime = 1f;
+		Set(title, "titleLogoAnimator", logo.AddComponent<Animator>());
+		Set(title, "shineEffectObject", shine);
+		Set(title, "shineEffectDelayActive", delay);
+		Set(title, "newGameObject", Asset("NewGame", screen, false));
+		Set(title, "skipButtonObject", Asset("Skip", screen, false));
+		Set(title, "balloonObjects", new[] { Asset("Balloon0", screen, false), Asset("Balloon1", screen, false), Asset("Balloon2", screen, false) });
+	}
+
+	[Fact]
+	public void LogoLeadsToTheTitleWhoseLogoMoveRevealsNewGame()
+	{
+		BuildTitleScreenPrefab();
+		StartGame();
+		Assert.Equal("UI_Logo", ScreenId);
+		var logoScreen = GameObject.Find("UIScreenParent/UI_Logo");
+		var toTitle = logoScreen.AddComponent<PageFlowButton>();
+		Set(toTitle, "flowLogic", new TextAsset { name = "FlowLogic_FirstTitle" });
+		Set(toTitle, "nextSceenId", "Title");
+		var logo = logoScreen.AddComponent<ViewDalbezoLogo>();
+		logo.OnPlayLogoSe = new UnityEvent();
+		logo.OnComplete = new UnityEvent();
+		logo.OnComplete.AddListener(toTitle.OnThisPress);
+
+		Frames(150);
+		Assert.Equal("UI_Logo", ScreenId);
+		RunUntil(() => ScreenId == "UI_Title" && !PageFlowManager.Instance.IsPageFlowExecute, 200);
+		Assert.Null(GameObject.Find("UIScreenParent/UI_Logo"));
+		Assert.Equal(0, GameObject.Find("UIPopupParent").transform.childCount);
+		Assert.NotNull(GameObject.Find("UI_Title/Balloon0"));
+		Assert.Null(GameObject.Find("UI_Title/Balloon1"));
+		Assert.Null(GameObject.Find("UI_Title/Shine"));
+		Assert.Null(GameObject.Find("UI_Title/NewGame"));
+
+		Frames(60);
+		Assert.NotNull(GameObject.Find("UI_Title/Shine"));
+		GameObject.Find("UI_Title/TitleLogo").GetComponent<TitleLogoController>().CallFinishTitleLogoMove();
+		Assert.NotNull(GameObject.Find("UI_Title/NewGame"));
+		Assert.Null(GameObject.Find("UI_Title/Skip"));
+		var se = (AudioSource[])typeof(SoundManager).GetField("trackSE", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SoundManager.Instance);
+		Assert.Equal("jgl_append2", se[0].clip.name);
+		Assert.Empty(EngineHost.Errors);
+	}
+}

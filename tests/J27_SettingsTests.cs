@@ -1,0 +1,101 @@
+using System.Reflection;
+using Dortefen.PageFlow;
+using uTools;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class J27_SettingsTests : GameTest
+{
+	// The SettingPopup prefab as Resources gives it: the popup script, its two sliders and a close button.
+	static void BuildSettingPopupPrefab()
+	{
+		var prefab = (GameObject)Resources.Load("Popup/SettingPopup");
+		Child(prefab, "BGMSlider").AddComponent<Slider>();
+		Child(prefab, "SESlider").AddComponent<Slider>();
+		var tween = prefab.AddComponent<uTweener>();
+		tween.enabled = false;
+		var close = Child(prefab, "CloseButton").AddComponent<Button_Setting>();
+		close.closePopupObj = prefab;
+		close.closeAnimation = tween;
+		prefab.AddComponent<SettingPopup>().closeButton = close.gameObject;
+	}
+
+	// A child inside the prefab asset (an asset itself, outside the scene).
+	static GameObject Child(GameObject prefab, string name)
+	{
+		var child = (GameObject)Resources.Load("Popup/" + prefab.name + "/" + name);
+		child.transform.SetParent(prefab.transform, false);
+		return child;
+	}
+
+	// Opens the popup with the menu's settings button; the sliders call ApplyVolumeChange when moved.
+	static GameObject OpenSettings()
+	{
+		new GameObject("Button_Setting").AddComponent<Button_Setting>().ShowSetting();
+		var popup = GameObjectManager.GetUiPopupParentObj().transform.Find("SettingPopup").gameObject;
+		foreach (var slider in popup.GetComponentsInChildren<Slider>())
+			slider.onValueChanged.AddListener(v => popup.GetComponent<SettingPopup>().ApplyVolumeChange());
+		Frames(1);
+		return popup;
+	}
+
+	static Slider SliderOf(GameObject popup, string name) => popup.transform.Find(name).GetComponent<Slider>();
+
+	static float Volume(string track)
+	{
+		var value = typeof(SoundManager).GetField(track, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SoundManager.Instance);
+		return (value as AudioSource ?? ((AudioSource[])value)[0]).volume;
+	}
+
+	[Fact]
+	public void MutingBgmAndSeInSettingsSavesThemAndTheNextStartAppliesThem()
+	{
+		StartGame();
+		BuildSettingPopupPrefab();
+		var popup = OpenSettings();
+		Assert.Equal(1f, SliderOf(popup, "BGMSlider").value);
+		Assert.Equal(1f, SliderOf(popup, "SESlider").value);
+
+		SliderOf(popup, "BGMSlider").value = 0;
+		Assert.True(CommonDataStorage.Instance.isBgmMute);
+		Assert.Equal(0f, Volume("trackBGM"));
+		Assert.Equal(1f, Volume("trackSE"));
+		SliderOf(popup, "SESlider").value = 0;
+		Assert.Equal(0f, Volume("trackSE"));
+		Assert.True(SaveDataManager.Instance.LoadBgmIsMute());
+		Assert.True(SaveDataManager.Instance.LoadSeIsMute());
+
+		popup.transform.Find("CloseButton").GetComponent<Button_Setting>().Close();
+		RunUntil(() => GameObjectManager.GetUiPopupParentObj().transform.childCount == 0);
+
+		EngineHost.Reset();
+		StartGame();
+		Assert.True(CommonDataStorage.Instance.isBgmMute);
+		Assert.True(CommonDataStorage.Instance.isSeMute);
+		Assert.Equal(0f, Volume("trackBGM"));
+		Assert.Equal(0f, Volume("trackSE"));
+		BuildSettingPopupPrefab();
+		popup = OpenSettings();
+		Assert.Equal(0f, SliderOf(popup, "BGMSlider").value);
+		Assert.Equal(0f, SliderOf(popup, "SESlider").value);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Theory]
+	[InlineData(0f, 1f, true, false)]
+	[InlineData(0.01f, 0f, false, true)]
+	[InlineData(0.5f, 0.5f, false, false)]
+	public void OnlyASliderAtZeroMutes(float bgm, float se, bool bgmMuted, bool seMuted)
+	{
+		StartGame();
+		BuildSettingPopupPrefab();
+		var popup = OpenSettings();
+		SliderOf(popup, "BGMSlider").value = bgm;
+		SliderOf(popup, "SESlider").value = se;
+		Assert.Equal(bgmMuted, SaveDataManager.Instance.LoadBgmIsMute());
+		Assert.Equal(seMuted, SaveDataManager.Instance.LoadSeIsMute());
+		Assert.Equal(bgmMuted ? 0f : 1f, Volume("trackBGM"));
+		Assert.Equal(seMuted ? 0f : 1f, Volume("trackSE"));
+	}
+}

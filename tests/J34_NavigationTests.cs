@@ -1,0 +1,85 @@
+using Dortefen.PageFlow;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class J34_NavigationTests : GameTest
+{
+	static Transform Screens => GameObjectManager.GetUiScreenParentObj().transform;
+
+	// A menu button as the scene wires it: a UI Button with a PageFlowButton naming the next screen and the logic.
+	static Button MenuButton(string nextScreenId, string flowLogic, PageFlowConst.PageFlowPattern pattern = PageFlowConst.PageFlowPattern.Normal)
+	{
+		var obj = new GameObject("Button_" + nextScreenId + flowLogic);
+		obj.transform.SetParent(GameObjectManager.GetBaseMenuObj().transform);
+		var button = obj.AddComponent<Button>();
+		var flow = obj.AddComponent<PageFlowButton>();
+		Set(flow, "nextSceenId", nextScreenId);
+		Set(flow, "flowLogic", new TextAsset { name = flowLogic });
+		Set(flow, "flowPattern", pattern);
+		return button;
+	}
+
+	static void Tap(Button button)
+	{
+		Frames(1);
+		button.onClick.Invoke();
+		Frames(1);
+		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
+		Frames(1);
+	}
+
+	[Fact]
+	public void MenuButtonsSwitchScreensAndBackReturnsToTheMainScreen()
+	{
+		StartGame(nextScreenId: "Training");
+		Assert.Equal("UI_Training", ScreenId);
+
+		Tap(MenuButton("Collection", "FlowLogic_Common"));
+		Assert.Equal("UI_Collection", ScreenId);
+		Assert.Equal("UI_Training", PageFlowDataStorage.Instance.previousScreenId);
+		Assert.Null(Screens.Find("UI_Training"));
+		Assert.Same(Screens.Find("UI_Collection"), GameObjectManager.GetBaseMenuObj().transform.parent);
+		Assert.True(GameObjectManager.GetBaseHeaderObj().activeSelf);
+
+		Tap(MenuButton("", "FlowLogic_BackMain"));
+		Assert.Equal("UI_Training", ScreenId);
+		Assert.Null(Screens.Find("UI_Collection"));
+		Assert.Equal(1, Screens.childCount);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Theory]
+	[InlineData(true, "UI_Training")]
+	[InlineData(false, "UI_Battle")]
+	public void BackGoesToTrainingOrBattleByThePhaseAndSavesIt(bool training, string screen)
+	{
+		StartGame();
+		UserData.IsTrainingFase = training;
+		UserData.NowRank = 2;
+		Tap(MenuButton("", "FlowLogic_BackMain"));
+		Assert.Equal(screen, ScreenId);
+		Assert.Equal(training, SaveDataManager.Instance.LoadIsTrainingFase());
+		Assert.Equal(2, SaveDataManager.Instance.LoadNowRank());
+	}
+
+	[Fact]
+	public void AScreenKeptUnderADetailViewIsReusedWhenGoingBack()
+	{
+		StartGame("FlowLogic_Common", "Collection");
+		var collection = Screens.Find("UI_Collection");
+		Tap(MenuButton("DetailView", "FlowLogic_Common", PageFlowConst.PageFlowPattern.ScreenDontDestroy));
+		Assert.Equal("UI_DetailView", ScreenId);
+		Assert.Same(collection, Screens.Find("UI_Collection"));
+
+		var back = MenuButton("", "FlowLogic_Common");
+		CommonUtil.BackWithFlowLogic(new TextAsset { name = "FlowLogic_Common" }, back.gameObject);
+		Frames(1);
+		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
+		Frames(1);
+		Assert.Equal("UI_Collection", ScreenId);
+		Assert.Same(collection, Screens.Find("UI_Collection"));
+		Assert.Null(Screens.Find("UI_DetailView"));
+		Assert.Empty(EngineHost.Errors);
+	}
+}

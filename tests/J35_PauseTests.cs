@@ -1,0 +1,63 @@
+using Dortefen.PageFlow;
+using uTools;
+using UnityEngine;
+using Xunit;
+
+public class J35_PauseTests : GameTest
+{
+	// The Pause popup prefab as Resources gives it: a close tween and a resume button closing the popup.
+	static void BuildPausePrefab()
+	{
+		var prefab = (GameObject)Resources.Load("Popup/Pause");
+		var tween = prefab.AddComponent<uTweener>();
+		tween.enabled = false;
+		var resume = (GameObject)Resources.Load("Popup/Pause/ResumeButton");
+		resume.transform.SetParent(prefab.transform, false);
+		var button = resume.AddComponent<Button_Pause>();
+		button.closePopupObj = prefab;
+		button.closeAnimation = tween;
+	}
+
+	static Transform Popup => GameObjectManager.GetUiPopupParentObj().transform.Find("Pause");
+
+	static Button_Pause PauseButton() => new GameObject("Button_Pause").AddComponent<Button_Pause>();
+
+	[Fact]
+	public void PauseStopsGameTimeAndResumeRestartsItWhenThePopupHasClosed()
+	{
+		StartGame(nextScreenId: "Training");
+		BuildPausePrefab();
+		PauseButton().Pause();
+		Assert.Equal(0f, Time.timeScale);
+		var resume = Popup.Find("ResumeButton").GetComponent<Button_Pause>();
+		resume.Resume(); // the same frame: the button guard ignores it
+		var time = Time.time;
+		Frames(30);
+		Assert.Equal(time, Time.time);
+		Assert.NotNull(Popup);
+
+		resume.Resume();
+		Frames(1);
+		Assert.Equal(0f, Time.timeScale);
+		RunUntil(() => Popup == null);
+		Assert.Equal(1f, Time.timeScale);
+		Frames(1);
+		Assert.True(Time.time > time);
+		Assert.False(PopupManager.isPopupCreated);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Theory]
+	[InlineData(false, 0f, true)]
+	[InlineData(true, 1f, false)]
+	public void DisabledPauseButtonDoesNothing(bool disablePause, float timeScale, bool popup)
+	{
+		StartGame(nextScreenId: "Training");
+		BuildPausePrefab();
+		var button = PauseButton();
+		button.disablePause = disablePause;
+		button.Pause();
+		Assert.Equal(timeScale, Time.timeScale);
+		Assert.Equal(popup, Popup != null);
+	}
+}
