@@ -75,6 +75,12 @@ public static class GameScene
 		var resources = Get<ResourceManager>(manager);
 		resources.mainHeroWhiteFaceSprites = Sprites("face_white_", 8);
 		resources.mainHeroBlackFaceSprites = Sprites("face_black_", 8);
+		var parts = ResourceManager.resourceMuscleNameString
+			.Concat(new[] { "Face_Default", "Face_Joy", "Face_Cry", "Face_Doya" }).ToArray();
+		foreach (var field in new[] { "mainHeroWhiteSprites", "mainHeroBlackSprites", "trainerSprites", "bossSprites",
+			"bossBlackSprites", "bossWhiteSprites", "dopedSprites" })
+			typeof(ResourceManager).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.SetValue(resources, parts.Select(n => new Sprite { name = n }).ToArray());
 		var clips = typeof(SoundConst).GetFields(BindingFlags.Public | BindingFlags.Static)
 			.Where(f => f.IsLiteral).Select(f => (string)f.GetValue(null)).Distinct()
 			.Select(n => new AudioClip { name = n }).ToArray();

@@ -179,9 +179,6 @@ public class J07_TrainingTests : GameTest
 		TrainingInputManager.isDefeatEffectMoving = false;
 		BuildPrefabs();
 		Scene = GameScene.Build();
-		var art = GameScene.Get<ResourceManager>(Scene);
-		art.mainHeroWhiteSprites = art.mainHeroBlackSprites = ResourceManager.resourceMuscleNameString
-			.Select(n => new Sprite { name = n }).ToArray();
 		Frames(3);
 		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
 	}

@@ -101,10 +101,6 @@ public class J11_BattleTests : GameTest
 		typeof(SculptureManager).GetField("lastStaminaHealTime", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0f);
 		BuildPrefabs();
 		Scene = GameScene.Build();
-		var art = GameScene.Get<ResourceManager>(Scene);
-		var sprites = ResourceManager.resourceMuscleNameString.Select(n => new Sprite { name = n }).ToArray();
-		art.mainHeroWhiteSprites = art.mainHeroBlackSprites = sprites;
-		Set(art, "dopedSprites", sprites);
 		Frames(3);
 		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
 	}

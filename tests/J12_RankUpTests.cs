@@ -18,7 +18,6 @@ public class J12_RankUpTests : ScreenPrefabTest
 	/// The end of the Buddha story: FromStory opens the RankUp screen, which docks the part.
 	internal static RankUpManager OpenRankUp(int position, int enemy)
 	{
-		CharacterSprites();
 		UserData.IsOpeningAlreadyShowed = true;
 		UserData.IsTrainingTutorialAlreadyShowed = true;
 		UserData.IsTrainingFase = false;

@@ -37,7 +37,6 @@ public class J14_CollectionTests : ScreenPrefabTest
 	{
 		CollectionScreenPrefab();
 		StartGame();
-		CharacterSprites();
 		var muscles = MuscleDataManager.Instance.muscleData;
 		muscles[(int)Part.LeftUpperArm].partsID = Part.LeftUpperArm;
 		muscles[(int)Part.RightThigh].blackPartsID = Part.RightThigh;

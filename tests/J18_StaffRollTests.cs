@@ -55,7 +55,6 @@ public class J18_StaffRollTests : ScreenPrefabTest
 		StoryScreenPrefab();
 		DialogPopupPrefab();
 		StartGame();
-		CharacterSprites();
 		UserData.IsOpeningAlreadyShowed = UserData.IsTrainingTutorialAlreadyShowed = true;
 		MainGameManager.NowGameState = MainGameManager.GameState.SelectedEnding;
 		UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.ENDING;

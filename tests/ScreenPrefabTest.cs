@@ -87,16 +87,6 @@ public abstract class ScreenPrefabTest : GameTest
 		return type == typeof(Transform) ? part.transform : part.AddComponent(type);
 	}
 
-	/// The scene's ResourceManager sprite sets (left empty by the example scene): every part and face name.
-	protected static void CharacterSprites()
-	{
-		var names = new System.Collections.Generic.List<string>(ResourceManager.resourceMuscleNameString)
-			{ "Face_Default", "Face_Joy", "Face_Cry", "Face_Doya" };
-		var sprites = names.ConvertAll(n => new Sprite { name = n }).ToArray();
-		foreach (var f in typeof(ResourceManager).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-			if (f.FieldType == typeof(Sprite[]) && f.GetValue(ResourceManager.Instance) == null) f.SetValue(ResourceManager.Instance, sprites);
-	}
-
 	/// The hero prefab: Animator and an Image at every part path ResourceManager skins.
 	protected static void PlayerCharacterPrefab()
 	{

@@ -34,17 +34,12 @@ public abstract class ServiceJobTest : GameTest, IDisposable
 		InAppPurchaseManager.closeAfterUnityEvent = null;
 	}
 
-	/// Builds the first scene, gives ResourceManager its character sprites, lets `inspector` change
+	/// Builds the first scene, lets `inspector` change
 	/// the managers' inspector values (after their Awake, before their Start) and runs frames until
 	/// the first page flow has finished.
 	protected void StartGameWith(Action<GameObject> inspector = null, string nextScreenId = "")
 	{
 		Scene = GameScene.Build("FlowLogic_GameStart", nextScreenId);
-		var art = GameScene.Get<ResourceManager>(Scene);
-		foreach (var f in typeof(ResourceManager).GetFields())
-			if (f.FieldType == typeof(Sprite[]) && f.GetValue(art) == null)
-				f.SetValue(art, ResourceManager.resourceMuscleNameString.Concat(new[] { "Face_Default", "Face_Joy", "Face_Cry", "Face_Doya" })
-					.Select(n => new Sprite { name = n }).ToArray());
 		inspector?.Invoke(Scene);
 		Frames(3);
 		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);

@@ -205,8 +205,6 @@ namespace Dortefen.PageFlow
 					yield break;
 				}
 
-				//画面データの終了を開始
-				StartCoroutine(logic.ExecutePreProcess());
 				while (logic.IsPreProcessWait == true)
 				{
 					// 待ち
