@@ -1,4 +1,3 @@
-using System.Reflection;
 using Casual.DalbezoLogo;
 using Dortefen.PageFlow;
 using UnityEngine;
@@ -7,26 +6,10 @@ using Xunit;
 
 public class J03_LogoTitleTests : GameTest
 {
-	static int assetCount;
-
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
-	// A prefab part: an asset object (not in the scene) under the given parent.
-	static GameObject Asset(string name, GameObject parent, bool active = true)
-	{
-		var go = (GameObject)Resources.Load("J03/" + ++assetCount + "/" + name);
-		go.transform.SetParent(parent.transform, false);
-		go.SetActive(active);
-		return go;
-	}
-
 	// The title screen prefab as the flow loads it: TitleManager, the logo animation and its parts.
 	static void BuildTitleScreenPrefab()
 	{
-		var screen = (GameObject)Resources.Load(PageFlowConst.UIResourcePathScreenUI + "UI_Title");
+		var screen = ScreenPrefab("Title");
 		var title = screen.AddComponent<TitleManager>();
 		var logo = Asset("TitleLogo", screen);
 		Set(logo.AddComponent<TitleLogoController>(), "titleManager", title);
@@ -48,9 +31,7 @@ public class J03_LogoTitleTests : GameTest
 		StartGame();
 		Assert.Equal("UI_Logo", ScreenId);
 		var logoScreen = GameObject.Find("UIScreenParent/UI_Logo");
-		var toTitle = logoScreen.AddComponent<PageFlowButton>();
-		Set(toTitle, "flowLogic", new TextAsset { name = "FlowLogic_FirstTitle" });
-		Set(toTitle, "nextSceenId", "Title");
+		var toTitle = FlowButton(logoScreen, "FlowLogic_FirstTitle", "Title");
 		var logo = logoScreen.AddComponent<ViewDalbezoLogo>();
 		logo.OnPlayLogoSe = new UnityEvent();
 		logo.OnComplete = new UnityEvent();
@@ -71,7 +52,7 @@ public class J03_LogoTitleTests : GameTest
 		GameObject.Find("UI_Title/TitleLogo").GetComponent<TitleLogoController>().CallFinishTitleLogoMove();
 		Assert.NotNull(GameObject.Find("UI_Title/NewGame"));
 		Assert.Null(GameObject.Find("UI_Title/Skip"));
-		var se = (AudioSource[])typeof(SoundManager).GetField("trackSE", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SoundManager.Instance);
+		var se = Get<AudioSource[]>(SoundManager.Instance, "trackSE");
 		Assert.Equal("jgl_append2", se[0].clip.name);
 		Assert.Empty(EngineHost.Errors);
 	}

@@ -1,57 +1,19 @@
-using System.Reflection;
-using Dortefen.PageFlow;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class J04_StoryTests : GameTest
 {
-	static int assetCount;
-
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
-	// A prefab part: an asset object (not in the scene) under the given parent.
-	static GameObject Asset(string name, GameObject parent = null, bool active = true)
-	{
-		var go = (GameObject)Resources.Load("J04/" + ++assetCount + "/" + name);
-		if (parent != null) go.transform.SetParent(parent.transform, false);
-		go.SetActive(active);
-		return go;
-	}
-
 	// The story screen prefab as the flow loads it: StoryManager and the objects it looks up.
 	static void BuildStoryScreenPrefab()
 	{
-		var screen = (GameObject)Resources.Load(PageFlowConst.UIResourcePathScreenUI + "UI_Story");
-		screen.AddComponent<StaffRollManager>();
-		var story = screen.AddComponent<StoryManager>();
-		var ui = Asset("UIParent", screen);
-		var buttons = Asset("Button", ui);
-		var scrollView = Asset("ScrollView", ui);
-		foreach (var parent in new[] { buttons, scrollView })
+		var story = StoryScreenPrefab(screen =>
 		{
-			var next = Asset("NextSceneButton", parent, false).AddComponent<PageMultiFlowButton>();
-			Set(next, "flowLogic", new TextAsset { name = "FlowLogic_FromStory" });
-			Asset("FinishTutorialButton", parent, false);
-		}
-		Asset("NextPageButtonA", buttons).AddComponent<Button_NextPage>();
-		var content = Asset("Content", scrollView);
+			screen.AddComponent<StaffRollManager>();
+			return screen.AddComponent<StoryManager>();
+		});
+		var ui = Child(story.gameObject, "UIParent");
 		var fade = Asset("Fade", ui, false);
-
-		var balloon = Asset("Balloon");
-		balloon.AddComponent<LayoutElement>();
-		Asset("Image", balloon).AddComponent<Image>();
-		var text = Asset("Text", balloon);
-		text.AddComponent<Text>();
-		Asset("NextPage", text).AddComponent<Image>();
-
-		Set(story, "balloonPrefab", balloon);
-		Set(story, "shoutBalloonPrefab", balloon);
-		Set(story, "balloonParentObj", content);
-		Set(story, "contentObj", content);
 		Set(story, "leftCharaObjectParent", Asset("Left", ui));
 		Set(story, "rightCharaObjectParent", Asset("Right", ui));
 		Set(story, "backgroundImage", Asset("Background", ui).AddComponent<Image>());
@@ -62,8 +24,6 @@ public class J04_StoryTests : GameTest
 		Set(story, "fadeImage", fade.AddComponent<Image>());
 		Set(story, "storyBackgroundSprites", new Sprite[0]);
 		Set(story, "shareButtonObjects", new GameObject[0]);
-		story.scrollViewObject = scrollView;
-		Set(story, "scrollViewsScrollRect", scrollView.AddComponent<ScrollRect>());
 	}
 
 	[Fact]
@@ -79,12 +39,7 @@ public class J04_StoryTests : GameTest
 		StartGame();
 		Assert.Equal("UI_Training", ScreenId);
 
-		var toStory = new GameObject("StageClearButton").AddComponent<PageFlowButton>();
-		Set(toStory, "flowLogic", new TextAsset { name = "FlowLogic_ToStory" });
-		Set(toStory, "nextSceenId", "Story");
-		toStory.OnThisPress();
-		Frames(1);
-		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
+		Press(FlowButton(new GameObject("StageClearButton"), "FlowLogic_ToStory", "Story"));
 		Assert.Equal("UI_Story", ScreenId);
 
 		var balloon = GameObject.Find("UI_Story/UIParent/ScrollView/Content/Balloon");

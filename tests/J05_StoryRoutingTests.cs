@@ -1,4 +1,3 @@
-using System.Reflection;
 using Dortefen.PageFlow;
 using UnityEngine;
 using Xunit;
@@ -6,11 +5,6 @@ using State = MainGameManager.GameState;
 
 public class J05_StoryRoutingTests : GameTest
 {
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
 	static T Button<T>(string name, string flowLogic) where T : Component
 	{
 		var screen = GameObject.Find("UIScreenParent/" + ScreenId);
@@ -18,13 +12,6 @@ public class J05_StoryRoutingTests : GameTest
 		button.transform.SetParent(screen.transform, false);
 		Set(button, "flowLogic", new TextAsset { name = flowLogic });
 		return button;
-	}
-
-	static void Press(ButtonBase button)
-	{
-		button.OnThisPress();
-		Frames(1);
-		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
 	}
 
 	static void Run(System.Collections.IEnumerator process)

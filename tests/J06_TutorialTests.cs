@@ -1,33 +1,17 @@
-using System.Reflection;
-using Dortefen.PageFlow;
 using UnityEngine;
 using Xunit;
 
 public class J06_TutorialTests : GameTest
 {
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
-	static void Press(PageFlowButton button, string flowLogic, string nextScreenId)
-	{
-		Set(button, "flowLogic", new TextAsset { name = flowLogic });
-		Set(button, "nextSceenId", nextScreenId);
-		button.OnThisPress();
-		Frames(1);
-		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
-	}
-
 	[Fact]
 	public void OpeningEndStartsTheTrainingTutorialAndFinishingItSavesIt()
 	{
 		StartGame();
-		Press(new GameObject("NewGameButton").AddComponent<PageFlowButton>(), "FlowLogic_ToStory", "Story");
+		Press(FlowButton(new GameObject("NewGameButton"), "FlowLogic_ToStory", "Story"));
 		Assert.Equal("UI_Story", ScreenId);
 		Assert.Equal((1, 1), (UserData.NowStoryMajorID, UserData.NowStoryMinorID));
 
-		Press(new GameObject("NextSceneButton").AddComponent<PageFlowButton>(), "FlowLogic_FromStory", "");
+		Press(FlowButton(new GameObject("NextSceneButton"), "FlowLogic_FromStory", ""));
 		Assert.Equal("UI_Training", ScreenId);
 		Assert.Equal((2, 1), (UserData.NowStoryMajorID, UserData.NowStoryMinorID));
 		var overlay = GameObject.Find("UIScreenParent/UI_Story");

@@ -4,7 +4,6 @@
 // components and inspector values the scene's prefabs carry; the game resumes onto them from a save.
 using System;
 using System.Linq;
-using System.Reflection;
 using Dortefen.PageFlow;
 using UnityEngine;
 using UnityEngine.UI;
@@ -178,9 +177,7 @@ public class J07_TrainingTests : GameTest
 		Button_Fever.isFeverJinglePlaying = false;
 		TrainingInputManager.isDefeatEffectMoving = false;
 		BuildPrefabs();
-		Scene = GameScene.Build();
-		Frames(3);
-		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
+		StartGame();
 	}
 
 	static TrainingAnimalBehaviour[] Enemies() => UnityEngine.Object.FindObjectsOfType<TrainingAnimalBehaviour>();
@@ -199,64 +196,59 @@ public class J07_TrainingTests : GameTest
 
 	static void BuildPrefabs()
 	{
-		var player = Prefab("Prefabs/Common/PlayerCharacter");
+		var player = PlayerCharacterPrefab();
 		player.AddComponent<TrainingCharacterBehaviour>();
-		Part(player, "kinnikuanime").AddComponent<Animator>();
-		foreach (var path in ResourceManager.resourceMusclePositionNameString.Where(p => p.Length > 0)
-			.Concat(new[] { "kinnikuanime/Tail", "kinnikuanime/Chest/partsR", "kinnikuanime/Chest/partsL" }))
-			Part(player, path).AddComponent<Image>();
-		Part(player, "IK/Llegtarget");
+		Child(player, "kinnikuanime").AddComponent<Animator>();
+		Child(player, "IK/Llegtarget");
 
 		var particle = Prefab("Prefabs/Particle/MuscleParticle").AddComponent<MuscleParticleBehaviour>();
-		Set(particle, "childEffects", Enumerable.Range(0, 4).Select(i => Part(particle.gameObject, "Effect" + i)).ToArray());
+		Set(particle, "childEffects", Enumerable.Range(0, 4).Select(i => Child(particle.gameObject, "Effect" + i)).ToArray());
 
 		var animal = Prefab("Prefabs/Training/TrainingAnimal");
 		animal.AddComponent<BoxCollider2D>();
 		var behaviour = animal.AddComponent<TrainingAnimalBehaviour>();
-		Part(animal, "Collision").AddComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
-		var alive = Part(animal, "Body/Alive");
-		var dead = Part(animal, "Body/Dead");
+		Child(animal, "Collision").AddComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
+		var alive = Child(animal, "Body/Alive");
+		var dead = Child(animal, "Body/Dead");
 		dead.SetActive(false);
 		Set(behaviour, "collisionObjectName", "Collision");
-		Set(behaviour, "trainingAnimalObject", Part(animal, "Body"));
+		Set(behaviour, "trainingAnimalObject", Child(animal, "Body"));
 		Set(behaviour, "aliveImageObjects", new[] { alive });
 		Set(behaviour, "aliveAnimation", alive.AddComponent<Animator>());
 		Set(behaviour, "deadImageObject", dead);
 		Set(behaviour, "deadImage", dead.AddComponent<Image>());
 
-		var screen = Prefab("Screen/UI/UI_Training");
+		var screen = ScreenPrefab("Training");
 		var training = screen.AddComponent<TrainingManager>();
 		screen.AddComponent<TrainingInputManager>();
 		screen.AddComponent<BuddhaCollaborationManager>();
 		screen.AddComponent<StatusInfoController>();
-		Set(screen.AddComponent<ParticleManager>(), "particleParentObject", Part(screen, "Particles"));
-		training.virtueItemParentObj = Part(screen, "Field");
-		training.inputGuardObject = Part(screen, "InputGuard");
-		training.chargeButtonObject = Part(screen, "ChargeButton");
+		Set(screen.AddComponent<ParticleManager>(), "particleParentObject", Child(screen, "Particles"));
+		training.virtueItemParentObj = Child(screen, "Field");
+		training.inputGuardObject = Child(screen, "InputGuard");
+		training.chargeButtonObject = Child(screen, "ChargeButton");
 		training.chargeButtonObject.AddComponent<Image>();
-		training.nowVirtueText = Part(screen, "NowVirtue").AddComponent<Text>();
-		training.stageClearObject = Part(screen, "StageClear");
+		training.nowVirtueText = Child(screen, "NowVirtue").AddComponent<Text>();
+		training.stageClearObject = Child(screen, "StageClear");
 		training.stageClearObject.SetActive(false);
 		Set(training, "trainingAnimalPrefabs", Enumerable.Repeat(animal, 5).ToArray());
 		Set(training, "chargeButtonSprites", new[] { new Sprite(), new Sprite() });
-		Set(training, "noticeObjects", new[] { Part(screen, "Notice0"), Part(screen, "Notice1") });
+		Set(training, "noticeObjects", new[] { Child(screen, "Notice0"), Child(screen, "Notice1") });
 		Set(training, "officialHideObjects", new GameObject[0]);
-		Set(training, "debugButtonObject", Part(screen, "DebugButton"));
-		Set(training, "virtueText", Part(screen, "VirtueText").AddComponent<Text>());
-		Set(training, "collectionText", Part(screen, "CollectionText").AddComponent<Text>());
-		Set(training, "mainBackgroundImage", Part(screen, "Background").AddComponent<Image>());
-		Set(training, "feverEffectObject", Part(screen, "FeverEffect"));
-		var okaeri = Part(screen, "OkaeriFever");
+		Set(training, "debugButtonObject", Child(screen, "DebugButton"));
+		Set(training, "virtueText", Child(screen, "VirtueText").AddComponent<Text>());
+		Set(training, "collectionText", Child(screen, "CollectionText").AddComponent<Text>());
+		Set(training, "mainBackgroundImage", Child(screen, "Background").AddComponent<Image>());
+		Set(training, "feverEffectObject", Child(screen, "FeverEffect"));
+		var okaeri = Child(screen, "OkaeriFever");
 		okaeri.SetActive(false);
 		Set(training, "okaeriFeverObject", okaeri);
 		var clear = training.stageClearObject;
-		var tap = Part(clear, "Tap");
+		var tap = Child(clear, "Tap");
 		tap.SetActive(false);
 		var button = clear.AddComponent<Button>();
 		button.enabled = false;
-		var flow = clear.AddComponent<PageFlowButton>();
-		Set(flow, "nextSceenId", "Story");
-		Set(flow, "flowLogic", new TextAsset { name = "FlowLogic_StageClear" });
+		FlowButton(clear, "FlowLogic_StageClear", "Story");
 		var clearController = clear.AddComponent<StageClearController>();
 		Set(clearController, "tapObject", tap);
 		Set(clearController, "stageClearButton", button);
@@ -266,31 +258,7 @@ public class J07_TrainingTests : GameTest
 		box.size = new Vector2(100, 100);
 		Set(buddha.AddComponent<CollaborationBuddhaBehaviour>(), "collider2d", box);
 		Set(screen.GetComponent<BuddhaCollaborationManager>(), "buddhaPrefab", buddha);
-		Set(training, "intensiveLineObject", Part(screen, "IntensiveLine"));
-		Set(training, "intensiveLineObjectsChildren", Enumerable.Range(0, 3).Select(i => Part(screen, "IntensiveLine/" + i)).ToArray());
+		Set(training, "intensiveLineObject", Child(screen, "IntensiveLine"));
+		Set(training, "intensiveLineObjectsChildren", Enumerable.Range(0, 3).Select(i => Child(screen, "IntensiveLine/" + i)).ToArray());
 	}
-
-	/// The placeholder the game's untyped Resources.Load returns for path (cached until Reset).
-	static GameObject Prefab(string path) => (GameObject)Resources.Load(path);
-
-	static int parts;
-
-	/// A prefab part: a blank Resources placeholder (an asset, not in the scene) hung under parent.
-	static GameObject Part(GameObject parent, string path)
-	{
-		foreach (var name in path.Split('/'))
-		{
-			var child = parent.transform.Find(name);
-			if (child == null)
-			{
-				child = Resources.Load<GameObject>("TestParts/" + parts++ + "/" + name).transform;
-				child.SetParent(parent.transform, false);
-			}
-			parent = child.gameObject;
-		}
-		return parent;
-	}
-
-	static T Get<T>(object target, string field) =>
-		(T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 }

@@ -3,9 +3,7 @@
 // filled here with the components and inspector values the scene's prefabs carry; the game resumes
 // onto the screen from a save in the battle phase.
 using System;
-using System.Linq;
 using System.Reflection;
-using Dortefen.PageFlow;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -100,9 +98,7 @@ public class J11_BattleTests : GameTest
 		EngineHost.Reset();
 		typeof(SculptureManager).GetField("lastStaminaHealTime", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0f);
 		BuildPrefabs();
-		Scene = GameScene.Build();
-		Frames(3);
-		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
+		StartGame();
 	}
 
 	/// Presses the attack button and waits for the blow to land.
@@ -124,79 +120,52 @@ public class J11_BattleTests : GameTest
 
 	static void BuildPrefabs()
 	{
-		var player = Prefab("Prefabs/Common/PlayerCharacter");
-		foreach (var path in ResourceManager.resourceMusclePositionNameString.Where(p => p.Length > 0)
-			.Concat(new[] { "kinnikuanime/Tail", "kinnikuanime/Chest/partsR", "kinnikuanime/Chest/partsL" }))
-			Part(player, path).AddComponent<Image>();
+		PlayerCharacterPrefab();
 
 		var damage = Prefab("Prefabs/Common/DamageTextEffectParent").AddComponent<DamageTextEffectController>();
-		Set(damage, "damageTextObjectsText", new[] { Part(damage.gameObject, "Red").AddComponent<Text>(), Part(damage.gameObject, "White").AddComponent<Text>() });
+		Set(damage, "damageTextObjectsText", new[] { Child(damage.gameObject, "Red").AddComponent<Text>(), Child(damage.gameObject, "White").AddComponent<Text>() });
 
-		var screen = Prefab("Screen/UI/UI_Battle");
+		var screen = ScreenPrefab("Battle");
 		var sculpture = screen.AddComponent<SculptureManager>();
-		Set(screen.AddComponent<BattleTextManager>(), "battleWindowMessageText", Part(screen, "Message").AddComponent<Text>());
+		Set(screen.AddComponent<BattleTextManager>(), "battleWindowMessageText", Child(screen, "Message").AddComponent<Text>());
 		var status = screen.AddComponent<StatusInfoController>();
-		Set(status, "mpText", Part(screen, "Mp").AddComponent<Text>());
-		Set(status, "staminaText", Part(screen, "Stamina").AddComponent<Text>());
+		Set(status, "mpText", Child(screen, "Mp").AddComponent<Text>());
+		Set(status, "staminaText", Child(screen, "Stamina").AddComponent<Text>());
 		foreach (var text in new[] { "enemyNameText", "enemyHPText", "collectionText" })
-			Set(sculpture, text, Part(screen, text).AddComponent<Text>());
-		Set(sculpture, "noticeObjects", new[] { Part(screen, "Notice0"), Part(screen, "Notice1") });
+			Set(sculpture, text, Child(screen, text).AddComponent<Text>());
+		Set(sculpture, "noticeObjects", new[] { Child(screen, "Notice0"), Child(screen, "Notice1") });
 		Set(sculpture, "officialHideObjects", new GameObject[0]);
-		Set(sculpture, "debugButtonObject", Part(screen, "DebugButton"));
-		Set(sculpture, "healEffectObject", Part(screen, "HealEffect"));
-		Set(sculpture, "feverEffectObject", Part(screen, "FeverEffect"));
-		sculpture.buddhaPowerUnleashButtonObject = Part(screen, "PowerButton");
+		Set(sculpture, "debugButtonObject", Child(screen, "DebugButton"));
+		Set(sculpture, "healEffectObject", Child(screen, "HealEffect"));
+		Set(sculpture, "feverEffectObject", Child(screen, "FeverEffect"));
+		sculpture.buddhaPowerUnleashButtonObject = Child(screen, "PowerButton");
 		sculpture.buddhaPowerUnleashButtonObject.AddComponent<Image>();
 		Set(sculpture, "buddhaPowerUnleashButtonSprites", new[] { new Sprite(), new Sprite() });
-		var win = Part(screen, "WinEffect");
-		var tap = Part(win, "Tap");
+		var win = Child(screen, "WinEffect");
+		var tap = Child(win, "Tap");
 		tap.SetActive(false);
 		Set(win.AddComponent<WinEffectController>(), "tapButtonObject", tap);
 		Set(sculpture, "winEffectObject", win);
 
 		var battle = screen.AddComponent<BattleAnimationManager>();
-		var enemy = Part(screen, "Enemy");
+		var enemy = Child(screen, "Enemy");
 		var enemyController = enemy.AddComponent<BattleEnemyController>();
 		enemyController.animator = enemy.AddComponent<Animator>();
 		enemyController.animator.enabled = false;
 		Set(enemyController, "image", enemy.AddComponent<Image>());
 		Set(battle, "enemyObject", enemy);
 		Set(battle, "enemyIdelUTween", enemy.AddComponent<uTools.uTweenPosition>());
-		Set(battle, "playerParentObject", Part(screen, "Player"));
-		Set(battle, "effectParentObject", Part(screen, "Effects"));
-		Set(battle, "sweatEffectObject", Part(screen, "Sweat"));
-		Set(battle, "inactiveButtonImageObject", Part(screen, "InactiveButton"));
-		Set(battle, "attackButtonFlashObject", Part(screen, "AttackFlash"));
+		Set(battle, "playerParentObject", Child(screen, "Player"));
+		Set(battle, "effectParentObject", Child(screen, "Effects"));
+		Set(battle, "sweatEffectObject", Child(screen, "Sweat"));
+		Set(battle, "inactiveButtonImageObject", Child(screen, "InactiveButton"));
+		Set(battle, "attackButtonFlashObject", Child(screen, "AttackFlash"));
 		Set(battle, "colorChangeableImages", new Image[0]);
-		Set(battle, "colorChangeableText", Part(screen, "AttackLabel").AddComponent<Text>());
+		Set(battle, "colorChangeableText", Child(screen, "AttackLabel").AddComponent<Text>());
 		Set(battle, "entryEffectAnimators", new Animator[0]);
 		Set(battle, "charactersCanvasGroups", new CanvasGroup[0]);
 		Set(battle, "charactersUTweens", new uTools.uTweenPosition[0]);
 	}
-
-	/// The placeholder the game's untyped Resources.Load returns for path (cached until Reset).
-	static GameObject Prefab(string path) => (GameObject)Resources.Load(path);
-
-	static int parts;
-
-	/// A prefab part: a blank Resources placeholder (an asset, not in the scene) hung under parent.
-	static GameObject Part(GameObject parent, string path)
-	{
-		foreach (var name in path.Split('/'))
-		{
-			var child = parent.transform.Find(name);
-			if (child == null)
-			{
-				child = Resources.Load<GameObject>("TestParts/Battle" + parts++ + "/" + name).transform;
-				child.SetParent(parent.transform, false);
-			}
-			parent = child.gameObject;
-		}
-		return parent;
-	}
-
-	static T Get<T>(object target, string field) =>
-		(T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 
 	static Text Text(object target, string field) => Get<Text>(target, field);
 }

@@ -12,7 +12,8 @@ public class J12_RankUpTests : ScreenPrefabTest
 		foreach (var name in new[] { "windowObjects", "closeButton", "resetMuscleObjects", "invisibleButtonObject", "intensiveLineObject", "resultEffectObject" })
 			Get<GameObject>(rankUp, name).SetActive(false);
 		foreach (var best in Get<GameObject[]>(rankUp, "bestDockingObjects")) best.SetActive(false);
-		PlayerCharacterPrefab();
+		Get<GameObject>(rankUp, "resultHero").name = "ResultHero"; // ResetMuscle finds it by name
+		PlayerCharacterPrefab().AddComponent<Animator>();
 	}
 
 	/// The end of the Buddha story: FromStory opens the RankUp screen, which docks the part.

@@ -1,4 +1,3 @@
-using Dortefen.PageFlow;
 using UnityEngine;
 using Xunit;
 using State = MainGameManager.GameState;
@@ -15,10 +14,7 @@ public class J13_NewBuddhaTests : ScreenPrefabTest
 		MainGameManager.NowGameState = State.RankUp;
 
 		// The RankUp screen's close button.
-		var close = new GameObject("CloseButton").AddComponent<PageFlowButton>();
-		Set(close, "flowLogic", new TextAsset { name = "FlowLogic_ToStory" });
-		Set(close, "nextSceenId", "Story");
-		close.OnThisPress();
+		FlowButton(new GameObject("CloseButton"), "FlowLogic_ToStory", "Story").OnThisPress();
 		Settle("Story");
 
 		var save = SaveDataManager.Instance;

@@ -22,14 +22,11 @@ public class J14_CollectionTests : ScreenPrefabTest
 		}
 		Set(collection, "buttons", buttons);
 
-		var popup = (GameObject)Resources.Load("Popup/MuscleDetailPopup");
-		var detail = Wire<MuscleDetailManager>(popup);
+		var popup = Prefab("Popup/MuscleDetailPopup");
+		var detail = Wire<MuscleDetailManager>(popup, 6);
 		Get<GameObject>(detail, "descriptionTabObject").AddComponent<Button>();
-		var close = detail.closeButton.AddComponent<Button_PopupCloseAnimation>();
-		close.closePopupObj = popup;
-		close.closeAnimation = popup.AddComponent<uTools.uTweener>();
-		close.closeAnimation.enabled = false;
-		PlayerCharacterPrefab();
+		CloseButton<Button_PopupCloseAnimation>(popup, detail.closeButton);
+		PlayerCharacterPrefab().AddComponent<Animator>();
 	}
 
 	[Fact]

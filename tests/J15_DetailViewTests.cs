@@ -9,9 +9,9 @@ public class J15_DetailViewTests : ScreenPrefabTest
 	static void DetailViewScreenPrefab()
 	{
 		var screen = ScreenPrefab("DetailView");
-		var view = Wire<DetailViewManager>(screen);
+		var view = Wire<DetailViewManager>(screen, 6);
 		Set(view, "backgroundSprites", DetailViewManager.backgroundName.Select(n => new Sprite { name = n }).ToArray());
-		Set(Wire<DetailViewInputManager>(screen), "flowLogic", new TextAsset { name = "FlowLogic_Common" });
+		Set(Wire<DetailViewInputManager>(screen, 6), "flowLogic", new TextAsset { name = "FlowLogic_Common" });
 	}
 
 	static void StatueSprites()

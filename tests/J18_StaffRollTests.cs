@@ -1,49 +1,22 @@
-using Dortefen.PageFlow;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class J18_StaffRollTests : ScreenPrefabTest
 {
-	/// The Story screen: StoryManager with its balloon, buttons and scroll view, the staff roll
-	/// manager and controller (animals ride the scroll view up to the marker).
-	static StaffRollController StoryScreenPrefab()
+	/// The Story screen with the staff roll manager and controller (animals ride the scroll view up to
+	/// the marker).
+	static StaffRollController StaffRollScreenPrefab()
 	{
-		var screen = ScreenPrefab("Story");
-		var ui = Asset("UIParent", screen);
-		var buttons = Asset("Button", ui);
-		var scrollView = Asset("ScrollView", ui);
-		foreach (var parent in new[] { buttons, scrollView })
-		{
-			var next = Asset("NextSceneButton", parent, false).AddComponent<PageMultiFlowButton>();
-			Set(next, "flowLogic", new TextAsset { name = "FlowLogic_FromStory" });
-			Asset("FinishTutorialButton", parent, false);
-		}
-		Asset("NextPageButtonA", buttons).AddComponent<Button_NextPage>();
-		var content = Asset("Content", scrollView);
-		content.AddComponent<ScrollViewController>();
-		var balloon = Asset("Balloon");
-		balloon.AddComponent<LayoutElement>();
-		Asset("Image", balloon).AddComponent<Image>();
-		var text = Asset("Text", balloon);
-		text.AddComponent<Text>();
-		Asset("NextPage", text).AddComponent<Image>();
-
-		var story = Wire<StoryManager>(screen);
-		Set(story, "balloonPrefab", balloon);
-		Set(story, "shoutBalloonPrefab", balloon);
-		Set(story, "balloonParentObj", content);
-		Set(story, "contentObj", content);
-		story.scrollViewObject = scrollView;
-		Set(story, "scrollViewsScrollRect", scrollView.AddComponent<ScrollRect>());
+		var story = StoryScreenPrefab(screen => Wire<StoryManager>(screen, 6));
+		Get<GameObject>(story, "contentObj").AddComponent<ScrollViewController>();
 		foreach (var name in new[] { "fadeObject", "skipButton", "tutorialArrow" }) Get<GameObject>(story, name).SetActive(false);
+		var screen = story.gameObject;
 		screen.AddComponent<StaffRollManager>();
-		var roll = (GameObject)Resources.Load("Prefabs/Story/StaffRollParent");
-		Asset("StaffRollText", roll);
+		Asset("StaffRollText", Prefab("Prefabs/Story/StaffRollParent"));
 
 		var controller = Wire<StaffRollController>(screen, 5);
 		foreach (var dead in Get<GameObject[]>(controller, "deadAnimals")) dead.SetActive(false);
-		foreach (var alive in Get<GameObject[]>(controller, "aliveAnimals")) alive.transform.SetParent(scrollView.transform, false);
+		foreach (var alive in Get<GameObject[]>(controller, "aliveAnimals")) alive.transform.SetParent(story.scrollViewObject.transform, false);
 		Get<Transform>(controller, "animalDeadPositionObj").localPosition = new Vector3(0, 600, 0);
 		Get<Animator>(controller, "endingAnimator").gameObject.SetActive(false);
 		return controller;
@@ -52,7 +25,7 @@ public class J18_StaffRollTests : ScreenPrefabTest
 	[Fact]
 	public void StaffRollScrollsToTheEndThenAsksForAReviewAndMovesOn()
 	{
-		StoryScreenPrefab();
+		StaffRollScreenPrefab();
 		DialogPopupPrefab();
 		StartGame();
 		UserData.IsOpeningAlreadyShowed = UserData.IsTrainingTutorialAlreadyShowed = true;

@@ -11,13 +11,13 @@ public class J20_RewardVideoTests : ServiceJobTest
 	{
 		Button_Fever.isFeverNow = false;
 		PlayerCharacterPrefab();
-		var screen = (GameObject)Resources.Load("Screen/UI/UI_Training");
+		var screen = ScreenPrefab("Training");
 		var training = Wire<TrainingManager>(screen);
 		Wire<BuddhaCollaborationManager>(screen);
 		training.chargeButtonObject.AddComponent<UnityEngine.UI.Image>();
 		training.chargeButtonObject.AddComponent<Button_Fever>();
 		Get<GameObject>(DialogPopupPrefab(), "playButtonObject").AddComponent<Button_PlayAdMovie>();
-		StartGameWith(null, "Training");
+		StartGame(nextScreenId: "Training");
 		OraclePopupPrefab<Button_PopupCloseAdMovie>();
 		UserData.TransmigrationCount = 1;                                  // the first cycle's first rank needs no charge
 		UserData.isTutorialShowed[(int)TutorialManager.TUTO.MEMORY_CHARGE] = true;

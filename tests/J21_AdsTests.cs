@@ -9,7 +9,7 @@ public class J21_AdsTests : ServiceJobTest
 
 	void StartWithDummyAds()
 	{
-		StartGameWith(scene =>
+		StartGame(inspector: scene =>
 		{
 			var ads = GameScene.Get<AdManager>(scene);
 			ads.adVisibleMode = AdManager.AdMode.Dummy;

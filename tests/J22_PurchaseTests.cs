@@ -13,12 +13,12 @@ public class J22_PurchaseTests : ServiceJobTest
 	Button_BuyPopup StartAndOpenBuyPopup()
 	{
 		ClearBilling();
-		var popup = (GameObject)Resources.Load("Popup/BuyPopup");
+		var popup = Prefab("Popup/BuyPopup");
 		var view = Wire<ViewBuyPopup>(popup);
-		view.buttonCloseComponent = CloseButton<Button_BuyPopup>(popup, view.closeButton);
+		view.buttonCloseComponent = CloseButton<Button_BuyPopup>(popup, view.closeButton, 0.2f);
 		Asset("BuyButton", popup).AddComponent<Button_BuyPopup>();
 		DialogPopupPrefab();
-		var labels = (GameObject)Resources.Load("Menu/BuyButton");
+		var labels = Prefab("Menu/BuyButton");
 		Wire<ViewBuyButton>(labels);
 		StartGame();
 		Assert.True(InAppPurchaseManager.storeKitInitFlg);

@@ -9,7 +9,7 @@ public class J24_StatusTests : ServiceJobTest
 	[Fact]
 	public void TheStatusPopupShowsTheProfileAndTheStampsEarnedBySharing()
 	{
-		StartGameWith();
+		StartGame();
 		StatusPrefab("Popup/StatusPopup");
 		DialogPopupPrefab();
 		UserData.TotalVirtueQuantity = 12345.6f;

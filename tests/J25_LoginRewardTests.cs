@@ -18,7 +18,7 @@ public class J25_LoginRewardTests : ServiceJobTest
 		EngineHost.Reset();
 
 		StatusPrefab("Screen/UI/UI_Status");
-		StartGameWith(scene => Set(GameScene.Get<DebugManager>(scene), "carrierOfficialMode", true));
+		StartGame(inspector: scene => Set(GameScene.Get<DebugManager>(scene), "carrierOfficialMode", true));
 		Assert.Equal("UI_Status", ScreenId);
 		var status = StatusPopup.Instance;
 		var stamps = Get<GameObject[]>(status, "stampObjects");

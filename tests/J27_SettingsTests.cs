@@ -1,6 +1,4 @@
-using System.Reflection;
 using Dortefen.PageFlow;
-using uTools;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,23 +8,11 @@ public class J27_SettingsTests : GameTest
 	// The SettingPopup prefab as Resources gives it: the popup script, its two sliders and a close button.
 	static void BuildSettingPopupPrefab()
 	{
-		var prefab = (GameObject)Resources.Load("Popup/SettingPopup");
-		Child(prefab, "BGMSlider").AddComponent<Slider>();
-		Child(prefab, "SESlider").AddComponent<Slider>();
-		var tween = prefab.AddComponent<uTweener>();
-		tween.enabled = false;
-		var close = Child(prefab, "CloseButton").AddComponent<Button_Setting>();
-		close.closePopupObj = prefab;
-		close.closeAnimation = tween;
+		var prefab = Prefab("Popup/SettingPopup");
+		Asset("BGMSlider", prefab).AddComponent<Slider>();
+		Asset("SESlider", prefab).AddComponent<Slider>();
+		var close = CloseButton<Button_Setting>(prefab, Asset("CloseButton", prefab));
 		prefab.AddComponent<SettingPopup>().closeButton = close.gameObject;
-	}
-
-	// A child inside the prefab asset (an asset itself, outside the scene).
-	static GameObject Child(GameObject prefab, string name)
-	{
-		var child = (GameObject)Resources.Load("Popup/" + prefab.name + "/" + name);
-		child.transform.SetParent(prefab.transform, false);
-		return child;
 	}
 
 	// Opens the popup with the menu's settings button; the sliders call ApplyVolumeChange when moved.
@@ -44,7 +30,7 @@ public class J27_SettingsTests : GameTest
 
 	static float Volume(string track)
 	{
-		var value = typeof(SoundManager).GetField(track, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SoundManager.Instance);
+		var value = Get<object>(SoundManager.Instance, track);
 		return (value as AudioSource ?? ((AudioSource[])value)[0]).volume;
 	}
 

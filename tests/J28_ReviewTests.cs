@@ -2,11 +2,9 @@
 // whose store button (Button_Dialog.DetectAndExecute) opens a store page.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Dortefen.PageFlow;
 using uTools;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class J28_ReviewTests : GameTest, IDisposable
@@ -36,32 +34,17 @@ public class J28_ReviewTests : GameTest, IDisposable
 	// kind; the review buttons and the store button carry Button_Dialog, closing the popup.
 	static void BuildDialogPrefab()
 	{
-		var prefab = (GameObject)Resources.Load("Popup/DialogPopup");
+		var prefab = Prefab("Popup/DialogPopup");
 		var tween = prefab.AddComponent<uTweener>();
 		tween.enabled = false;
-		var dialog = prefab.AddComponent<DialogPopup>();
-		foreach (var f in typeof(DialogPopup).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-		{
-			if (f.FieldType == typeof(GameObject)) f.SetValue(dialog, Child(prefab, f.Name));
-			else if (f.FieldType == typeof(GameObject[])) f.SetValue(dialog, new[] { Child(prefab, f.Name) });
-			else if (f.FieldType == typeof(Sprite[])) f.SetValue(dialog, new[] { new Sprite { name = f.Name } });
-			else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(dialog, Child(prefab, f.Name).AddComponent(f.FieldType));
-		}
+		Wire<DialogPopup>(prefab, 1);
 		foreach (var name in new[] { "reviewButtonParentObject/Review", "reviewButtonParentObject/Later", "reviewButtonParentObject/Never", "googlePlayStoreButtonObject/Store" })
 		{
-			var parts = name.Split('/');
-			var button = Child(prefab.transform.Find(parts[0]).gameObject, parts[1]).AddComponent<Button_Dialog>();
+			var button = Child(prefab, name).AddComponent<Button_Dialog>();
 			button.closePopupObj = prefab;
 			button.closeAnimation = tween;
 		}
 		SingletonBehaviour<ResourceManager>.Instance.trainerSprites = new[] { new Sprite { name = "Face_Joy" } };
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		var child = (GameObject)Resources.Load("Popup/" + parent.name + "/" + name);
-		child.transform.SetParent(parent.transform, false);
-		return child;
 	}
 
 	static Transform Popup => GameObjectManager.GetUiPopupParentObj().transform.Find("DialogPopup");

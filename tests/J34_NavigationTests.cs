@@ -13,10 +13,7 @@ public class J34_NavigationTests : GameTest
 		var obj = new GameObject("Button_" + nextScreenId + flowLogic);
 		obj.transform.SetParent(GameObjectManager.GetBaseMenuObj().transform);
 		var button = obj.AddComponent<Button>();
-		var flow = obj.AddComponent<PageFlowButton>();
-		Set(flow, "nextSceenId", nextScreenId);
-		Set(flow, "flowLogic", new TextAsset { name = flowLogic });
-		Set(flow, "flowPattern", pattern);
+		Set(FlowButton(obj, flowLogic, nextScreenId), "flowPattern", pattern);
 		return button;
 	}
 

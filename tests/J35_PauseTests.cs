@@ -1,5 +1,4 @@
 using Dortefen.PageFlow;
-using uTools;
 using UnityEngine;
 using Xunit;
 
@@ -8,14 +7,8 @@ public class J35_PauseTests : GameTest
 	// The Pause popup prefab as Resources gives it: a close tween and a resume button closing the popup.
 	static void BuildPausePrefab()
 	{
-		var prefab = (GameObject)Resources.Load("Popup/Pause");
-		var tween = prefab.AddComponent<uTweener>();
-		tween.enabled = false;
-		var resume = (GameObject)Resources.Load("Popup/Pause/ResumeButton");
-		resume.transform.SetParent(prefab.transform, false);
-		var button = resume.AddComponent<Button_Pause>();
-		button.closePopupObj = prefab;
-		button.closeAnimation = tween;
+		var prefab = Prefab("Popup/Pause");
+		CloseButton<Button_Pause>(prefab, Asset("ResumeButton", prefab));
 	}
 
 	static Transform Popup => GameObjectManager.GetUiPopupParentObj().transform.Find("Pause");
