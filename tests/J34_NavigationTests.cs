@@ -58,6 +58,7 @@ public class J34_NavigationTests : GameTest
 		Assert.Equal(screen, ScreenId);
 		Assert.Equal(training, SaveDataManager.Instance.LoadIsTrainingFase());
 		Assert.Equal(2, SaveDataManager.Instance.LoadNowRank());
+		Assert.True(Casual.Advertisements.AdManager.isBannerAdShowing);
 	}
 
 	[Fact]
