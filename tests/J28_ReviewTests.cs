@@ -7,7 +7,7 @@ using uTools;
 using UnityEngine;
 using Xunit;
 
-public class J28_ReviewTests : GameTest, IDisposable
+public class J28_ReviewTests : GameTest
 {
 	const string ReviewUrl = "https://play.google.com/store/apps/details?id=com.example.pumpup";
 	const string BoseUrl = "https://play.google.com/store/apps/details?id=com.example.bose";
@@ -24,10 +24,10 @@ public class J28_ReviewTests : GameTest, IDisposable
 		if (text.StartsWith("OpenURL: ")) urls.Add(text.Substring(9));
 	}
 
-	void IDisposable.Dispose()
+	public override void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
-		Dispose();
+		base.Dispose();
 	}
 
 	// The DialogPopup prefab as Resources gives it: every inspector field filled with a child of its

@@ -4,10 +4,10 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public abstract class ServiceJobTest : GameTest, IDisposable
+public abstract class ServiceJobTest : GameTest
 {
 	/// Puts back the static state these jobs change, so that later tests start as a new game would.
-	public new void Dispose()
+	public override void Dispose()
 	{
 		PopupManager.isPopupCreated = false;
 		Button_Fever.isFeverNow = false;
