@@ -205,11 +205,6 @@ namespace Dortefen.PageFlow
 					yield break;
 				}
 
-				while (logic.IsPreProcessWait == true)
-				{
-					// 待ち
-					yield return null;
-				}
 
 
 
@@ -272,12 +267,6 @@ namespace Dortefen.PageFlow
 					yield return null;
 				}
 
-				//画面データの終了を終わるまで待つ
-				while (logic.IsPreProcessWait == true)
-				{
-					// 待ち
-					yield return null;
-				}
 
 
 				Debug.Log("PageFlowManager.flowExecute(): post process end.");
