@@ -5,6 +5,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Casual;
 using Casual.Advertisements;
 using Dortefen.Analytics;
 using Dortefen.Fade;
@@ -27,9 +28,9 @@ public static class GameScene
 		typeof(TimeManager), typeof(StageManager), typeof(SoundManager), typeof(SoundPlayManager),
 		typeof(NotificationManager), typeof(AdManager), typeof(AdfurikunManager), typeof(InAppPurchaseManager),
 		typeof(BuddhaPowerUnleashManager), typeof(MyGameCenterManager), typeof(SimpleGoogleAnalytics), typeof(CommonUtil),
-		typeof(TutorialManager), typeof(MainGameManager), typeof(ComeBackManager), typeof(LogInManager),
+		typeof(TutorialManager), typeof(MainGameManager), typeof(ComeBackManager),
 		typeof(DelayActiveBase), typeof(PageFlowManager), typeof(PageFlowDataStorage), typeof(FadeManager),
-		typeof(GameInitManager),
+		typeof(GameInitManager), typeof(LogInManager),
 	};
 
 	/// Builds the scene; Awake runs on every manager before this returns, Start on the first frame.
@@ -55,7 +56,7 @@ public static class GameScene
 		}
 
 		// Inspector values of a released build: no debug, official or review mode;
-		// the store, Game Center and the reward video in use.
+		// the store, Game Center, AdMob (placeholder unit ids) and the reward video in use.
 		var debug = Get<DebugManager>(manager);
 		debug.useGamecenter = true;
 		debug.useAppPurchase = true;
@@ -68,6 +69,8 @@ public static class GameScene
 		var ads = Get<AdManager>(manager);
 		ads.adMobBannerFooter = new AdManager.AdMobAdInfo();
 		ads.adMobInterstitial = new AdManager.AdMobAdInfo();
+		SetField(ads.adMobBannerFooter, "androidAdUnitId", "admob-banner-footer");
+		SetField(ads.adMobInterstitial, "androidAdUnitId", "admob-interstitial");
 		Get<AdfurikunManager>(manager).adfurikunMovieRewardUtilityObject =
 			new GameObject("AdfurikunMovieRewardUtility").AddComponent<AdfurikunMovieRewardUtility>();
 
@@ -79,8 +82,13 @@ public static class GameScene
 			.Concat(new[] { "Face_Default", "Face_Joy", "Face_Cry", "Face_Doya" }).ToArray();
 		foreach (var field in new[] { "mainHeroWhiteSprites", "mainHeroBlackSprites", "trainerSprites", "bossSprites",
 			"bossBlackSprites", "bossWhiteSprites", "dopedSprites" })
-			typeof(ResourceManager).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.SetValue(resources, parts.Select(n => new Sprite { name = n }).ToArray());
+			SetField(resources, field, parts.Select(n => new Sprite { name = n }).ToArray());
+		var buddha = Get<BuddhaDataManager>(manager);
+		var images = CSVReader.ReadCsv(BuddhaDataManager.DATA_FILE_PATH).Select(row => row[1]).ToArray();
+		SetField(buddha, "detailStatueSprites",
+			images.SelectMany(n => DetailViewManager.materialName.Select(m => new Sprite { name = n + m })).ToArray());
+		SetField(buddha, "budddhaNameSprites",
+			images.Select(n => new Sprite { name = "GetNewBuddha_name" + n.Remove(n.Length - 1) }).ToArray());
 		var clips = typeof(SoundConst).GetFields(BindingFlags.Public | BindingFlags.Static)
 			.Where(f => f.IsLiteral).Select(f => (string)f.GetValue(null)).Distinct()
 			.Select(n => new AudioClip { name = n }).ToArray();
@@ -95,6 +103,11 @@ public static class GameScene
 	public static T Get<T>(GameObject root) where T : Component
 	{
 		return root.GetComponentInChildren<T>(true);
+	}
+
+	static void SetField(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
 	static Sprite[] Sprites(string prefix, int count)

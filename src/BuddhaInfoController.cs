@@ -68,9 +68,5 @@ public class BuddhaInfoController : SingletonBehaviour<BuddhaInfoController> {
 
         nowID = DetailViewManager.nowStatueID;
         scrollContents.transform.localPosition = new Vector3(scrollContents.transform.localPosition.x, 0f, 0f);
-        if (!UserData.isMuscleInformationShowed[nowID] && GameObject.Find("UI_DetailView") != null) {
-            UserData.isMuscleInformationShowed[nowID] = true;
-            SingletonBehaviour<SaveDataManager>.Instance.SaveIsMuscleInformationShowed(UserData.isMuscleInformationShowed);
-        }
     }
 }

@@ -1,8 +1,9 @@
 /*
  * Base of the page-flow buttons. Start hooks the object's UI Button: a click calls OnThisPress, or
  * OnThisLongPress when IsEnabledLongPress and the press was held for LONG_PRESS_TIME seconds or
- * more. CallOnClick taps the button from code.
+ * more. A click while a page flow runs is ignored. CallOnClick taps the button from code.
  */
+using Dortefen.PageFlow;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -49,6 +50,11 @@ public class ButtonBase : MonoBehaviour
 
 	private void OnClick()
 	{
+		// ページ遷移中のタップは無視する
+		if (PageFlowManager.Instance.IsPageFlowExecute)
+		{
+			return;
+		}
 		if (IsEnabledLongPress && pressTime >= LONG_PRESS_TIME)
 		{
 			OnThisLongPress();

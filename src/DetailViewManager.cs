@@ -8,8 +8,6 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
     #region Private_Enum
     private enum ButtonKind
     { ShareButton, ChangeBackgroundButton, ChangeMaterialButton, MemoryButton, InfoButton, HideButton}
-    // materialNameの添字 (木:0)
-    public enum MaterialKinds { Wood }
     #endregion
 
     #region Const
@@ -44,6 +42,8 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
 
     public static string[] backgroundName = { "bg1", "bg2", "bg3", "bg4", "bg5" };
     public static string[] materialName = { "0", "1" };
+    // materialNameの添字 (木:0)
+    public enum MaterialKinds { Wood }
     
     [SerializeField] private Sprite[] backgroundSprites;
     
@@ -94,6 +94,7 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
         //宗教画の画像を表示
         statueImage.sprite = BuddhaDataManager.Instance.GetDetailStatueSpriteFromImageName(BuddhaDataManager.Instance.GetData(nowStatueID).imageName+materialName[UserData.lastBuddhaMaterial[nowStatueID]]);
         //背景画像を表示
+        nowBackgroundID = UserData.lastCorrectionBackgroundImageID;
         backgroundImage.sprite = GetBackgroundSpriteFromImageName(backgroundName[UserData.lastCorrectionBackgroundImageID]);
         //宗教画の名称が見えるなら
         if (UserData.isBuddhaNameVisible) {

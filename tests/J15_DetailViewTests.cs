@@ -5,22 +5,14 @@ using Xunit;
 
 public class J15_DetailViewTests : ScreenPrefabTest
 {
-	/// The DetailView screen prefab and the statue and name sprites of the scene's BuddhaDataManager.
+	/// The DetailView screen prefab, with the statue information panel.
 	static void DetailViewScreenPrefab()
 	{
 		var screen = ScreenPrefab("DetailView");
 		var view = Wire<DetailViewManager>(screen, 6);
 		Set(view, "backgroundSprites", DetailViewManager.backgroundName.Select(n => new Sprite { name = n }).ToArray());
 		Set(Wire<DetailViewInputManager>(screen, 6), "flowLogic", new TextAsset { name = "FlowLogic_Common" });
-	}
-
-	static void StatueSprites()
-	{
-		var names = Enumerable.Range(0, 20).Select(i => BuddhaDataManager.Instance.GetData(i).imageName).ToArray();
-		Set(BuddhaDataManager.Instance, "detailStatueSprites",
-			names.SelectMany(n => new[] { new Sprite { name = n + "0" }, new Sprite { name = n + "1" } }).ToArray());
-		Set(BuddhaDataManager.Instance, "budddhaNameSprites",
-			names.Select(n => new Sprite { name = "GetNewBuddha_name" + n.Substring(0, n.Length - 1) }).ToArray());
+		Wire<BuddhaInfoController>(Asset("BuddhaInformation", screen));
 	}
 
 	static void Mouse(float x, bool down)
@@ -34,18 +26,21 @@ public class J15_DetailViewTests : ScreenPrefabTest
 	{
 		DetailViewScreenPrefab();
 		StartGame();
-		StatueSprites();
 		UserData.WoodBuddhaQuantity[1] = UserData.GoldBuddhaQuantity[1] = 1;
 		UserData.lastBuddhaMaterial[1] = 1;
-		UserData.WoodBuddhaQuantity[4] = 1;
+		UserData.WoodBuddhaQuantity[19] = 1;
+		UserData.lastCorrectionBackgroundImageID = 2;                      // bg3, saved before a relaunch
 
-		new GameObject("StatueButton").AddComponent<Button_StatueDetailView>().ViewStatueDetail(4);
+		// Statue 19 opens with its information: no muscle is marked as seen.
+		new GameObject("StatueButton").AddComponent<Button_StatueDetailView>().ViewStatueDetail(19);
 		Flow("FlowLogic_Game", "DetailView", "DetailView");
 		var view = DetailViewManager.Instance;
 		var statue = Get<Image>(view, "statueImage");
 		var materialButton = Get<GameObject[]>(view, "buttons")[2];
-		Assert.Equal("05_0", statue.sprite.name);
+		Assert.Equal("20_0", statue.sprite.name);
 		Assert.False(materialButton.activeSelf);
+		Assert.Equal("bg3", Get<Image>(view, "backgroundImage").sprite.name);
+		Assert.DoesNotContain(true, UserData.isMuscleInformationShowed);
 
 		// Swipe right: back past the statues not owned to statue 1, in gold as last time, named.
 		Mouse(200, true);
@@ -53,6 +48,7 @@ public class J15_DetailViewTests : ScreenPrefabTest
 		Mouse(450, false);
 		RunUntil(() => !view.isMoving);
 		Assert.Equal(1, DetailViewManager.nowStatueID);
+		Assert.DoesNotContain(true, UserData.isMuscleInformationShowed);
 		Assert.Equal("02_1", statue.sprite.name);
 		Assert.True(materialButton.activeSelf);
 		Assert.Equal("GetNewBuddha_name02", Get<Image>(view, "nameImage").sprite.name);
@@ -61,11 +57,11 @@ public class J15_DetailViewTests : ScreenPrefabTest
 		new GameObject("Background").AddComponent<Button_ChangeBackground>().Change();
 		new GameObject("Name").AddComponent<Button_NameVisible>().Show();
 		Assert.Equal("02_0", statue.sprite.name);
-		Assert.Equal("bg2", Get<Image>(view, "backgroundImage").sprite.name);
+		Assert.Equal("bg4", Get<Image>(view, "backgroundImage").sprite.name);
 		Assert.False(Get<GameObject>(view, "nameObject").activeSelf);
 		var save = SaveDataManager.Instance;
 		Assert.Equal(0, save.LoadLastBuddhaMaterial()[1]);
-		Assert.Equal(1, save.LoadLastCorrectionBackgroundImageID());
+		Assert.Equal(3, save.LoadLastCorrectionBackgroundImageID());
 		Assert.False(save.LoadIsBuddhaNameVisible());
 
 		// A tap on the empty area goes back to the collection.

@@ -1,23 +1,22 @@
-// J21: banner and interstitial ads (the dummy ads of the Dummy ad mode stand for what is shown).
+// J21: banner and interstitial ads of the example's scene (AdMob with its placeholder unit ids); the ad
+// plugin's log tells what it shows.
+using System.Collections.Generic;
 using Casual.Advertisements;
 using UnityEngine;
 using Xunit;
 
 public class J21_AdsTests : ServiceJobTest
 {
-	GameObject footer, interstitial;
+	readonly List<string> log = new List<string>();
 
-	void StartWithDummyAds()
+	public J21_AdsTests() => Application.logMessageReceived += Log;
+
+	void Log(string condition, string stackTrace, LogType type) => log.Add(condition);
+
+	public override void Dispose()
 	{
-		StartGame(inspector: scene =>
-		{
-			var ads = GameScene.Get<AdManager>(scene);
-			ads.adVisibleMode = AdManager.AdMode.Dummy;
-			ads.dummyAdFooter = footer = new GameObject("DummyAdFooter");
-			ads.dummyAdInterstitial = interstitial = new GameObject("DummyAdInterstitial");
-			footer.SetActive(false);
-			interstitial.SetActive(false);
-		});
+		Application.logMessageReceived -= Log;
+		base.Dispose();
 	}
 
 	/// Opens the status popup `times` times; each opening asks for the banner and an interstitial.
@@ -34,18 +33,18 @@ public class J21_AdsTests : ServiceJobTest
 	[Fact]
 	public void StatusPopupsShowTheBannerAndTheSixthAnInterstitialUntilProteinIsBought()
 	{
-		StartWithDummyAds();
+		StartGame();
 		Assert.Equal("UI_Logo", ScreenId);
-		Assert.False(footer.activeSelf);
+		Assert.DoesNotContain("GoogleMobileAds: banner admob-banner-footer show", log);
 
 		StatusPrefab("Popup/StatusPopup");
 		OpenStatus(5);
 		Assert.NotNull(StatusPopup.Instance);
-		Assert.True(footer.activeSelf);
+		Assert.Contains("GoogleMobileAds: banner admob-banner-footer show", log);
 		Assert.True(AdManager.isBannerAdShowing);
-		Assert.False(interstitial.activeSelf);
+		Assert.DoesNotContain("GoogleMobileAds: interstitial admob-interstitial show", log);
 		OpenStatus(1);
-		Assert.True(interstitial.activeSelf);
+		Assert.Contains("GoogleMobileAds: interstitial admob-interstitial show", log);
 		Assert.Empty(EngineHost.Errors);
 
 		// A protein buyer's next start: no ad at all.
@@ -53,13 +52,13 @@ public class J21_AdsTests : ServiceJobTest
 		SaveDataManager.Instance.SaveIsBuyProtein(true);
 		EngineHost.ApplicationQuit();
 		EngineHost.Reset();
-		StartWithDummyAds();
+		log.Clear();
+		StartGame();
 		StatusPrefab("Popup/StatusPopup");
 		OpenStatus(6);
 		Assert.NotNull(StatusPopup.Instance);
 		Assert.False(AdManager.Instance.CanRequest);
-		Assert.False(footer.activeSelf);
-		Assert.False(interstitial.activeSelf);
+		Assert.DoesNotContain(log, line => line.StartsWith("GoogleMobileAds") && line.EndsWith(" show"));
 		Assert.Empty(EngineHost.Errors);
 	}
 }

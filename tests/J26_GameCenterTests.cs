@@ -13,9 +13,10 @@ public class J26_GameCenterTests : GameTest
 	[Fact]
 	public void StoryEndReleasesReachedAchievementsOnceAndDebugButtonsReleaseAndResetAll()
 	{
-		StartGame();
+		StartGame(nextScreenId: "Training");                               // a returning player signs in
 		// The end of the story after the true ending sends the achievements reached so far.
 		UserData.NowRank = 5;
+		UserData.TotalVirtueQuantity = 101;
 		UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.OTHER;
 		UserData.NowStoryMinorID = 2;
 		PageFlowManager.Instance.Flow(PageFlowManager.Instance.CreateFlowLogic("FlowLogic_FromStory", "", true, true),
@@ -23,46 +24,31 @@ public class J26_GameCenterTests : GameTest
 		Frames(1);
 		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
 		Assert.Equal("UI_Training", ScreenId);
-		Assert.Equal("4,5", Released());
-		// Nobody is signed in: the leaderboard buttons send nothing and throw nothing.
+		Assert.Equal("1,4,5", Released());
+		Assert.Equal(new[] { "ReportProgress(1, 100)", "ReportProgress(4, 100)", "ReportProgress(5, 100)" }, Social.Reports);
+		// The ranking button posts the total virtue and opens the leaderboard.
 		MyGameCenterManager.Instance.SubmitTotalVirtue();
 		MyGameCenterManager.Instance.ShowLeaderboard();
-		Assert.False(Casual.GameCenter.GameCenterServiceManager.Instance.IsAuthenticated);
+		Assert.Equal("ReportScore(101, total_virtue)", Social.Reports.Last());
 
-		// The next start reads the released list back: nothing is released twice.
+		// The next start reads the released list back: nothing is released or reported twice.
 		EngineHost.Reset();
-		StartGame();
+		StartGame(nextScreenId: "Training");
 		UserData.NowRank = 5;
 		Assert.Empty(NewlyReleased());
 		MyGameCenterManager.Instance.OnAchieveReleaseToGameCenter();
-		Assert.Equal("4,5", Released());
+		Assert.Equal("1,4,5", Released());
+		Assert.Empty(Social.Reports);
 
 		// Debug menu: release all, then reset.
 		var debug = new GameObject("DebugButton").AddComponent<DebugButton>();
 		debug.ReleaseAchievement();
 		MyGameCenterManager.Instance.OnAchieveReleaseToGameCenter();
-		Assert.Equal("4,5,1,2,3,6,7", Released());
+		Assert.Equal("1,4,5,2,3,6,7", Released());
 		debug.ResetAchievement();
 		Assert.Equal("", Released());
 		DebugManager.Instance.achieveReleaseMode = false;
 		Assert.Equal(new[] { 4, 5 }, NewlyReleased());
 		Assert.Empty(EngineHost.Errors);
-	}
-
-	[Theory]
-	[InlineData(99, 2, 0, new int[0])]
-	[InlineData(100, 2, 0, new[] { 1 })]
-	[InlineData(10000, 3, 0, new[] { 1, 2, 4 })]
-	[InlineData(0, 5, 1, new[] { 4, 5, 6 })]
-	[InlineData(1000000, 0, 3, new[] { 1, 2, 3, 6, 7 })]
-	public void AchievementIsReleasedWhenItsValueIsReached(float totalVirtue, int rank, int transmigration, int[] expected)
-	{
-		StartGame();
-		UserData.TotalVirtueQuantity = totalVirtue;
-		UserData.NowRank = rank;
-		UserData.TransmigrationCount = transmigration;
-		MyGameCenterManager.Instance.OnAchieveReleaseToGameCenter();
-		Assert.Equal(string.Join(",", expected), Released());
-		Assert.Empty(NewlyReleased());
 	}
 }

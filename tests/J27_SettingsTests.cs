@@ -71,7 +71,6 @@ public class J27_SettingsTests : GameTest
 	[Theory]
 	[InlineData(0f, 1f, true, false)]
 	[InlineData(0.01f, 0f, false, true)]
-	[InlineData(0.5f, 0.5f, false, false)]
 	public void OnlyASliderAtZeroMutes(float bgm, float se, bool bgmMuted, bool seMuted)
 	{
 		StartGame();

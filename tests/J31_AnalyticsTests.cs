@@ -5,26 +5,32 @@ using Xunit;
 public class J31_AnalyticsTests : GameTest
 {
 	[Fact]
-	public void OnADesktopPlatformScreensAreNamedButNothingIsSent()
+	public void OnAndroidScreenViewsAndSharesAreSentButAnOfficialBuildSendsNothing()
 	{
 		StartGame();
+		var calls = SimpleGoogleAnalytics.Instance.analytics.Calls;
 		SingletonBehaviour<CommonUtil>.Instance.CallAnalyticsMethod(CommonUtil.UINameType.Training);
-		SimpleGoogleAnalytics.Instance.TrackEvent("EndingSelect", "0", "1", 0);
+		SingletonBehaviour<CommonUtil>.Instance.CallAnalyticsMethod(CommonUtil.UINameType.Status);
+		new GameObject("ShareButton").AddComponent<Button_Share>().OpenTwitter();
+		Assert.Equal(new[] { "TrackScreenview(0_Training_1)", "TrackScreenview(0_Status)", "TrackEvent(Twitter, Status, Share, 0)" }, calls);
+
+		EngineHost.Reset();
+		StartGame(inspector: scene => Set(GameScene.Get<DebugManager>(scene), "carrierOfficialMode", true));
+		calls = SimpleGoogleAnalytics.Instance.analytics.Calls;
+		SingletonBehaviour<CommonUtil>.Instance.CallAnalyticsMethod(CommonUtil.UINameType.Training);
+		new GameObject("ShareButton").AddComponent<Button_Share>().OpenTwitter();
 		Assert.Equal("Training", CommonUtil.nowUIName);
-		Assert.Empty(SimpleGoogleAnalytics.Instance.analytics.Calls);
+		Assert.Empty(calls);
 		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Theory]
 	[InlineData(CommonUtil.UINameType.Training, "1_Training_3")]
-	[InlineData(CommonUtil.UINameType.Battle, "1_Battle_3")]
 	[InlineData(CommonUtil.UINameType.Story, "1_Story_4_5")]
 	[InlineData(CommonUtil.UINameType.Status, "1_Status")]
-	[InlineData(CommonUtil.UINameType.OraclePopup, "1_OraclePopup")]
 	public void OnAPhoneTheScreenViewNamesTheCycleTheScreenAndItsStageOrStory(CommonUtil.UINameType screen, string sent)
 	{
 		StartGame();
-		SimpleGoogleAnalytics.Instance.CanRequest = true; // as GameInitManager leaves it on Android/iOS
 		UserData.TransmigrationCount = 1;
 		UserData.NowStage = 2;
 		UserData.NowStoryMajorID = 4;

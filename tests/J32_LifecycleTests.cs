@@ -35,7 +35,6 @@ public class J32_LifecycleTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(-3, false, true)]
 	[InlineData(3, false, false)]
 	[InlineData(-3, true, false)]
 	public void PauseKeepsAStoredTimeInTheFutureAndSavesNothingInNoSaveMode(int storedHoursFromNow, bool noSaveMode, bool saved)

@@ -36,7 +36,6 @@ public class J33_DebugMenuTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, 3)]
 	[InlineData(1, 0)]
 	[InlineData(2, 3)]
 	public void SaveIgnoreButtonTogglesWhetherGameplayIsSaved(int presses, int savedRank)

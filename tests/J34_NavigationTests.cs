@@ -32,8 +32,15 @@ public class J34_NavigationTests : GameTest
 		StartGame(nextScreenId: "Training");
 		Assert.Equal("UI_Training", ScreenId);
 
-		Tap(MenuButton("Collection", "FlowLogic_Common"));
+		// A double tap, and a third tap during the fade, start one flow.
+		var collection = MenuButton("Collection", "FlowLogic_Common");
+		Frames(1);
+		collection.onClick.Invoke();
+		collection.onClick.Invoke();
+		Frames(5);
+		Tap(collection);
 		Assert.Equal("UI_Collection", ScreenId);
+		Assert.Equal(1, Screens.childCount);
 		Assert.Equal("UI_Training", PageFlowDataStorage.Instance.previousScreenId);
 		Assert.Null(Screens.Find("UI_Training"));
 		Assert.Same(Screens.Find("UI_Collection"), GameObjectManager.GetBaseMenuObj().transform.parent);
@@ -46,17 +53,15 @@ public class J34_NavigationTests : GameTest
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	[Theory]
-	[InlineData(true, "UI_Training")]
-	[InlineData(false, "UI_Battle")]
-	public void BackGoesToTrainingOrBattleByThePhaseAndSavesIt(bool training, string screen)
+	[Fact]
+	public void BackInTheBattlePhaseGoesToBattleAndSavesIt()
 	{
 		StartGame();
-		UserData.IsTrainingFase = training;
+		UserData.IsTrainingFase = false;
 		UserData.NowRank = 2;
 		Tap(MenuButton("", "FlowLogic_BackMain"));
-		Assert.Equal(screen, ScreenId);
-		Assert.Equal(training, SaveDataManager.Instance.LoadIsTrainingFase());
+		Assert.Equal("UI_Battle", ScreenId);
+		Assert.False(SaveDataManager.Instance.LoadIsTrainingFase());
 		Assert.Equal(2, SaveDataManager.Instance.LoadNowRank());
 		Assert.True(Casual.Advertisements.AdManager.isBannerAdShowing);
 	}

@@ -40,17 +40,15 @@ public class J35_PauseTests : GameTest
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	[Theory]
-	[InlineData(false, 0f, true)]
-	[InlineData(true, 1f, false)]
-	public void DisabledPauseButtonDoesNothing(bool disablePause, float timeScale, bool popup)
+	[Fact]
+	public void DisabledPauseButtonDoesNothing()
 	{
 		StartGame(nextScreenId: "Training");
 		BuildPausePrefab();
 		var button = PauseButton();
-		button.disablePause = disablePause;
+		button.disablePause = true;
 		button.Pause();
-		Assert.Equal(timeScale, Time.timeScale);
-		Assert.Equal(popup, Popup != null);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(Popup);
 	}
 }

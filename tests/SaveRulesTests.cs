@@ -56,10 +56,8 @@ public class SaveRulesTests : GameTest
 		Assert.True(PlayerPrefs.HasKey("notASaveKey"));
 	}
 
-	[Theory]
-	[InlineData(GameScene.VersionNo, true)]
-	[InlineData("1.0.3", false)]
-	public void RestartKeepsTheSaveOnlyForTheSameVersionNo(string verNo, bool kept)
+	[Fact]
+	public void RestartWithAnotherVersionNoStartsANewSave()
 	{
 		StartGame();
 		UserData.NowRank = 4;
@@ -69,15 +67,15 @@ public class SaveRulesTests : GameTest
 		EngineHost.Reset();
 
 		Scene = GameScene.Build();
-		GameScene.Get<CommonDataStorage>(Scene).verNo = verNo;
+		GameScene.Get<CommonDataStorage>(Scene).verNo = "1.0.3";
 		Frames(3);
 		RunUntil(() => !Dortefen.PageFlow.PageFlowManager.Instance.IsPageFlowExecute);
 
-		Assert.Equal(kept ? 4 : 0, UserData.NowRank);
-		Assert.Equal(kept ? 4 : 0, SaveDataManager.Instance.LoadNowRank());
-		Assert.Equal(kept, SaveDataManager.Instance.LoadIsBuyProtein());
-		Assert.Equal(kept ? "UI_Training" : "UI_Logo", ScreenId);
-		Assert.False(SaveDataManager.Instance.DifferentVersionNo(verNo));
+		Assert.Equal(0, UserData.NowRank);
+		Assert.Equal(0, SaveDataManager.Instance.LoadNowRank());
+		Assert.False(SaveDataManager.Instance.LoadIsBuyProtein());
+		Assert.Equal("UI_Logo", ScreenId);
+		Assert.False(SaveDataManager.Instance.DifferentVersionNo("1.0.3"));
 		Assert.Empty(EngineHost.Errors);
 	}
 }

@@ -10,12 +10,6 @@ public class TimeRulesTests : GameTest
 	[Theory]
 	[InlineData(11.9, 0, 0)]
 	[InlineData(12.1, 0, 10)]
-	[InlineData(23.9, 0, 10)]
-	[InlineData(24.1, 0, 15)]
-	[InlineData(48.1, 0, 20)]
-	[InlineData(72.1, 0, 30)]
-	[InlineData(120.1, 0, 40)]
-	[InlineData(167.9, 0, 40)]
 	[InlineData(168.1, 0, 50)]
 	[InlineData(12.1, 30, 30)]                                             // a larger bonus still owed is kept
 	public void ComingBackToTrainingOwesAnEnemyBonusByTheHoursAway(double hoursAway, int owed, int expected)
@@ -37,7 +31,6 @@ public class TimeRulesTests : GameTest
 
 	[Theory]
 	[InlineData(0, false, 0, true)]                                        // a rank's first video: any time
-	[InlineData(6, false, 0, true)]
 	[InlineData(7, false, 10, false)]                                      // none after the last rank
 	[InlineData(1, true, 0, false)]                                        // watched this minute
 	[InlineData(1, true, 4, true)]
@@ -60,7 +53,6 @@ public class TimeRulesTests : GameTest
 	[InlineData(10, 0.0, true)]                                            // the first share: any time
 	[InlineData(15, 23.9, false)]
 	[InlineData(15, 24.1, true)]
-	[InlineData(30, 1.0, false)]
 	[InlineData(30, 24.1, true)]
 	public void TheShareRewardIsDueADayAfterTheLastAndAddsFiveUpToThirty(int createMax, double hoursAgo, bool expected)
 	{

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Camera. Nothing is rendered. Camera.main is the first enabled camera
-// on an active object, preferring one whose object is named or tagged "MainCamera". ScreenToWorldPoint is an
+// on an active object, preferring one whose object is named "MainCamera". ScreenToWorldPoint is an
 // orthographic mapping of one world unit per screen pixel, the screen centre at the camera's position.
 namespace UnityEngine
 {
@@ -15,7 +15,7 @@ namespace UnityEngine
                 foreach (Camera c in Object.FindObjectsOfType<Camera>())
                 {
                     if (!c.enabled) continue;
-                    if (c.gameObject.name == "MainCamera" || c.gameObject.tag == "MainCamera") return c;
+                    if (c.gameObject.name == "MainCamera") return c;
                     if (first == null) first = c;
                 }
                 return first;

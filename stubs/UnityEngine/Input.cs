@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.Input, Touch and KeyCode. Nothing is read from a device: the host or a
-// test sets the state with the public Set* methods. Down/Up flags last one frame (cleared by EndFrame).
-using System.Collections.Generic;
+// test sets the mouse with SetMouse; there are no touches and no key presses. Down/Up flags last one
+// frame (cleared by EndFrame).
 
 namespace UnityEngine
 {
@@ -9,15 +9,12 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position { get; set; }
-
-        public Touch(Vector2 position) { this.position = position; }
     }
 
     public static class Input
     {
         static bool mouseHeld, mouseDown, mouseUp;
-        static Touch[] touches = new Touch[0];
-        static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+        static readonly Touch[] touches = new Touch[0];
 
         public static Vector3 mousePosition { get; private set; }
         public static int touchCount { get { return touches.Length; } }
@@ -26,9 +23,9 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
         public static Touch GetTouch(int index) { return touches[index]; }
-        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return false; }
 
-        // Host/test setters. SetMouse moves the pointer and presses (down) or releases the left button;
+        // SetMouse moves the pointer and presses (down) or releases the left button;
         // a change of the button raises GetMouseButtonDown/Up for the next frame.
         public static void SetMouse(Vector3 position, bool down)
         {
@@ -38,16 +35,11 @@ namespace UnityEngine
             mouseHeld = down;
         }
 
-        public static void SetTouches(params Touch[] current) { touches = current ?? new Touch[0]; }
-
-        public static void SetKeyUp(KeyCode key) { keysUp.Add(key); }
-
         // Called by the frame loop at the end of every frame.
         internal static void EndFrame()
         {
             mouseDown = false;
             mouseUp = false;
-            keysUp.Clear();
         }
 
         // Called by EngineHost.Reset.
@@ -56,7 +48,6 @@ namespace UnityEngine
             EndFrame();
             mouseHeld = false;
             mousePosition = default(Vector3);
-            touches = new Touch[0];
         }
     }
 }

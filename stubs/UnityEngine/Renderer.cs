@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Renderer and LineRenderer: they hold their values; nothing is drawn.
+// Stand-in for Unity's UnityEngine.Renderer and LineRenderer: a renderer holds its settings; a line is not kept, as nothing is drawn.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -10,12 +10,8 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        Vector3[] positions = new Vector3[0];
-        public float startWidth { get; private set; }
-        public float endWidth { get; private set; }
-
-        public void SetVertexCount(int count) { System.Array.Resize(ref positions, count); }
-        public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        public void SetVertexCount(int count) { }
+        public void SetPosition(int index, Vector3 position) { }
+        public void SetWidth(float start, float end) { }
     }
 }

@@ -50,7 +50,11 @@ namespace Dortefen.PageFlow
 			data.previousScreenId = data.screenId;
 			data.screenId = PageFlowConst.UIPrefabNamePrefixScreenUI + NextScreenId;
 			// 同じ画面へ遷移する時は、前の画面を別名にして削除対象と区別する
-			if (data.previousScreenId == data.screenId) parent.Find(data.screenId).name = data.previousScreenId += "(Old)";
+			if (data.previousScreenId == data.screenId)
+			{
+				data.previousScreenId += "(Old)";
+				parent.Find(data.screenId).name = data.previousScreenId;
+			}
 			// 残してある画面へ戻る時は、その画面を使う
 			if (parent.Find(data.screenId) == null) InstantiateManager.Instantiate(parent.gameObject, (GameObject)Resources.Load(PageFlowConst.UIResourcePathScreenUI + data.screenId));
 

@@ -205,6 +205,11 @@ namespace Dortefen.PageFlow
 					yield break;
 				}
 
+				while (logic.IsPreProcessWait == true)
+				{
+					// 待ち
+					yield return null;
+				}
 
 
 
@@ -267,6 +272,12 @@ namespace Dortefen.PageFlow
 					yield return null;
 				}
 
+				//画面データの終了を終わるまで待つ
+				while (logic.IsPreProcessWait == true)
+				{
+					// 待ち
+					yield return null;
+				}
 
 
 				Debug.Log("PageFlowManager.flowExecute(): post process end.");

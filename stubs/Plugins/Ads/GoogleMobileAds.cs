@@ -1,6 +1,6 @@
 // Stands in for the Google Mobile Ads plugin (GoogleMobileAds.Api): banner and interstitial ads and the
-// ad request builder. There is no network: ads load and show nothing, an interstitial is never loaded,
-// and each call is logged.
+// ad request builder. There is no network: nothing is drawn, an interstitial counts as loaded once
+// LoadAd was called with a unit id, and each call is logged.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -44,6 +44,7 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         readonly string adUnitId;
+        bool loaded;
 
         public InterstitialAd(string adUnitId)
         {
@@ -51,8 +52,13 @@ namespace GoogleMobileAds.Api
             Debug.Log("GoogleMobileAds: interstitial " + adUnitId);
         }
 
-        public void LoadAd(AdRequest request) { Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " load (no network)"); }
-        public bool IsLoaded() { return false; }
+        public void LoadAd(AdRequest request)
+        {
+            loaded = !string.IsNullOrEmpty(adUnitId);
+            Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " load (no network)");
+        }
+
+        public bool IsLoaded() { return loaded; }
         public void Show() { Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " show"); }
         public void Destroy() { Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " destroy"); }
     }

@@ -1,14 +1,11 @@
 // Stands in for the SocialConnector share plugin (SocialConnector, and SocialConnectorAndroid, its Android
-// entry point): no share sheet is opened; each share is logged and the last one is kept for reading.
+// entry point): no share sheet is opened; each share is logged, and the Android entry point keeps the
+// last text and image for reading.
 using UnityEngine;
 
 public static class SocialConnector
 {
     public enum ServiceType { Twitter, Facebook, Line }
-
-    public static string LastShareText { get; private set; }
-    public static string LastShareUrl { get; private set; }
-    public static string LastShareImagePath { get; private set; }
 
     public static void Share(string text)
     {
@@ -17,9 +14,6 @@ public static class SocialConnector
 
     public static void Share(string text, string url, string textureUrl)
     {
-        LastShareText = text;
-        LastShareUrl = url;
-        LastShareImagePath = textureUrl;
         Debug.Log("Share: " + text + " | url: " + url + " | image: " + textureUrl);
     }
 }
@@ -27,13 +21,11 @@ public static class SocialConnector
 public static class SocialConnectorAndroid
 {
     public static string LastShareText { get; private set; }
-    public static string LastShareUrl { get; private set; }
     public static string LastShareImagePath { get; private set; }
 
     public static void Share(string text, string url, string imagePath)
     {
         LastShareText = text;
-        LastShareUrl = url;
         LastShareImagePath = imagePath;
         Debug.Log("Share (Android): " + text + " | url: " + url + " | image: " + imagePath);
     }

@@ -1,4 +1,5 @@
-// Stand-in for Unity: UnityEngine.Application (a desktop player), RuntimePlatform, NetworkReachability.
+// Stand-in for Unity: UnityEngine.Application (an Android player, as the build defines UNITY_ANDROID),
+// RuntimePlatform, NetworkReachability.
 using System.IO;
 
 namespace UnityEngine
@@ -13,7 +14,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isPlaying => true;
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);

@@ -46,7 +46,7 @@ namespace UnityEngine
         // Builds the clone objects (not yet in the scene) and maps every original to its clone.
         private static GameObject CreateTree(GameObject go, Dictionary<Object, Object> map)
         {
-            var clone = new GameObject(go.name, false) { m_ActiveSelf = go.m_ActiveSelf, tag = go.tag };
+            var clone = new GameObject(go.name, false) { m_ActiveSelf = go.m_ActiveSelf };
             if (go.m_Transform.GetType() != typeof(Transform))
             {
                 var t = (Transform)Activator.CreateInstance(go.m_Transform.GetType(), true);

@@ -54,6 +54,7 @@ namespace UnityEngine
             Coroutines.StepFrame();
             Invokes.StepFrame();
             Scene.UpdatePass("LateUpdate");
+            Scene.UpdatePass("OnGUI");
             Scene.s_InEndOfFrame = true;
             try
             {
@@ -89,6 +90,7 @@ namespace UnityEngine
             s_PendingLevel = -1;
             Resources.ClearCache();
             PlayerPrefs.Unload();
+            Social.Reset();
             Errors.Clear();
         }
 

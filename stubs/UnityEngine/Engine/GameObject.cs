@@ -12,16 +12,10 @@ namespace UnityEngine
         internal Transform m_Transform;
         internal bool m_ActiveSelf = true;
         internal bool m_InScene;
-        private string m_Tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, true) { }
-
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         // inScene == false: an asset (a prefab from Resources): no lifecycle, not found by Find.
         internal GameObject(string name, bool inScene)
@@ -49,12 +43,6 @@ namespace UnityEngine
                     if (!t.m_GameObject.m_ActiveSelf) return false;
                 return true;
             }
-        }
-
-        public string tag
-        {
-            get => m_Tag;
-            set => m_Tag = value;
         }
 
         public void SetActive(bool value)
@@ -144,10 +132,7 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
-            }
+                if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             if (typeof(Transform).IsAssignableFrom(componentType))
             {
                 if (componentType.IsInstanceOfType(m_Transform)) return null;
@@ -203,7 +188,6 @@ namespace UnityEngine
 
         // ---- messages ----
 
-        public void SendMessage(string methodName) => Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => Messages.Send(this, methodName, value, true, options);
         public void SendMessage(string methodName, SendMessageOptions options) => Messages.Send(this, methodName, null, false, options);

@@ -7,14 +7,9 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
 
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null, false);
-
-        public Coroutine StartCoroutine(string methodName, object value) => StartCoroutine(methodName, value, true);
-
-        private Coroutine StartCoroutine(string methodName, object value, bool hasValue)
+        public Coroutine StartCoroutine(string methodName)
         {
-            var m = Messages.FindMethod(GetType(), methodName, hasValue ? 1 : 0);
-            if (m == null && !hasValue) m = Messages.FindMethod(GetType(), methodName, 1);
+            var m = Messages.FindMethod(GetType(), methodName, 0);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -22,8 +17,7 @@ namespace UnityEngine
             }
             if (!IsAlive || !gameObject.activeInHierarchy)
                 return Coroutines.Start(this, null);
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : new object[0]);
-            return Coroutines.Start(this, routine);
+            return Coroutines.Start(this, (IEnumerator)m.Invoke(this, new object[0]));
         }
 
         public void StopAllCoroutines() => Coroutines.StopAll(this);

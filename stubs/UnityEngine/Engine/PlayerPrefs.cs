@@ -1,4 +1,4 @@
-// Stand-in for Unity: UnityEngine.PlayerPrefs — ints, floats and strings kept in memory, loaded lazily
+// Stand-in for Unity: UnityEngine.PlayerPrefs — ints and strings kept in memory, loaded lazily
 // from persistentDataPath/PlayerPrefs.json and written there by Save().
 using System.Collections.Generic;
 using System.IO;
@@ -29,7 +29,7 @@ namespace UnityEngine
             }
         }
 
-        // Each key is stored as {"i": int} | {"f": float} | {"s": string}.
+        // Each key is stored as {"i": int} | {"s": string}.
         private static Dictionary<string, object> Load(string path)
         {
             var values = new Dictionary<string, object>();
@@ -49,7 +49,6 @@ namespace UnityEngine
             {
                 if (!(pair.Value is JsonObject entry)) continue;
                 if (entry["i"] != null) values[pair.Key] = entry["i"].GetValue<int>();
-                else if (entry["f"] != null) values[pair.Key] = entry["f"].GetValue<float>();
                 else if (entry["s"] != null) values[pair.Key] = entry["s"].GetValue<string>();
             }
             return values;
@@ -63,24 +62,16 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Values[key] = value;
-        public static void SetFloat(string key, float value) => Values[key] = value;
         public static void SetString(string key, string value) => Values[key] = value ?? "";
 
-        public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) =>
             Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) =>
-            Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-
-        public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) =>
             Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteKey(string key) => Values.Remove(key);
-        public static void DeleteAll() => Values.Clear();
 
         public static void Save()
         {
@@ -89,7 +80,6 @@ namespace UnityEngine
             {
                 var entry = new JsonObject();
                 if (pair.Value is int i) entry["i"] = i;
-                else if (pair.Value is float f) entry["f"] = f;
                 else entry["s"] = (string)pair.Value;
                 root[pair.Key] = entry;
             }
