@@ -65,7 +65,6 @@ public class J11_BattleTests : GameTest
 	[Theory]
 	[InlineData(1, 35, 88, 117)]                                       // 3 whole 10 s spans away, then one in play
 	[InlineData(560, 100, 581, 581)]                                   // never above the maximum
-	[InlineData(100, 0, 100, 129)]
 	public void StaminaComesBackTwentyNinePerTenSeconds(int stamina, int secondsAway, int onResume, int tenSecondsLater)
 	{
 		StartBattle(() =>

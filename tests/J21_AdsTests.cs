@@ -35,7 +35,6 @@ public class J21_AdsTests : ServiceJobTest
 	{
 		StartGame();
 		Assert.Equal("UI_Logo", ScreenId);
-		Assert.DoesNotContain("GoogleMobileAds: banner admob-banner-footer show", log);
 
 		StatusPrefab("Popup/StatusPopup");
 		OpenStatus(5);

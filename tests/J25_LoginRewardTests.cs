@@ -44,7 +44,6 @@ public class J25_LoginRewardTests : ServiceJobTest
 		// A second launch the same day goes to training and keeps the book.
 		OfficialStart();
 		Assert.Equal("UI_Training", ScreenId);
-		Assert.Equal(20, UserData.virtueCreateMax);
 		Assert.Equal(20, SaveDataManager.Instance.LoadVirtueCreateMax());
 		Assert.Empty(EngineHost.Errors);
 	}

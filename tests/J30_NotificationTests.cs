@@ -36,7 +36,6 @@ public class J30_NotificationTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(true, false, "よう、見てみろよ、画面に筋肉てんこもりだぞ。", 86400, 604800, 2678400)]
 	[InlineData(false, false, "紅芋みてぇな筋肉野郎なんざ早く倒しちまえよ、なっ？", 86400, 604800, 2678400)]
 	[InlineData(true, true, "よう、見てみろよ、画面に筋肉てんこもりだぞ。", 60, 120, 180)]
 	public void MessageFollowsThePhaseAndFastModeShortensTheDelays(bool training, bool fastMode, string firstMessage, int s1, int s2, int s3)

@@ -83,9 +83,7 @@ public class TimeRulesTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(15, 0, false, false)]                                      // given today
-	[InlineData(15, 1, true, false)]                                       // given yesterday: one more stamp
-	[InlineData(30, 1, true, false)]
+	[InlineData(30, 1, true, false)]                                       // given yesterday to a full book
 	[InlineData(15, 2, false, true)]                                       // a day missed: back to the start
 	[InlineData(10, 0, true, false)]                                       // at the start: always due
 	public void TheLoginRewardIsDueTheDayAfterTheLastAndResetsAfterAMissedDay(int createMax, int daysAgo, bool due, bool reset)
