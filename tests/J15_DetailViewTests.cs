@@ -6,7 +6,7 @@ using Xunit;
 public class J15_DetailViewTests : ScreenPrefabTest
 {
 	/// The DetailView screen prefab, with the statue information panel.
-	static void DetailViewScreenPrefab()
+	internal static void DetailViewScreenPrefab()
 	{
 		var screen = ScreenPrefab("DetailView");
 		var view = Wire<DetailViewManager>(screen, 6);
@@ -42,6 +42,7 @@ public class J15_DetailViewTests : ScreenPrefabTest
 		Assert.Equal("bg3", Get<Image>(view, "backgroundImage").sprite.name);
 		Assert.DoesNotContain(true, UserData.isMuscleInformationShowed);
 
+		Input.SetTouches(new Touch(), new Touch()); Mouse(200, true); Mouse(450, true); Mouse(450, false); Input.SetTouches(); Assert.Equal(19, DetailViewManager.nowStatueID);
 		// Swipe right: back past the statues not owned to statue 1, in gold as last time, named.
 		Mouse(200, true);
 		Mouse(450, true);

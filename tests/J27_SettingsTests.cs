@@ -6,7 +6,7 @@ using Xunit;
 public class J27_SettingsTests : GameTest
 {
 	// The SettingPopup prefab as Resources gives it: the popup script, its two sliders and a close button.
-	static void BuildSettingPopupPrefab()
+	internal static void BuildSettingPopupPrefab()
 	{
 		var prefab = Prefab("Popup/SettingPopup");
 		Asset("BGMSlider", prefab).AddComponent<Slider>();
@@ -16,7 +16,7 @@ public class J27_SettingsTests : GameTest
 	}
 
 	// Opens the popup with the menu's settings button; the sliders call ApplyVolumeChange when moved.
-	static GameObject OpenSettings()
+	internal static GameObject OpenSettings()
 	{
 		new GameObject("Button_Setting").AddComponent<Button_Setting>().ShowSetting();
 		var popup = GameObjectManager.GetUiPopupParentObj().transform.Find("SettingPopup").gameObject;

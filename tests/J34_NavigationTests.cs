@@ -85,4 +85,38 @@ public class J34_NavigationTests : GameTest
 		Assert.Null(Screens.Find("UI_DetailView"));
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	[Fact]
+	public void TheAndroidBackKeyClosesThePopupAndGoesBackFromTheDetailView()
+	{
+		J15_DetailViewTests.DetailViewScreenPrefab();
+		StartGame(nextScreenId: "Training");
+		J27_SettingsTests.BuildSettingPopupPrefab();
+		J27_SettingsTests.OpenSettings();
+		Input.SetKeyUp(KeyCode.Escape);
+		RunUntil(() => GameObjectManager.GetUiPopupParentObj().transform.childCount == 0);
+		Assert.False(PopupManager.isPopupCreated);
+
+		// With no popup up, the key leaves the game where it is.
+		Input.SetKeyUp(KeyCode.Escape);
+		Frames(1);
+		Assert.False(PageFlowManager.Instance.IsPageFlowExecute);
+		Assert.Equal("UI_Training", ScreenId);
+
+		// On the detail view it goes back to the kept collection and asks for the banner again.
+		Tap(MenuButton("Collection", "FlowLogic_Common"));
+		var collection = Screens.Find("UI_Collection");
+		UserData.WoodBuddhaQuantity[1] = 1;
+		new GameObject("StatueButton").AddComponent<Button_StatueDetailView>().ViewStatueDetail(1);
+		Tap(MenuButton("DetailView", "FlowLogic_Game", PageFlowConst.PageFlowPattern.ScreenDontDestroy));
+		Assert.Equal("UI_DetailView", ScreenId);
+		Assert.False(Casual.Advertisements.AdManager.isBannerAdShowing);
+		Input.SetKeyUp(KeyCode.Escape);
+		Frames(1);
+		RunUntil(() => !PageFlowManager.Instance.IsPageFlowExecute);
+		Assert.Equal("UI_Collection", ScreenId);
+		Assert.Same(collection, Screens.Find("UI_Collection"));
+		Assert.True(Casual.Advertisements.AdManager.isBannerAdShowing);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
