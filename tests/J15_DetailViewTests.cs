@@ -42,7 +42,14 @@ public class J15_DetailViewTests : ScreenPrefabTest
 		Assert.Equal("bg3", Get<Image>(view, "backgroundImage").sprite.name);
 		Assert.DoesNotContain(true, UserData.isMuscleInformationShowed);
 
-		Input.SetTouches(new Touch(), new Touch()); Mouse(200, true); Mouse(450, true); Mouse(450, false); Input.SetTouches(); Assert.Equal(19, DetailViewManager.nowStatueID);
+		// A swipe made with two fingers down leaves the statue where it is.
+		Input.SetTouches(new Touch(), new Touch());
+		Mouse(200, true);
+		Mouse(450, true);
+		Mouse(450, false);
+		Input.SetTouches();
+		Assert.Equal(19, DetailViewManager.nowStatueID);
+
 		// Swipe right: back past the statues not owned to statue 1, in gold as last time, named.
 		Mouse(200, true);
 		Mouse(450, true);
