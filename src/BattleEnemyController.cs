@@ -83,7 +83,7 @@ public class BattleEnemyController : SingletonBehaviour<BattleEnemyController>
 		image.SetNativeSize ();
 
 		if (UserData.nowBattlingEnemyMuscleID == 8 || UserData.nowBattlingEnemyMuscleID == 11) {
-			this.transform.eulerAngles = new Vector3 (this.transform.localRotation.x, this.transform.localRotation.y, 180);
+			this.transform.eulerAngles = new Vector3 (this.transform.eulerAngles.x, this.transform.eulerAngles.y, 180);
 		}
 	}
 

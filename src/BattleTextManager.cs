@@ -37,7 +37,7 @@ public class BattleTextManager : SingletonBehaviour<BattleTextManager>
 			}
 		}
 
-		int displayCharacterCount = (int)(Mathf.Clamp01((Time.time - timeElapsed) / timeUntilDisplay) * currentText.Length);
+		int displayCharacterCount = (int)(Mathf.Clamp01(timeUntilDisplay > 0 ? (Time.time - timeElapsed) / timeUntilDisplay : 1f) * currentText.Length);
 
 		if (displayCharacterCount != lastUpdateCharacter)
 		{

@@ -146,7 +146,7 @@ public class Button_Dialog : Button_PopupCloseAnimation {
 
         if(flowLogic != null)
         {
-            nextFlow = (AbstractFlowLogic)System.Activator.CreateInstance(System.Type.GetType(flowLogic.name));
+            nextFlow = (AbstractFlowLogic)System.Activator.CreateInstance(PageFlowManager.GetFlowLogicType(flowLogic.name));
             if(nextFlow != null)
             {
                 nextFlow.NextScreenId = "Story";

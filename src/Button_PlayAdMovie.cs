@@ -29,6 +29,11 @@ public class Button_PlayAdMovie : Button_PopupCloseAnimation {
 		
 	public void ShowAdMovie()
 	{
+        // 画面遷移中は動画を出さないので、報酬もBGMもそのまま
+        if (Dortefen.PageFlow.PageFlowManager.Instance.IsPageFlowExecute)
+        {
+            return;
+        }
         Dortefen.PageFlow.SoundManager.Instance.StopBGM();
         UserData.isMovieRewardGot[UserData.NowRank] = true;
         CommonUtil.nowScreenOrientation = Screen.orientation;

@@ -22,7 +22,7 @@ public class Button_PopupCloseAdMovie : Button_PopupCloseAnimation {
 		//Debug表示の時はDummyを表示
 		if(DebugManager.Instance.IsDebugVisibleMode() || DebugManager.Instance.useDebugMovieReward)
 		{
-			if (GameObject.Find("DummyAdMoviePopup").gameObject)
+			if (GameObject.Find("DummyAdMoviePopup"))
 			{
 				Close();
 			}

@@ -43,6 +43,7 @@ public class Button_Share : MonoBehaviour {
         Debug.Log("OpenLine");
         SimpleGoogleAnalytics.Instance.TrackEvent("LINE", CommonUtil.nowUIName, "Share", 0);
         ApplyMessageTextFromUIName(true);
+        File.Delete(imagePath);
         StartCoroutine("WaitSSForLine");
     }
 

@@ -135,7 +135,7 @@ public class CommonUtil : SingletonBehaviour<CommonUtil> {
 		// まだボタンも押せる前提の状態にしないとプログレスバーが出てしまう
 		if (flowLogic != null)
 		{
-			l = (AbstractFlowLogic)System.Activator.CreateInstance(System.Type.GetType(flowLogic.name));
+			l = (AbstractFlowLogic)System.Activator.CreateInstance(PageFlowManager.GetFlowLogicType(flowLogic.name));
 			if (l != null)
 			{
 				l.NextScreenId = "Collection";
@@ -329,7 +329,7 @@ public class CommonUtil : SingletonBehaviour<CommonUtil> {
 		for (int num = 0; num < array.Length; num++)
 		{
 			var tempInt = array[num];
-			int randomNumber = UnityEngine.Random.Range(0, array.Length);
+			int randomNumber = UnityEngine.Random.Range(num, array.Length);
 			array[num] = array[randomNumber];
 			array[randomNumber] = tempInt;
 		}

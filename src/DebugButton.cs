@@ -159,7 +159,8 @@ public class DebugButton : SingletonBehaviour<DebugButton>
 	{
 		Debug.Log("[ShareRewardButton]");
 		SingletonBehaviour<CommonUtil>.Instance.GetShareReward();
-		nowVirtueMaxText.text = "敵生成量最大値：" + UserData.virtueCreateMax;
+		if(nowVirtueMaxText != null)
+			nowVirtueMaxText.text = "敵生成量最大値：" + UserData.virtueCreateMax;
 	}
 
 	public void SaveIgnoreButton()

@@ -35,6 +35,9 @@ public class DebugText : MonoBehaviour
 			//フレーム数を計測
 			m_nCntFram ++;
 
+			//1秒間のフレーム数を算出
+			float fFps = m_fAccumulated / m_nCntFram;
+
 			//決められた経過時間をプラスしていきます
 			if( m_fTimeUntilNaxtInterval <= 0 ) {
 				//デフォルト値にもどす
@@ -42,9 +45,6 @@ public class DebugText : MonoBehaviour
 				m_fAccumulated = 0;
 				m_nCntFram = 0;
 			}
-
-			//1秒間のフレーム数を算出
-			float fFps = m_fAccumulated / m_nCntFram;
 
 			m_string = string.Format( "{0:F2} FPS ", fFps );
 			DateTimeOffset tmNow = DateTimeOffset.UtcNow;

@@ -277,7 +277,7 @@ public class DetailViewInputManager : SingletonBehaviour<DetailViewInputManager>
             isHorrizonDirection = true;
         }
         //移動幅がMIN_DISTANCEより小さかったら
-        if ((Mathf.Abs(vector.x) < MIN_DISTANCE) || (Mathf.Abs(vector.x) < MIN_DISTANCE)) {
+        if ((Mathf.Abs(vector.x) < MIN_DISTANCE) && (Mathf.Abs(vector.y) < MIN_DISTANCE)) {
             nowDirection = Direction.None;
             if (Button_BuddhaInformation.isBuddhaInformationCreated)
             {	//BuddhaInformationの表示中

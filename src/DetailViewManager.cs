@@ -81,7 +81,7 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
 
         //金製の場合
         if (UserData.GoldBuddhaQuantity[nowStatueID] > 0) {
-            nowMaterialID = 1;
+            nowMaterialID = UserData.lastBuddhaMaterial[nowStatueID];
             //マテリアルチェンジボタンの表示
             buttons[(int)ButtonKind.ChangeMaterialButton].SetActive(true);
         }
@@ -220,8 +220,8 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
         //選択している宗教画を持っているか
         //金宗教画である
         if (UserData.GoldBuddhaQuantity[nowStatueID] > 0) {
-            //金宗教画の素材ID
-            nowMaterialID = 1;
+            //最後に選んだ素材ID
+            nowMaterialID = UserData.lastBuddhaMaterial[nowStatueID];
             //アクティブ状態を管理する変数が真なら
             if (isButtonsActive) {
                 //金宗教画に変更するために使用するボタンを表示
@@ -237,8 +237,9 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
         }
         //選択した宗教画がどちらの宗教画も所持していない
         else {
-            //switch文で設定した値の差分を直前の値に戻す
+            //持っている宗教画まで進めて、移動はそちらで行う
             AddViewStatueID(value);
+            return;
         }
         isMoving = true;
         //active=false状態にあったらactive=trueに変更
@@ -361,6 +362,7 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
                 }
                 break;
         }
+        iTween.MoveTo(nextStatueObject, iTween.Hash("x", num, "easeType", iTween.EaseType.easeOutExpo, "time", SWIPE_MOVE_TIME, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "ResetStatuePosition", "oncompletetarget", this.gameObject));
     }
     //宗教画像をスワイプした時の自動移動
     private void ResetStatuePosition()

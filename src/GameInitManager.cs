@@ -115,7 +115,7 @@ public class GameInitManager : MonoBehaviour
 		AbstractFlowLogic flow = null;
 		if ( flowLogic != null )
 		{
-			flow = (AbstractFlowLogic)Activator.CreateInstance( Type.GetType( flowLogic.name ) );
+			flow = (AbstractFlowLogic)Activator.CreateInstance( PageFlowManager.GetFlowLogicType( flowLogic.name ) );
 			if ( flow != null )
 			{
 				flow.NextScreenId = nextSceenId;

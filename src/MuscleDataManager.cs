@@ -16,6 +16,9 @@ public class MuscleDataManager : SingletonBehaviour<MuscleDataManager>
 
 	public MuscleData[] muscleData;
 
+	// GetUnusedRandomMuscleTypeが最後に選んだ候補の数
+	int unusedMuscleCandidateCount;
+
 	private static List<MuscleData> loadedDataList;
 
 	#region MonoBehaviour Functions
@@ -241,7 +244,7 @@ public class MuscleDataManager : SingletonBehaviour<MuscleDataManager>
 			do
 			{
 				musclePos = GetUnusedRandomMuscleType(muscleData[UserData.nowBattlingMusclePositionID].isHandsOrFeet);
-			} while (musclePos == MuscleData.muscleType.AbdominalMuscle);
+			} while (musclePos == MuscleData.muscleType.AbdominalMuscle && unusedMuscleCandidateCount > 1);
 
 			Debug.Log("" + musclePos);
 			UserData.nowBattlingEnemyMuscleID = (int)musclePos;
@@ -249,7 +252,11 @@ public class MuscleDataManager : SingletonBehaviour<MuscleDataManager>
 		// 腹筋が取られてない場合は腹筋
 		else if (IsPartsUsed(MuscleData.muscleType.AbdominalMuscle, UserData.isSuntannedProgress) == false && UserData.NowStage == 1)
 		{
-			noneExistPartsList.Remove(MuscleData.groupType.Body);
+			// 他に欠けている所がある時だけ、胴体以外に付ける
+			if (noneExistPartsList.Count > 1)
+			{
+				noneExistPartsList.Remove(MuscleData.groupType.Body);
+			}
 			int rand = UnityEngine.Random.Range(0, noneExistPartsList.Count);
 
 			UserData.nowBattlingMusclePositionID = (int)GetSmallestMuscleTypeFromGroup(noneExistPartsList[rand]);
@@ -493,7 +500,12 @@ public class MuscleDataManager : SingletonBehaviour<MuscleDataManager>
 			}
 		}
 
-		// 結果をランダムで取得
+		// 結果をランダムで取得（候補がなければNone）
+		unusedMuscleCandidateCount = muscleList.Count;
+		if (muscleList.Count == 0)
+		{
+			return MuscleData.muscleType.None;
+		}
 		int rand = UnityEngine.Random.Range(0, muscleList.Count);
 		return muscleList[rand];
 	}

@@ -158,6 +158,8 @@ public class MuscleDetailManager : MonoBehaviour {
 		if(DetailViewManager.nowStatueID == ((int)MuscleData.muscleType.LeftForearm) || 
 			DetailViewManager.nowStatueID == ((int)MuscleData.muscleType.LeftCalf)) {
 			muscleImage.transform.eulerAngles = SetVector3(0, 0, 180);
+		} else {
+			muscleImage.transform.eulerAngles = SetVector3(0, 0, 0);
 		}
 
 		scrollContentsObject.transform.localPosition = scrollContentsDefaultPosition;

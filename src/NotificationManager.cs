@@ -41,6 +41,8 @@ public class NotificationManager : SingletonBehaviour<NotificationManager>
 
     void OnDestroy()
     {
+        // 一時停止時に予約した通知は消してから予約し直す
+        ClearLocalNotification();
         RetentionNortification();
     }
 

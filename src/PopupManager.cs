@@ -20,8 +20,8 @@ public static class PopupManager {
 		if (loadPrefab != null) {
 			popup = InstantiateManager.Instantiate (GameObjectManager.GetUiPopupParentObj (), loadPrefab);
 			PageFlowDataStorage.Instance.displayPopupPrefabName = displayPopupPrefabName;
+			isPopupCreated = true;
 		}
-		isPopupCreated = true;
 		return popup;
     }
 
@@ -33,12 +33,15 @@ public static class PopupManager {
 	}
 
 	public static void ClearPopup(string popupName) {
+		bool isOtherPopup = false;
 		foreach (Transform child in GameObjectManager.GetUiPopupParentObj().transform) {
 			if (child.name == popupName) {
 				Object.Destroy (child.gameObject);	
+			} else {
+				isOtherPopup = true;
 			}
 		}
-		isPopupCreated = false;
+		isPopupCreated = isOtherPopup;
 	}
 
 	// エラーポップアップ

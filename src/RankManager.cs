@@ -126,7 +126,7 @@ public class RankManager : SingletonBehaviour<RankManager>
 	public static void RankUp()
 	{
 		int id = 0;
-		id = UnityEngine.Random.Range(UserData.NowStage * 3, UserData.NowStage * 3 + 2);
+		id = UnityEngine.Random.Range(UserData.NowStage * 3, UserData.NowStage * 3 + 3);
 		id = Mathf.Clamp(id, 0, 20);
 		Debug.Log("get:" + id);
 

@@ -131,7 +131,7 @@ public class ResourcesLoadManager : SingletonBehaviour<ResourcesLoadManager>
 			{
 				if(isCache)
 				{
-					textureObjHash.Add(objName, ret);
+					textureObjHash[objName] = ret;
 				}
 			}
 		}

@@ -52,9 +52,8 @@ public class SampleCsvDataReader : SingletonBehaviour<SampleCsvDataReader>
 				SampleCsvData param  = new SampleCsvData();
 				param.name = parsedCsv[i++];
 				param.level = int.Parse(parsedCsv[i++]);
-				// float.Parse uses the current culture, so the decimal separator follows the
-				// device locale.
-				param.fast = float.Parse(parsedCsv[i++]);
+				// The CSV writes a dot as the decimal separator, whatever the device locale.
+				param.fast = float.Parse(parsedCsv[i++], System.Globalization.CultureInfo.InvariantCulture);
 
 				data.Add(param);
 			}

@@ -239,7 +239,7 @@ public class SaveDataManager : SingletonBehaviour<SaveDataManager>
     // フィールド上の徳の座標位置の読込
     public Vector2[] LoadFieldVirtuePositions()
     {
-        // Load walks this array and copies at most UserData.virtueCreateMax entries into
+        // Load walks this array and copies at most the saved virtueCreateMax entries into
         // UserData.NowVirtuePositionsOnField.
         return PlayerPrefsX.GetVector2Array(SaveKeyConst.SAVE_KEY_FIELD_VIRTUE_POSITIONS);
     }
@@ -667,7 +667,7 @@ public class SaveDataManager : SingletonBehaviour<SaveDataManager>
         if (SingletonBehaviour<DebugManager>.Instance.IsNotSaveMode()) { return; }
 
         // The count is clamped at -1 and written encrypted; Load restores it into
-        // UserData.virtueCreateMax, which is also the cap on how many field positions Load copies.
+        // UserData.virtueCreateMax, and it is also the cap on how many field positions Load copies.
         val = Mathf.Clamp(val, -1, int.MaxValue);
         PlayerPrefsX.SetEncriptInt(SaveKeyConst.SAVE_KEY_VIRTUE_CREATE_MAX, val, EncriptPassword);
         PlayerPrefs.Save();
@@ -1340,9 +1340,9 @@ public class SaveDataManager : SingletonBehaviour<SaveDataManager>
         // UserData.NowVirtuePositionsOnField array.
         foreach (var pos in SingletonBehaviour<SaveDataManager>.Instance.LoadFieldVirtuePositions())
         {
-            // Stops once count reaches UserData.virtueCreateMax, so with a cap of 3 and five saved
-            // positions only the first three are copied and the rest are dropped.
-            if (count >= UserData.virtueCreateMax) { break; }
+            // Stops once count reaches the saved virtueCreateMax (UserData's is restored later), so
+            // with a cap of 3 and five saved positions only the first three are copied.
+            if (count >= SingletonBehaviour<SaveDataManager>.Instance.LoadVirtueCreateMax()) { break; }
             // count is increased after the assignment, so positions fill slots 0, 1, 2 in stored
             // order.
             UserData.NowVirtuePositionsOnField[count++] = new Vector2(pos.x, pos.y);

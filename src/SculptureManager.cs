@@ -373,6 +373,8 @@ public class SculptureManager : SingletonBehaviour<SculptureManager>
 		}
 
 		UserData.NowStamina = Mathf.Min(UserData.MaxStamina, UserData.NowStamina + healIterateTimes*LevelDesignConst.PLAYER_HEAL_VAlUE);	// 回数 * 回復量
+		SingletonBehaviour<SaveDataManager>.Instance.SaveNowStamina(UserData.NowStamina);
+		SingletonBehaviour<StatusInfoController>.Instance.UpdateStaminaText();
 	}
 
 	public void ShowHealEffect()

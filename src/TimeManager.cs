@@ -246,11 +246,7 @@ public class TimeManager : SingletonBehaviour<TimeManager>
         // 3分おきに見られるようにする.
         if (UserData.lastPlayAdMovieTime.CompareTo(DateTime.UtcNow) < 0)
         {
-            if (UserData.lastPlayAdMovieTime.Year.CompareTo(DateTime.UtcNow.Year) < 0
-                || UserData.lastPlayAdMovieTime.DayOfYear.CompareTo(DateTime.UtcNow.DayOfYear) < 0
-                || UserData.lastPlayAdMovieTime.Hour.CompareTo(DateTime.UtcNow.Hour) < 0
-                || UserData.lastPlayAdMovieTime.Minute.CompareTo(DateTime.UtcNow.Minute - 3) < 0
-            )
+            if ((DateTime.UtcNow - UserData.lastPlayAdMovieTime).TotalMinutes >= 3)
             {
                 ret = true;
             }

@@ -71,7 +71,7 @@ public class TitleManager : MonoBehaviour
         shineEffectDelayActive.enabled = false;
         shineEffectObject.SetActive(true);
 
-        titleLogoAnimator.Play(Animator.StringToHash(titleLogoAnimator.name), 0, titleLogoAnimator.GetCurrentAnimatorStateInfo(0).length);
+        titleLogoAnimator.Play(Animator.StringToHash(titleLogoAnimator.name), 0, 1f);
 
         skipButtonObject.SetActive(false);
 

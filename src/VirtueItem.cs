@@ -577,10 +577,9 @@ public class VirtueItem : MonoBehaviour
 	public void DestroyThis()
 	{
 		//親の親が徳アイテムならそっちを消す
-		if(gameObject.GetComponentInParent<VirtueItem>() != null) {
-			// Destroys the nearest VirtueItem's object found from this object upward, then this
-			// object itself.
-			Destroy(gameObject.GetComponentInParent<VirtueItem>().gameObject);
+		if(transform.parent.GetComponentInParent<VirtueItem>() != null) {
+			// Destroys the nearest VirtueItem's object above this object, then this object itself.
+			Destroy(transform.parent.GetComponentInParent<VirtueItem>().gameObject);
 		}
 		Destroy(gameObject);
 	}

@@ -36,8 +36,15 @@ public class J03_LogoTitleTests : GameTest
 		logo.OnPlayLogoSe = new UnityEvent();
 		logo.OnComplete = new UnityEvent();
 		logo.OnComplete.AddListener(toTitle.OnThisPress);
+		var later = new GameObject("LaterLogo").AddComponent<ViewDalbezoLogo>();   // started by its own Init
+		later.automaticInit = false;
+		later.OnPlayLogoSe = new UnityEvent();
+		later.OnComplete = new UnityEvent();
+		var laterCompleted = false;
+		later.OnComplete.AddListener(() => laterCompleted = true);
 
 		Frames(150);
+		Assert.False(laterCompleted);
 		Assert.Equal("UI_Logo", ScreenId);
 		RunUntil(() => ScreenId == "UI_Title" && !PageFlowManager.Instance.IsPageFlowExecute, 200);
 		Assert.Null(GameObject.Find("UIScreenParent/UI_Logo"));

@@ -62,6 +62,19 @@ public class J14_CollectionTests : ScreenPrefabTest
 		RunUntil(() => Object.FindObjectOfType<MuscleDetailManager>() == null);
 		Assert.False(upperArm.transform.Find("New").gameObject.activeSelf);
 
+		// Both forearms: the left one opens upside down, the right one is shown upright.
+		muscles[(int)Part.LeftForearm].partsID = Part.LeftForearm;
+		muscles[(int)Part.RightForearm].partsID = Part.RightForearm;
+		collection.ShowMuscleDetail((int)Part.RightForearm);
+		Frames(2);
+		detail = Object.FindObjectOfType<MuscleDetailManager>();
+		var muscleImage = Get<Image>(detail, "muscleImage").transform;
+		Assert.Equal(180f, muscleImage.eulerAngles.z, 3);
+		detail.ShowRightMuscle();
+		Assert.Equal(0f, muscleImage.eulerAngles.z, 3);
+		detail.closeButton.GetComponent<Button_PopupCloseAnimation>().Close();
+		RunUntil(() => Object.FindObjectOfType<MuscleDetailManager>() == null);
+
 		collection.OnclickBurnButton();
 		Assert.True(collection.IsNowSuntan);
 		Assert.Equal("face_black_0", GameObject.Find("Head").GetComponent<Image>().sprite.name);

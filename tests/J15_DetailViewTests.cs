@@ -15,9 +15,9 @@ public class J15_DetailViewTests : ScreenPrefabTest
 		Wire<BuddhaInfoController>(Asset("BuddhaInformation", screen));
 	}
 
-	static void Mouse(float x, bool down)
+	static void Mouse(float x, bool down, float y = 500)
 	{
-		Input.SetMouse(new Vector3(x, 500, 0), down);
+		Input.SetMouse(new Vector3(x, y, 0), down);
 		EngineHost.Frame();
 	}
 
@@ -72,8 +72,14 @@ public class J15_DetailViewTests : ScreenPrefabTest
 		Assert.Equal(3, save.LoadLastCorrectionBackgroundImageID());
 		Assert.False(save.LoadIsBuddhaNameVisible());
 
-		// A tap on the empty area goes back to the collection.
+		// A vertical swipe is no tap: the view stays. A tap on the empty area goes back to the collection.
 		Frames(30);
+		Mouse(300, true, 200);
+		Mouse(300, true, 450);
+		Mouse(300, false, 450);
+		Frames(5);
+		Assert.Equal("UI_DetailView", ScreenId);
+		Assert.False(Dortefen.PageFlow.PageFlowManager.Instance.IsPageFlowExecute);
 		Mouse(300, true);
 		Mouse(300, false);
 		Settle("Collection");

@@ -1,6 +1,7 @@
 // J21: banner and interstitial ads of the example's scene (AdMob with its placeholder unit ids); the ad
 // plugin's log tells what it shows.
 using System.Collections.Generic;
+using System.Linq;
 using Casual.Advertisements;
 using UnityEngine;
 using Xunit;
@@ -43,7 +44,9 @@ public class J21_AdsTests : ServiceJobTest
 		Assert.True(AdManager.isBannerAdShowing);
 		Assert.DoesNotContain("GoogleMobileAds: interstitial admob-interstitial show", log);
 		OpenStatus(1);
-		Assert.Contains("GoogleMobileAds: interstitial admob-interstitial show", log);
+		var shown = log.IndexOf("GoogleMobileAds: interstitial admob-interstitial show");
+		Assert.True(shown >= 0);
+		Assert.DoesNotContain("GoogleMobileAds: interstitial admob-interstitial destroy", log.Skip(shown));   // the ad on screen stays
 		Assert.Empty(EngineHost.Errors);
 
 		// A protein buyer's next start: no ad at all.
@@ -58,6 +61,19 @@ public class J21_AdsTests : ServiceJobTest
 		Assert.NotNull(StatusPopup.Instance);
 		Assert.False(AdManager.Instance.CanRequest);
 		Assert.DoesNotContain(log, line => line.StartsWith("GoogleMobileAds") && line.EndsWith(" show"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void InTestModeTheBannerAndTheInterstitialAreAskedForWithTheTestDevices()
+	{
+		StartGame(inspector: scene =>
+		{
+			var ads = GameScene.Get<AdManager>(scene);
+			ads.adVisibleMode = AdManager.AdMode.Test;
+			ads.adMobTestDeviceIds = new[] { "test-device" };
+		});
+		Assert.Equal(2, log.Count(line => line == "GoogleMobileAds: test device test-device"));
 		Assert.Empty(EngineHost.Errors);
 	}
 }

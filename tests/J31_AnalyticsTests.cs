@@ -19,6 +19,8 @@ public class J31_AnalyticsTests : GameTest
 		calls = SimpleGoogleAnalytics.Instance.analytics.Calls;
 		SingletonBehaviour<CommonUtil>.Instance.CallAnalyticsMethod(CommonUtil.UINameType.Training);
 		new GameObject("ShareButton").AddComponent<Button_Share>().OpenTwitter();
+		new GameObject("Screen").AddComponent<AnalyticsTrackScreen>().screenName = "Title";
+		Frames(1);
 		Assert.Equal("Training", CommonUtil.nowUIName);
 		Assert.Empty(calls);
 		Assert.Empty(EngineHost.Errors);

@@ -46,6 +46,14 @@ public class J34_NavigationTests : GameTest
 		Assert.Same(Screens.Find("UI_Collection"), GameObjectManager.GetBaseMenuObj().transform.parent);
 		Assert.True(GameObjectManager.GetBaseHeaderObj().activeSelf);
 
+		// A logic in a namespace named by its class name alone; a button with no logic does nothing.
+		Tap(MenuButton("Status", "FlowBaseLogic"));
+		Assert.Equal("UI_Status", ScreenId);
+		var noLogic = MenuButton("Collection", "FlowLogic_Common");
+		Set(noLogic.GetComponent<PageFlowButton>(), "flowLogic", null);
+		Tap(noLogic);
+		Assert.Equal("UI_Status", ScreenId);
+
 		Tap(MenuButton("", "FlowLogic_BackMain"));
 		Assert.Equal("UI_Training", ScreenId);
 		Assert.Null(Screens.Find("UI_Collection"));

@@ -31,6 +31,30 @@ public class RankRulesTests : ScreenPrefabTest
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// The next battle, every position holding its own part but `empty`, whose part `holder` holds:
+	// the abdominal part is kept for stage 1 only while another part is free (from the 3rd cycle, the
+	// left upper arm first); at stage 1 it goes to the body when nothing else is missing; a hand
+	// position with every hand and foot part used gets no part.
+	[Theory]
+	[InlineData(2, 0, Part.LeftUpperArm, Part.AbdominalMuscle, Part.LeftUpperArm, Part.AbdominalMuscle)]
+	[InlineData(1, 1, Part.AbdominalMuscle, Part.None, Part.AbdominalMuscle, Part.AbdominalMuscle)]
+	[InlineData(6, 3, Part.RightHand, Part.Face, Part.RightHand, Part.None)]
+	public void TheNextBattleTakesAFreePartToAnEmptyPosition(int cycles, int stage, Part empty, Part holder, Part position, Part enemy)
+	{
+		StartGame();
+		UserData.TransmigrationCount = cycles;
+		UserData.NowStage = stage;
+		var muscles = MuscleDataManager.Instance.muscleData;
+		for (var i = 1; i < muscles.Length; i++) muscles[i].partsID = (Part)i;
+		muscles[(int)empty].partsID = Part.None;
+		if (holder != Part.None) muscles[(int)holder].partsID = empty;
+
+		Assert.True(System.Threading.Tasks.Task.Run(MuscleDataManager.Instance.DecideBattleEnemyType).Wait(10000), "no enemy decided");
+		Assert.Equal(((int)position, (int)enemy), (UserData.nowBattlingMusclePositionID, UserData.nowBattlingEnemyMuscleID));
+		Assert.Equal((int)enemy, SaveDataManager.Instance.LoadNowBattlingEnemyMuscleID());
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// The statue drawn on rank-up: ids NowStage*3..+2 without a gold copy (id 0 skipped at the very
 	// first rank), 13 forced while 3, 4 and 8 have no wood copy, any id of the stage when all are
 	// gold; the second copy is gold; ending 4 always gives wood statue 19.

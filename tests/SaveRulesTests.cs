@@ -21,7 +21,10 @@ public class SaveRulesTests : GameTest
 		UserData.nowFace = FaceData.FacePattern.TypeC;
 		UserData.faceData.isAdded[2] = true;
 		UserData.lastExitFromNormalEnding = 2;
+		UserData.virtueCreateMax = 20;                                    // more than a new game's 10
+		UserData.NowVirtuePositionsOnField[14] = new Vector2(1, 2);
 		UserData.SaveAllUserData();
+		SaveDataManager.Instance.SaveFieldVirtuePositions(UserData.NowVirtuePositionsOnField);   // as going to the collection does
 
 		UserData.Init();
 		SaveDataManager.Instance.Load();
@@ -38,6 +41,7 @@ public class SaveRulesTests : GameTest
 		Assert.Equal(FaceData.FacePattern.TypeC, UserData.nowFace);
 		Assert.True(UserData.faceData.isAdded[2]);
 		Assert.Equal(2, UserData.lastExitFromNormalEnding);
+		Assert.Equal(new Vector2(1, 2), UserData.NowVirtuePositionsOnField[14]);
 		Assert.Empty(EngineHost.Errors);
 	}
 

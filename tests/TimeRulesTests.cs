@@ -33,10 +33,10 @@ public class TimeRulesTests : GameTest
 	[InlineData(0, false, 0, true)]                                        // a rank's first video: any time
 	[InlineData(7, false, 10, false)]                                      // none after the last rank
 	[InlineData(1, true, 0, false)]                                        // watched this minute
-	[InlineData(1, true, 4, true)]
+	[InlineData(1, true, 3, true)]
 	[InlineData(1, true, 1440, true)]
 	[InlineData(1, true, -10, false)]                                      // watched "later": clock set back
-	public void AnotherVideoIsDueOnlyMoreThanThreeMinutesAfterTheLast(int rank, bool watchedThisRank, int minutesAgo, bool expected)
+	public void AnotherVideoIsDueThreeMinutesAfterTheLast(int rank, bool watchedThisRank, int minutesAgo, bool expected)
 	{
 		StartGame();
 		var now = DateTime.UtcNow;

@@ -214,7 +214,10 @@ namespace Casual.Advertisements
                                         {
                                             adMobInterstitialAd.Show();
                                         }
-                                        LoadAdMobRequestInterstitial();
+                                        else
+                                        {
+                                            LoadAdMobRequestInterstitial();
+                                        }
                                     }
                                     else
                                     {
@@ -293,7 +296,10 @@ namespace Casual.Advertisements
                         {
                             adMobInterstitialAd.Show();
                         }
-                        LoadAdMobRequestInterstitial();
+                        else
+                        {
+                            LoadAdMobRequestInterstitial();
+                        }
                         break;
                     // AmoAd
                     case(AdPattern.AmoAd):
@@ -314,10 +320,12 @@ namespace Casual.Advertisements
             if (adVisibleMode == AdMode.Dummy)
             {
                 SetActiveDummyAd(adType, false);
-                isBannerAdShowing = false;
+                if (adType != AdType.Interstitial) isBannerAdShowing = false;
             }
             else
             {
+                // バナーはフッターのみ
+                if (adType != AdType.Footer) return;
                 isBannerAdShowing = false;
                 switch (useAdPattern)
                 {
@@ -418,7 +426,6 @@ namespace Casual.Advertisements
             if (canRequest == false) return;
 
             if (adVisibleMode == AdMode.Dummy) return;
-            if (adVisibleMode == AdMode.Test) return;
 
             AdMobInitInterstitial();
         }
@@ -458,7 +465,6 @@ namespace Casual.Advertisements
                             dummyAdInterstitial.SetActive(val);
                         }
                     }
-                    InterstitialIntervalDecrement();
                     break;
             }
         }

@@ -1,7 +1,6 @@
 /*
  * Counts a display time down each frame and fires OnComplete when it runs out. Separately, a
- * coroutine fires OnPlayLogoSe a short delay after Init. Until Init runs, the timer is 0 and
- * isComplete is false, so the first Update already fires OnComplete.
+ * coroutine fires OnPlayLogoSe a short delay after Init. Until Init runs, nothing counts down.
  */
 using System.Collections;
 using UnityEngine;
@@ -21,7 +20,7 @@ namespace Casual.DalbezoLogo
         public UnityEvent OnPlayLogoSe;
 
         private float timer;
-        private bool isComplete;
+        private bool isComplete = true;
 
         /// <summary>
         /// Start

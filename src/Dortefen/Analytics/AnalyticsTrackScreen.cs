@@ -10,7 +10,7 @@ namespace Dortefen.Analytics
         public string screenName;
         void Start()
         {
-            SimpleGoogleAnalytics.Instance.analytics.TrackScreenview(screenName);
+            SimpleGoogleAnalytics.Instance.TrackScreenview(screenName);
         }
     }
 }

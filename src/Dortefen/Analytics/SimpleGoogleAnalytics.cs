@@ -49,7 +49,11 @@ namespace Dortefen.Analytics
         {
             appname = "大胸筋RPG";
             appversion = "1.0.2";
+#if UNITY_IOS
+            profileId = iOSProfileId;
+#else
             profileId = androidProfileId;
+#endif
         }
 
         // ユーザID

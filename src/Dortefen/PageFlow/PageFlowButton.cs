@@ -44,7 +44,7 @@ namespace Dortefen.PageFlow
 			if (flowLogic != null)
 			{
 				// ページフロークラスをインスタンス化
-				logic = (AbstractFlowLogic)Activator.CreateInstance(Type.GetType(flowLogic.name));
+				logic = (AbstractFlowLogic)Activator.CreateInstance(PageFlowManager.GetFlowLogicType(flowLogic.name));
 
 				if (logic != null)
 				{

@@ -44,7 +44,7 @@ namespace Dortefen.PageFlow
 			AbstractFlowLogic logic = null;
 			if (logicClassName != null)
 			{
-				logic = (AbstractFlowLogic)Activator.CreateInstance(Type.GetType(logicClassName));
+				logic = (AbstractFlowLogic)Activator.CreateInstance(GetFlowLogicType(logicClassName));
 				if (logic != null)
 				{
 					logic.NextScreenId = nextScreenId;
@@ -58,6 +58,14 @@ namespace Dortefen.PageFlow
 				}
 			}
 			return logic;
+		}
+
+		/// <summary>
+		/// ページフロークラスの型を名前から取得する（名前空間内のクラスはクラス名だけでも見つける）
+		/// </summary>
+		public static Type GetFlowLogicType(string logicClassName)
+		{
+			return Type.GetType(logicClassName) ?? Array.Find(typeof(AbstractFlowLogic).Assembly.GetTypes(), type => type.Name == logicClassName);
 		}
 
 		/// <summary>
@@ -84,6 +92,9 @@ namespace Dortefen.PageFlow
 		/// </param>
 		public void Flow(AbstractFlowLogic logic, PageFlowConst.PageFlowFadePattern fadePattern, PageFlowConst.PageFlowPattern pageFlowPattern)
 		{
+			// ページフロークラスがなければ遷移しない
+			if (logic == null) return;
+
 			// 動作クラスを実行させるためにMonoBehaviourを渡す
 			logic.MonoBehaviourObject = this;
 

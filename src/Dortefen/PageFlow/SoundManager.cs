@@ -212,7 +212,7 @@ namespace Dortefen.PageFlow
 
 			if (id == -1)
 			{
-				Debug.LogError("PlayBGM:" + id);
+				Debug.LogError("PlayBGM:" + bgmId);
 			}
 			PlayBGM(id);
 		}

@@ -1,6 +1,6 @@
 // Stands in for the Google Mobile Ads plugin (GoogleMobileAds.Api): banner and interstitial ads and the
 // ad request builder. There is no network: nothing is drawn, an interstitial counts as loaded once
-// LoadAd was called with a unit id, and each call is logged.
+// LoadAd was called with a unit id, until it is shown (an ad shows once), and each call is logged.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -59,7 +59,7 @@ namespace GoogleMobileAds.Api
         }
 
         public bool IsLoaded() { return loaded; }
-        public void Show() { Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " show"); }
+        public void Show() { loaded = false; Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " show"); }
         public void Destroy() { Debug.Log("GoogleMobileAds: interstitial " + adUnitId + " destroy"); }
     }
 }
