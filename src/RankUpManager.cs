@@ -280,7 +280,7 @@ public class RankUpManager : SingletonBehaviour<RankUpManager>{
 	}
 
 	private void Init() {
-		int transCount = (int)UserData.TransmigrationCount % 3;
+		int transCount = UserData.TransmigrationCount % 3;
 		explainText.text = CommonUtil.ParseEnemyName("<enemyName>が仲間に加わり、\n大胸筋が「" + RankManager.Instance.GetData(UserData.NowRank + 1 + transCount * 10).rankName + "」に進化した！", false);
 
 		closeButton.SetActive(false);

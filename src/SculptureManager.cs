@@ -467,7 +467,7 @@ public class SculptureManager : SingletonBehaviour<SculptureManager>
 		// Enabling the enemy's animator is the whole purify step here.
 		Debug.Log ("PurifyEnemy");
 
-		((Behaviour)SingletonBehaviour<BattleEnemyController>.Instance.animator).enabled = true;
+		SingletonBehaviour<BattleEnemyController>.Instance.animator.enabled = true;
 	}
 
 	/// <summary>

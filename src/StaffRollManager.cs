@@ -93,7 +93,7 @@ public class StaffRollManager : SingletonBehaviour<StaffRollManager>{
 		private void MoveScrollViewObject(){
 		
 			// １フレーム分で移動する距離
-			float vector = ((float)(SCROLL_VIEW_END_POSITION_Y - SCROLL_VIEW_START_POSITION_Y) / (float)SCROLL_VIEW_REQUIRE_TIME_TO_GO_UP) * Time.deltaTime * playSpeed;
+			float vector = ((SCROLL_VIEW_END_POSITION_Y - SCROLL_VIEW_START_POSITION_Y) / SCROLL_VIEW_REQUIRE_TIME_TO_GO_UP) * Time.deltaTime * playSpeed;
 			
 			// スクロールビューをY方向に移動させる。
 			SingletonBehaviour<StoryManager>.Instance.scrollViewObject.transform.localPosition = new Vector3(0, SingletonBehaviour<StoryManager>.Instance.scrollViewObject.transform.localPosition.y + vector);
@@ -110,7 +110,7 @@ public class StaffRollManager : SingletonBehaviour<StaffRollManager>{
 		private void MoveStaffRoll(){
 		
 			// １フレーム分で移動する距離
-			float vector = ((float)STAFF_ROLL_VERTEX_SIZE / (float)STAFF_ROLL_REQUIRE_TIME_TO_GO_UP) * Time.deltaTime * playSpeed;
+			float vector = (STAFF_ROLL_VERTEX_SIZE / STAFF_ROLL_REQUIRE_TIME_TO_GO_UP) * Time.deltaTime * playSpeed;
 			
 			// スタッフロールテキストのパネルを移動させる。
 			staffRollTextObject.transform.localPosition = new Vector3(0, staffRollTextObject.transform.localPosition.y + vector);

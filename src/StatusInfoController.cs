@@ -49,7 +49,7 @@ public class StatusInfoController : SingletonBehaviour<StatusInfoController>{
 	}
 
 	public void UpdateRankNameText() {
-		int transCount = (int)UserData.TransmigrationCount % 3;
+		int transCount = UserData.TransmigrationCount % 3;
 
 		foreach (Text r in rankText) {
 			r.text = RankManager.Instance.GetData(UserData.NowRank + transCount * 10).rankName;

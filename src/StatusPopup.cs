@@ -134,7 +134,7 @@ public class StatusPopup : SingletonBehaviour<StatusPopup> {
 		totalVirtueText.text = String.Format("{0:#,0} MP", totalVirtueInt);
 
 		//ランク表記
-		int transCount = (int)UserData.TransmigrationCount % 3;
+		int transCount = UserData.TransmigrationCount % 3;
 		nowRankText.text = RankManager.Instance.GetData(UserData.NowRank + transCount * 10).rankName;
 
 		if(UserData.TransmigrationCount > 0)

@@ -478,8 +478,8 @@ public class StoryManager : SingletonBehaviour<StoryManager>
 
         ChangeNewBalloonColor(data);
         string orgStr = data.text.Replace("{$partsname}", MuscleDataManager.Instance.GetData(UserData.nowBattlingEnemyMuscleID).originalMuscleName);
-        int talmiK = UserData.TransmigrationCount % 3;
-        orgStr = orgStr.Replace("{$rankname}", RankManager.Instance.GetData(UserData.NowRank + talmiK * 10).rankName);
+        int transCount = UserData.TransmigrationCount % 3;
+        orgStr = orgStr.Replace("{$rankname}", RankManager.Instance.GetData(UserData.NowRank + transCount * 10).rankName);
         newBalloonObj.GetComponentInChildren<Text>().text = CommonUtil.TextForming(orgStr, newBalloonObj.GetComponentInChildren<Text>());
 
         if (data.isRightTalking)
