@@ -207,8 +207,8 @@ public class BattleAnimationManager : SingletonBehaviour<BattleAnimationManager>
 
 		//ダメージ文字のエフェクトを出す
 
-		GameObject obj2 = SingletonBehaviour<ResourcesLoadManager>.Instance.getGameObj("Prefabs/Common/DamageTextEffectParent", false);
-		GameObject damageTextEffect = Dortefen.PageFlow.InstantiateManager.Instantiate(effectParentObject, obj2);
+		GameObject damageTextPrefab = SingletonBehaviour<ResourcesLoadManager>.Instance.getGameObj("Prefabs/Common/DamageTextEffectParent", false);
+		GameObject damageTextEffect = Dortefen.PageFlow.InstantiateManager.Instantiate(effectParentObject, damageTextPrefab);
 		damageTextEffect.transform.position = new Vector3(0, 0, 0);
 
 		//体力を減らす

@@ -82,7 +82,7 @@ public class BattleEnemyController : SingletonBehaviour<BattleEnemyController>
 		image.sprite = SingletonBehaviour<ResourceManager>.Instance.GetSpriteFromImageName (resourceMuscleNameString, CommonConst.CharacterID.MainHeroDoped);
 		image.SetNativeSize ();
 
-		if (UserData.nowBattlingEnemyMuscleID == 8 || UserData.nowBattlingEnemyMuscleID == 11) {
+		if (UserData.nowBattlingEnemyMuscleID == (int)MuscleData.muscleType.RightHand || UserData.nowBattlingEnemyMuscleID == (int)MuscleData.muscleType.LeftHand) {
 			this.transform.eulerAngles = new Vector3 (this.transform.eulerAngles.x, this.transform.eulerAngles.y, 180);
 		}
 	}

@@ -12,7 +12,7 @@ public class CatcherBehaviour : SingletonBehaviour<CatcherBehaviour> {
 	[SerializeField]
 	private GameObject catcherImageObject;
 
-	private float nowMoveSpeed = STAGE_3_MOVE_SLOW_TIME;
+	private float nowMoveTime = STAGE_3_MOVE_SLOW_TIME;
 
 	private static float scaleX;
 	private static float scaleY;
@@ -60,14 +60,14 @@ public class CatcherBehaviour : SingletonBehaviour<CatcherBehaviour> {
 			iTween.MoveTo (gameObject, iTween.Hash ("x", 257, "easeType", iTween.EaseType.linear, "time", 3, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "Stage3Move2", "oncompletetarget", gameObject));
 			break;
 		case 2:
-			TrainingManager.Instance.stage2BackgroundObjects [0].SetActive (true);
+			TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Parent].SetActive (true);
 
 			Stage2MoveLeft ();
 			break;
 		case 4:
-			TrainingManager.Instance.stage4BackgroundObjects [0].SetActive (true);
-			TrainingManager.Instance.stage4BackgroundObjects [2].SetActive (true);
-			TrainingManager.Instance.stage4BackgroundObjects [1].SetActive (false);
+			TrainingManager.Instance.stage4BackgroundObjects [(int)TrainingManager.Stage4ObjectType.Waterfall].SetActive (true);
+			TrainingManager.Instance.stage4BackgroundObjects [(int)TrainingManager.Stage4ObjectType.SplashWithHuman].SetActive (true);
+			TrainingManager.Instance.stage4BackgroundObjects [(int)TrainingManager.Stage4ObjectType.SplashOnly].SetActive (false);
 			StayInWaterfall ();
 			break;
 		case 5:
@@ -152,18 +152,18 @@ public class CatcherBehaviour : SingletonBehaviour<CatcherBehaviour> {
 	private void Stage2MoveLeft(){
 		gameObject.GetComponentInChildren<Animator> ().Play ("CatcherAnimation2_1");
 		//左端へ向かう
-		iTween.MoveTo (gameObject, iTween.Hash ("x", -210, "easeType", iTween.EaseType.linear, "time", nowMoveSpeed, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "Stage2MoveRight", "oncompletetarget", gameObject));
-		TrainingManager.Instance.stage2BackgroundObjects [3].GetComponent<Animator> ().speed = 1f;
-		TrainingManager.Instance.stage2BackgroundObjects [3].GetComponent<Animator> ().Play ("SutraAnimation");
+		iTween.MoveTo (gameObject, iTween.Hash ("x", -210, "easeType", iTween.EaseType.linear, "time", nowMoveTime, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "Stage2MoveRight", "oncompletetarget", gameObject));
+		TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Sutra].GetComponent<Animator> ().speed = 1f;
+		TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Sutra].GetComponent<Animator> ().Play ("SutraAnimation");
 	}
 
 
 	private void Stage2MoveRight(){
-		TrainingManager.Instance.stage2BackgroundObjects [3].GetComponent<Animator> ().playbackTime = 0;
-		TrainingManager.Instance.stage2BackgroundObjects [3].GetComponent<Animator> ().speed = 0f;
+		TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Sutra].GetComponent<Animator> ().playbackTime = 0;
+		TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Sutra].GetComponent<Animator> ().speed = 0f;
 		//左から強制スクロールしてくる
-		iTween.MoveTo (TrainingManager.Instance.stage2BackgroundObjects [0], iTween.Hash ("x", 710, "easeType", iTween.EaseType.linear, "time", 1, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "PaperInvisible", "oncompletetarget", gameObject));
-		iTween.MoveTo (TrainingManager.Instance.stage2BackgroundObjects [0], iTween.Hash ("x", 0, "easeType", iTween.EaseType.linear, "time", 0.5f, "delay", 1.1f, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "PaperVisible", "oncompletetarget", gameObject));
+		iTween.MoveTo (TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Parent], iTween.Hash ("x", 710, "easeType", iTween.EaseType.linear, "time", 1, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "PaperInvisible", "oncompletetarget", gameObject));
+		iTween.MoveTo (TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Parent], iTween.Hash ("x", 0, "easeType", iTween.EaseType.linear, "time", 0.5f, "delay", 1.1f, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "PaperVisible", "oncompletetarget", gameObject));
 
 
 		//パーツ巻き始める
@@ -175,12 +175,12 @@ public class CatcherBehaviour : SingletonBehaviour<CatcherBehaviour> {
 
 	private void PaperInvisible(){
 		//巻物を消す
-		TrainingManager.Instance.stage2BackgroundObjects [1].SetActive (false);
+		TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Paper].SetActive (false);
 	}
 
 	private void PaperVisible(){
 		//巻物を表示
-		TrainingManager.Instance.stage2BackgroundObjects [1].SetActive (true);
+		TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Paper].SetActive (true);
 	}
 
 
@@ -197,8 +197,8 @@ public class CatcherBehaviour : SingletonBehaviour<CatcherBehaviour> {
 	private void OutFromWaterfall(){
 		//派手に吹っ飛ぶ
 
-		TrainingManager.Instance.stage4BackgroundObjects [2].SetActive (false);
-		TrainingManager.Instance.stage4BackgroundObjects [1].SetActive (true);
+		TrainingManager.Instance.stage4BackgroundObjects [(int)TrainingManager.Stage4ObjectType.SplashWithHuman].SetActive (false);
+		TrainingManager.Instance.stage4BackgroundObjects [(int)TrainingManager.Stage4ObjectType.SplashOnly].SetActive (true);
 
 		int x = 0;
 		if (catcherImageObject.transform.localScale.x == 1f) {
@@ -231,8 +231,8 @@ public class CatcherBehaviour : SingletonBehaviour<CatcherBehaviour> {
 
 
 	private void Stage4Turn(){
-		TrainingManager.Instance.stage4BackgroundObjects [2].SetActive (true);
-		TrainingManager.Instance.stage4BackgroundObjects [1].SetActive (false);
+		TrainingManager.Instance.stage4BackgroundObjects [(int)TrainingManager.Stage4ObjectType.SplashWithHuman].SetActive (true);
+		TrainingManager.Instance.stage4BackgroundObjects [(int)TrainingManager.Stage4ObjectType.SplashOnly].SetActive (false);
 		catcherImageObject.transform.localScale = new Vector3(catcherImageObject.transform.localScale.x *-1,1); 
 		StayInWaterfall ();
 	}

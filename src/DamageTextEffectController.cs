@@ -49,7 +49,6 @@ public class DamageTextEffectController : MonoBehaviour
 		}
 
 		float time = 0.4f;
-		float time2 = 0.1f;
 
 		this.transform.localPosition = SetVector2(0, 0);
 

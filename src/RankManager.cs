@@ -93,7 +93,7 @@ public class RankManager : SingletonBehaviour<RankManager>
 			List<List<string>> csv = Casual.CSVReader.ReadCsv( filePath );
 			foreach( var row in csv )
 			{
-				int line = 0;
+				int column = 0;
 				lineNum++;
 
 				lineStr = string.Join(",", row.ToArray());
@@ -101,8 +101,8 @@ public class RankManager : SingletonBehaviour<RankManager>
 				RankData		 data   = new RankData();
 
 
-				data.rankID												= int.Parse(row[line++]);			//	id
-				data.rankName											= CommonUtil.ParseLinebreak(row[line++]);			//	RankName
+				data.rankID												= int.Parse(row[column++]);			//	id
+				data.rankName											= CommonUtil.ParseLinebreak(row[column++]);			//	RankName
 
 				rdata.Add(data);
 			}
@@ -150,7 +150,7 @@ public class RankManager : SingletonBehaviour<RankManager>
 	{
 		int id = 0;
 
-		if(4 == UserData.nowEndingID)
+		if((int)MuscleDataManager.ENDING_ID.NORMALEND2 == UserData.nowEndingID)
 		{
 			UserData.lastGetStatueID = 19;
 			UserData.lastGetStatueMaterialID = 0;

@@ -319,7 +319,7 @@ public class RankUpManager : SingletonBehaviour<RankUpManager>{
 		if (DEFAULT_POS_ARRAY_X[UserData.nowBattlingMusclePositionID] == 0) {
 			muscleBeatObject2.transform.localPosition = SetVector3(0, muscleBeatObject2.transform.localPosition.y, 0);
 		}
-		if (UserData.nowBattlingEnemyMuscleID == 2) {
+		if (UserData.nowBattlingEnemyMuscleID == (int)MuscleData.muscleType.Face) {
 			//日焼けの場合
 			if (UserData.isSuntannedProgress) {
 				newPartsImage.sprite = UserData.faceData.blackFaceColor[(int)UserData.nowFace].sprite;

@@ -4,8 +4,7 @@ public static class ScoreManager
 	public const int MaxScoreValue = 999999;
 	public static int LoadScore(int characterId)
 	{
-		int score = 0;
-		return score;
+		return 0;
 	}
 	public static void SaveScore(int characterId, int val)
 	{
@@ -13,8 +12,7 @@ public static class ScoreManager
 
 	public static int LoadTotalScore()
 	{
-		int score = 0;
-		return score;
+		return 0;
 	}
 
 }

@@ -165,9 +165,9 @@ public class SculptureManager : SingletonBehaviour<SculptureManager>
 		// once tutorial 2 is done and 3 is not.
 		if(SingletonBehaviour<DebugManager>.Instance.IsDebugVisibleMode()){
 			SetActiveBuddhaPowerUnleashButton(true);
-			if(UserData.isTutorialShowed[2] && !UserData.isTutorialShowed[3])
+			if(UserData.isTutorialShowed[2] && !UserData.isTutorialShowed[(int)TutorialManager.TUTO.NEXT_BUDDHA_STEP])
 			{
-				SingletonBehaviour<TutorialManager>.Instance.StartTutorial(3);
+				SingletonBehaviour<TutorialManager>.Instance.StartTutorial((int)TutorialManager.TUTO.NEXT_BUDDHA_STEP);
 			}
 		}else{
 			SetActiveBuddhaPowerUnleashButton(false);
@@ -295,9 +295,9 @@ public class SculptureManager : SingletonBehaviour<SculptureManager>
 				// first time, while isTutorialShowed[3] is false.
 				if(AdfurikunManager.isAdMovieCanPlay && SingletonBehaviour<TimeManager>.Instance.IsAdMovieAvailable()){
 						SetActiveBuddhaPowerUnleashButton(true);
-						if(!UserData.isTutorialShowed[3])
+						if(!UserData.isTutorialShowed[(int)TutorialManager.TUTO.NEXT_BUDDHA_STEP])
 						{
-						SingletonBehaviour<TutorialManager>.Instance.StartTutorial(3);
+						SingletonBehaviour<TutorialManager>.Instance.StartTutorial((int)TutorialManager.TUTO.NEXT_BUDDHA_STEP);
 						}
 				}
 			}
