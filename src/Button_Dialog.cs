@@ -128,12 +128,12 @@ public class Button_Dialog : Button_PopupCloseAnimation {
         {
             case DialogPopup.DialogFunctionKind.Memory:
                 MainGameManager.NowGameState = MainGameManager.GameState.Memory;
-                UserData.NowStoryMajorID = 4;
+                UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.BUDDHA_STORY;
                 UserData.NowStoryMinorID = DetailViewManager.nowStatueID;
                 break;
             case DialogPopup.DialogFunctionKind.SelectEnding:
                 MainGameManager.NowGameState = MainGameManager.GameState.SelectedEnding;
-                UserData.NowStoryMajorID = 5;
+                UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.ENDING;
                 UserData.NowStoryMinorID = EndingSelectManager.nowSelectingEndingID;
                 UserData.lastExitFromNormalEnding = EndingSelectManager.nowSelectingEndingID;
                 SaveDataManager.Instance.SaveLastExitFromNormalEnding(UserData.lastExitFromNormalEnding);

@@ -46,7 +46,7 @@ public class Button_Nyukon : Button_PopupCloseAnimation {
         SculptureManager.Instance.SetNewBuddhaTextImage(UserData.lastGetStatueMaterialID);
         SculptureManager.Instance.getNewBuddhaObject.SetActive(true);
         SculptureManager.Instance.InitSculpProgress();
-        UserData.NowStoryMajorID = 4;
+        UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.BUDDHA_STORY;
         DetailViewManager.nowStatueID = UserData.lastGetStatueID;
         BuddhaInfoController.Instance.UpdateText();
     }

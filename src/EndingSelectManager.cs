@@ -98,7 +98,7 @@ public class EndingSelectManager : SingletonBehaviour<EndingSelectManager>
 	/// 終了ボタンの状態反映
 	void ApplyFinishButtonState()
 	{
-		for(int i = 0; i < 3; i++)
+		for(int i = 0; i < UserData.ENDING_KIND_NUM; i++)
 		{
 			if(UserData.isEndingShowed[i])
 			{
@@ -128,7 +128,7 @@ public class EndingSelectManager : SingletonBehaviour<EndingSelectManager>
 	// 末端呼び出し
 	public void SetEndingReadStatus( bool srcValue )
 	{
-		for(int i = 0; i < 3; i++)
+		for(int i = 0; i < UserData.ENDING_KIND_NUM; i++)
 		{
 			UserData.isEndingShowed[i] = srcValue;
 		}

@@ -95,7 +95,7 @@ public class FlowLogic_FromStory : FlowBaseLogic
 						UserData.isExitFromEndingSelect = false;
 						SaveDataManager.Instance.SaveIsExitFromEndingSelect(UserData.isExitFromEndingSelect);
 
-						UserData.lastExitFromNormalEnding = -1;
+						UserData.lastExitFromNormalEnding = (int)MuscleDataManager.ENDING_ID.NON;
 						SaveDataManager.Instance.SaveLastExitFromNormalEnding (UserData.lastExitFromNormalEnding);
 
 						// -1 resets the field virtue, as StageClear also does; unlike the flags
@@ -111,14 +111,14 @@ public class FlowLogic_FromStory : FlowBaseLogic
 				// ストーリー3終了(兜を押さなかったルート分岐)
 				else if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.OTHER && UserData.NowStoryMinorID == 3) {
 						// Other story 3 is queued by StageClear when all endings were seen. It
-						// goes straight to RankUp with battling position and enemy both set to 2
+						// goes straight to RankUp with battling position and enemy both set to the face
 						// and saves the head-route flag, which ToStory later reads to queue Other
 						// story 4.
 						NextScreenId = "RankUp";
 						MainGameManager.NowGameState = MainGameManager.GameState.RankUp;
 
-						UserData.nowBattlingMusclePositionID = 2;
-						UserData.nowBattlingEnemyMuscleID = 2;
+						UserData.nowBattlingMusclePositionID = (int)MuscleData.muscleType.Face;
+						UserData.nowBattlingEnemyMuscleID = (int)MuscleData.muscleType.Face;
 
 						SaveDataManager.Instance.SaveNowBattlingMusclePositionID (UserData.nowBattlingMusclePositionID);
 						SaveDataManager.Instance.SaveNowBattlingEnemyMuscleID (UserData.nowBattlingEnemyMuscleID);
@@ -180,7 +180,7 @@ public class FlowLogic_FromStory : FlowBaseLogic
 						UserData.NowStoryMajorID = 0;
 						UserData.NowStoryMinorID = 0;
 
-						UserData.lastExitFromNormalEnding = -1;
+						UserData.lastExitFromNormalEnding = (int)MuscleDataManager.ENDING_ID.NON;
 						UserData.isExitFromEndingSelect = false;
 						UserData.SaveAllUserData ();
 				}
@@ -194,14 +194,14 @@ public class FlowLogic_FromStory : FlowBaseLogic
 						SaveDataManager.Instance.SaveNowEndingID (UserData.nowEndingID);
 
 						if (UserData.nowEndingID < 3) {
-								UserData.nowEndingID = -1;
+								UserData.nowEndingID = (int)MuscleDataManager.ENDING_ID.NON;
 								JudgeTrueEnding ();
 						}
 
 						// Example: nowEndingID 1 became -1 above, so this block is skipped and
 						// JudgeTrueEnding's choice stands. nowEndingID 3 skips JudgeTrueEnding and
 						// lands here, moving to another story with the TrueEnding state.
-						if (UserData.nowEndingID != -1) {
+						if (UserData.nowEndingID != (int)MuscleDataManager.ENDING_ID.NON) {
 								Debug.Log ("FlowLogic_FromStory:25");
 								NextScreenId = "Story";
 								AdManager.Instance.DisableAd(AdManager.AdType.Footer);
@@ -394,7 +394,7 @@ public class FlowLogic_FromStory : FlowBaseLogic
 						// next and minor ID 1 is set, which ExecutePreProcess only logs as an
 						// error if that story ends. Achievements are sent, and all data is saved
 						// after InitForAfterEnding.
-						UserData.lastExitFromNormalEnding = -1;
+						UserData.lastExitFromNormalEnding = (int)MuscleDataManager.ENDING_ID.NON;
 						SaveDataManager.Instance.SaveLastExitFromNormalEnding (UserData.lastExitFromNormalEnding);
 
 						NextScreenId = "Title";

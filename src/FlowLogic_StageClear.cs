@@ -30,7 +30,6 @@ public class FlowLogic_StageClear : FlowBaseLogic
 						UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.OTHER;
 						UserData.NowStoryMinorID = 3;
 				} else {
-						int tempEndingID = UserData.nowEndingID;
 						UserData.IsTrainingFase = false;
 
 						UserData.inactiveTimeBonus = 0;
@@ -49,7 +48,7 @@ public class FlowLogic_StageClear : FlowBaseLogic
 						SaveDataManager.Instance.SaveNowStamina (UserData.NowStamina);
 
 						UserData.nowEnemyHP = LevelDesignConst.ENEMY_MAX_HP;
-						UserData.resetableCount = 5;
+						UserData.resetableCount = LevelDesignConst.MUSCLE_RESETABLE_COUNT_MAX;
 						SaveDataManager.Instance.SaveNowEnemyHP (UserData.nowEnemyHP);
 
 								MuscleDataManager.Instance.DecideBattleEnemyType ();

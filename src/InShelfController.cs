@@ -21,10 +21,10 @@ public class InShelfController : SingletonBehaviour<InShelfController>
         switch(UserData.nowEndingID)
         {
             //現在、1周目か2周目かのケース分けを行って、最後クリアした仏像とセットの名前を取得
-            case 3:
+            case (int)MuscleDataManager.ENDING_ID.TRUEEND:
                 targetButtonName += 19;
                 break;
-            case 4:
+            case (int)MuscleDataManager.ENDING_ID.NORMALEND2:
                 targetButtonName += 20;
                 break;
             default:

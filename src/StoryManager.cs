@@ -416,35 +416,35 @@ public class StoryManager : SingletonBehaviour<StoryManager>
                 lineNo++;
                 lineStr = string.Join(",", row.ToArray());
 
-                var cell = new StoryData();
-                cell.majorID = int.Parse(row[col++]);
-                cell.minorID = int.Parse(row[col++]);
-                cell.pageID = int.Parse(row[col++]);
-                cell.text = CommonUtil.ParseLinebreak(row[col++]);
-                bool.TryParse(row[col++], out cell.isRightTalking);
-                cell.leftHeadImage = row[col++];
-                cell.leftBodyImage = row[col++];
-                cell.leftEmotion = row[col++];
-                cell.rightHeadImage = row[col++];
-                cell.rightBodyImage = row[col++];
-                cell.rightEmotion = row[col++];
-                cell.backgroundImage = row[col++];
-                cell.specialType = row[col++];
+                var data = new StoryData();
+                data.majorID = int.Parse(row[col++]);
+                data.minorID = int.Parse(row[col++]);
+                data.pageID = int.Parse(row[col++]);
+                data.text = CommonUtil.ParseLinebreak(row[col++]);
+                bool.TryParse(row[col++], out data.isRightTalking);
+                data.leftHeadImage = row[col++];
+                data.leftBodyImage = row[col++];
+                data.leftEmotion = row[col++];
+                data.rightHeadImage = row[col++];
+                data.rightBodyImage = row[col++];
+                data.rightEmotion = row[col++];
+                data.backgroundImage = row[col++];
+                data.specialType = row[col++];
 
                 if (row[col] != null && row[col].Length > 0)
                 {
-                    bool.TryParse(row[col++], out cell.isShout);
+                    bool.TryParse(row[col++], out data.isShout);
                 }
                 else
                 {
-                    cell.isShout = false;
+                    data.isShout = false;
                     col++;
                 }
                 
-                cell.textColor = row[col++];
-                cell.bgmName = row[col++];
+                data.textColor = row[col++];
+                data.bgmName = row[col++];
 
-                retList.Add(cell);
+                retList.Add(data);
             }
         }
         catch (System.Exception ex)
@@ -457,7 +457,7 @@ public class StoryManager : SingletonBehaviour<StoryManager>
     
     private void CreateBalloon(StoryData data) {
         scrollViewsScrollRect.movementType = UnityEngine.UI.ScrollRect.MovementType.Unrestricted;
-        if (UserData.NowStoryMajorID == 2) {
+        if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.TUTORIAL) {
             Destroy (newBalloonObj);
         } else {
             ChangeBalloonOld();
@@ -648,7 +648,7 @@ public class StoryManager : SingletonBehaviour<StoryManager>
 
         GameObject tempObj;
 
-        if (UserData.NowStoryMajorID == 2) {
+        if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.TUTORIAL) {
             tempObj = GameObject.Find ("UIScreenParent/UI_Story/UIParent/Button");
             tempObj.transform.Find ("FinishTutorialButton").gameObject.SetActive (true);
 
@@ -865,13 +865,13 @@ public class StoryManager : SingletonBehaviour<StoryManager>
             isShowSkipButton = true;
         }
 
-        if (data.majorID == 2)
+        if (data.majorID == (int)StoryData.STORY_MAJOR_ID.TUTORIAL)
         {
             isShowSkipButton = false;
         }
 
         // Training
-        if (data.majorID == 3)
+        if (data.majorID == (int)StoryData.STORY_MAJOR_ID.STORY)
         {
             Debug.Log(string.Empty + UserData.NowStoryMinorID + ", :" + UserData.isStoryShowed.Length);
             if (UserData.isStoryShowed.Length > 0 && UserData.isStoryShowed[UserData.NowStoryMinorID] == false)
@@ -881,7 +881,7 @@ public class StoryManager : SingletonBehaviour<StoryManager>
         }
 
         // Buddha story
-        if (data.majorID == 4)
+        if (data.majorID == (int)StoryData.STORY_MAJOR_ID.BUDDHA_STORY)
         {
             if (UserData.isBuddhaStoryShowed.Length > 0)
             {
@@ -897,7 +897,7 @@ public class StoryManager : SingletonBehaviour<StoryManager>
         }
 
         // Ending Story
-        if (data.majorID == 5)
+        if (data.majorID == (int)StoryData.STORY_MAJOR_ID.ENDING)
         {
             Debug.Log(string.Empty + UserData.NowStoryMinorID + ", :" + UserData.isEndingStoryShowed.Length);
             if (UserData.isEndingStoryShowed.Length > 0 && UserData.isEndingStoryShowed[UserData.NowStoryMinorID] == false)
@@ -907,7 +907,7 @@ public class StoryManager : SingletonBehaviour<StoryManager>
         }
 
         // Other Story
-        if (data.majorID == 6)
+        if (data.majorID == (int)StoryData.STORY_MAJOR_ID.OTHER)
         {
             if (UserData.isOtherStoryShowed.Length > 0 && UserData.isOtherStoryShowed[UserData.NowStoryMinorID] == false)
             {
@@ -1121,9 +1121,8 @@ public class StoryManager : SingletonBehaviour<StoryManager>
 
     private GameObject GetStoryTalkerObjectFromImageName(string srcString) {
         var charaId = GetCharaIdFromStringName(srcString);
-        if (charaId != 0) {
-            var gameObj = ResourcesLoadManager.Instance.getGameObj("Prefabs/Common/PlayerCharacter");
-            return gameObj;
+        if (charaId != (int)CommonConst.CharacterID.None) {
+            return ResourcesLoadManager.Instance.getGameObj("Prefabs/Common/PlayerCharacter");
         }
         return null;
     }
@@ -1273,7 +1272,7 @@ public class StoryManager : SingletonBehaviour<StoryManager>
         { 
             return (int)CommonConst.CharacterID.BossWhite;
         }
-        return 0;
+        return (int)CommonConst.CharacterID.None;
     }
 
     public void SetShareButtonActive(bool value)
