@@ -39,7 +39,7 @@ public class Button_Detail : Button_PopupCloseAnimation
 	{
 		// timeScale is restored in the animation's finish callback, so game time stays at 0 until
 		// the close animation ends.
-		base.closeAnimation.onFinished.AddListener(() =>
+		closeAnimation.onFinished.AddListener(() =>
 		                                           {
 			Time.timeScale = 1f;
 		});

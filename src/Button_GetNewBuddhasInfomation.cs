@@ -22,9 +22,9 @@ public class Button_GetNewBuddhasInfomation : SingletonBehaviour<Button_GetNewBu
         {
             defaultPos = new Vector3(pos.x, gameObject.transform.localPosition.y);
         }
-        var submissionPos = new Vector3(-10, 0, 0);
+        var showPos = new Vector3(-10, 0, 0);
 
-        iTween.MoveTo(gameObject, iTween.Hash("position", submissionPos, "easeType", iTween.EaseType.easeInQuart, "time", 0.2f, "loopType", iTween.LoopType.none, "islocal", true));
+        iTween.MoveTo(gameObject, iTween.Hash("position", showPos, "easeType", iTween.EaseType.easeInQuart, "time", 0.2f, "loopType", iTween.LoopType.none, "islocal", true));
     }
 
     public void HideBuddhaInformation()

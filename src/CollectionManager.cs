@@ -118,9 +118,9 @@ public class CollectionManager : SingletonBehaviour<CollectionManager> {
         defaultPosition = new Vector2[buttons.Length + 1];
 
         int posCount = 0;
-        foreach (GameObject obj2 in buttons) {
-            if (obj2 != null) {
-                defaultPosition[posCount++] = new Vector2(obj2.transform.localPosition.x, obj2.transform.localPosition.y);
+        foreach (GameObject buttonObj in buttons) {
+            if (buttonObj != null) {
+                defaultPosition[posCount++] = new Vector2(buttonObj.transform.localPosition.x, buttonObj.transform.localPosition.y);
             }
         }
         ApplyButtonsName();
@@ -256,16 +256,16 @@ public class CollectionManager : SingletonBehaviour<CollectionManager> {
             {
                 if (SingletonBehaviour<MuscleDataManager>.Instance.IsPartsUsed((MuscleData.muscleType)i,true) || isMuscleComplete)
                 {
-                    tanInt = 3;
+                    tanInt = (int)CommonConst.CharacterID.MainHeroBlack;
                 }
                 else
                 {
-                    tanInt = 2;
+                    tanInt = (int)CommonConst.CharacterID.MainHeroWhite;
                 }
             }
             else
             {
-                tanInt = 2;
+                tanInt = (int)CommonConst.CharacterID.MainHeroWhite;
             }
             if (SingletonBehaviour<MuscleDataManager>.Instance.IsPartsUsed((MuscleData.muscleType)i, isSuntan) || isMuscleComplete)
             {
@@ -330,8 +330,7 @@ public class CollectionManager : SingletonBehaviour<CollectionManager> {
 
     public static MuscleData.muscleType ConvertLeftMuscleTypeToRightMuscleType(MuscleData.muscleType srcType)
     {
-        MuscleData.muscleType returnType = srcType;
-        switch (returnType)
+        switch (srcType)
         {
             case MuscleData.muscleType.LeftUpperArm:
                 return MuscleData.muscleType.RightUpperArm;

@@ -229,7 +229,7 @@ public class DetailViewInputManager : SingletonBehaviour<DetailViewInputManager>
         //子スワイプ2
         // 宗教画が1つしかないときはスワイプ不可
         int woodAmount = 0;
-        for (int i = 0; i < 20; i++)
+        for (int i = 0; i < BuddhaData.BUDDHA_ID_MAX; i++)
         {
             woodAmount += UserData.WoodBuddhaQuantity[i];
         }

@@ -87,7 +87,7 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
         }
         //木製の場合
         else {
-            nowMaterialID = 0;
+            nowMaterialID = (int)MaterialKinds.Wood;
             //マテリアルチェンジボタンの非表示
             buttons[(int)ButtonKind.ChangeMaterialButton].SetActive(false);
         }
@@ -123,12 +123,12 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
         //マテリアルの最大値を超えた場合
         if (nowMaterialID >= materialName.Length) {
             //木製に変更
-            nowMaterialID = 0;
+            nowMaterialID = (int)MaterialKinds.Wood;
         }
         //金製なので所持数が0以下なら
         if (nowMaterialID == 1 && UserData.GoldBuddhaQuantity[nowStatueID] <= 0) {
             //木製に変更
-            nowMaterialID = 0;
+            nowMaterialID = (int)MaterialKinds.Wood;
         }
 
         //最後の宗教画の素材を現在の素材に変更
@@ -231,7 +231,7 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
         //木宗教画である
         else if (UserData.WoodBuddhaQuantity[nowStatueID] > 0) {
             //木宗教画の素材ID
-            nowMaterialID = 0;
+            nowMaterialID = (int)MaterialKinds.Wood;
             //金宗教画に変更するボタンを非ボタンに
             buttons[(int)ButtonKind.ChangeMaterialButton].SetActive(false);
         }
@@ -252,15 +252,15 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
         iTween.MoveTo(nextStatueObject, iTween.Hash("x", 0f, "easeType", iTween.EaseType.easeOutExpo, "time", SWIPE_MOVE_TIME, "loopType", iTween.LoopType.none, "islocal", true));
         //現在の宗教画画像を移動さ動かし終わったらResetStatuePositionメソッドを実行
         //変数の初期化
-        float clarity = 0;
+        float targetX = 0;
         //右スワイプ時
         if (DetailViewInputManager.nowDirection == DetailViewInputManager.Direction.Right) {
-            clarity = 640;
+            targetX = 640;
         } else {
-            clarity = -640;
+            targetX = -640;
         }
         //現在表示している宗教画を移動させて、移動後に所定メソッド実行
-        iTween.MoveTo(statueObject, iTween.Hash("x", clarity, "easeType", iTween.EaseType.easeOutExpo, "time", SWIPE_MOVE_TIME, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "ResetStatuePosition", "oncompletetarget", this.gameObject));
+        iTween.MoveTo(statueObject, iTween.Hash("x", targetX, "easeType", iTween.EaseType.easeOutExpo, "time", SWIPE_MOVE_TIME, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "ResetStatuePosition", "oncompletetarget", this.gameObject));
     }
     
     //表示する次の宗教画を操作
@@ -342,27 +342,27 @@ public class DetailViewManager : SingletonBehaviour<DetailViewManager> {
         isMoving = true;
         //今ドラッグしていない時は、次の仏像を画面上に固定, Vector3.left
         iTween.MoveTo(statueObject, iTween.Hash("x", 0f, "easeType", iTween.EaseType.easeOutExpo, "time", SWIPE_MOVE_TIME, "loopType", iTween.LoopType.none, "islocal", true));
-        float num = 0;
+        float targetX = 0;
         switch(DetailViewInputManager.nowDirection)
         {
             //x座標のみスイッチ切り替え
             case DetailViewInputManager.Direction.Right:
-                num = 640;
+                targetX = 640;
                 break;
             case DetailViewInputManager.Direction.Left:
-                num = -640;
+                targetX = -640;
                 break;
             default:
                 //nextStatueObjectのx座標が0より大きいなら640
                 //小さければ-640
                 if (nextStatueObject.transform.localPosition.x > 0) {
-                    num = 640;
+                    targetX = 640;
                 } else {
-                    num = -640;
+                    targetX = -640;
                 }
                 break;
         }
-        iTween.MoveTo(nextStatueObject, iTween.Hash("x", num, "easeType", iTween.EaseType.easeOutExpo, "time", SWIPE_MOVE_TIME, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "ResetStatuePosition", "oncompletetarget", this.gameObject));
+        iTween.MoveTo(nextStatueObject, iTween.Hash("x", targetX, "easeType", iTween.EaseType.easeOutExpo, "time", SWIPE_MOVE_TIME, "loopType", iTween.LoopType.none, "islocal", true, "oncomplete", "ResetStatuePosition", "oncompletetarget", this.gameObject));
     }
     //宗教画像をスワイプした時の自動移動
     private void ResetStatuePosition()

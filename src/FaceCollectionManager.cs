@@ -31,7 +31,7 @@ public class FaceCollectionManager : MonoBehaviour
         if (UserData.TransmigrationCount < 6)
         {
             //ActiveとInactiveオブジェクト両方非表示
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < FaceData.FACE_PATTERN_NUM; i++)
             {
                 buttonActiveObjects[i].SetActive(false);
                 buttonInactiveObjects[i].SetActive(false);
@@ -39,7 +39,7 @@ public class FaceCollectionManager : MonoBehaviour
             return;
         }
 
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < FaceData.FACE_PATTERN_NUM; i++)
         {
             //獲得済み
             if (UserData.faceData.isAdded[i])

@@ -685,7 +685,7 @@ public class MuscleDataManager : SingletonBehaviour<MuscleDataManager>
 	public FaceData.FacePattern GetRandomFaceParts()
 	{
 		List<FaceData.FacePattern> faceList = new List<FaceData.FacePattern>();
-		for (int i = 1; i < 8; ++i)
+		for (int i = 1; i < FaceData.FACE_PATTERN_NUM; ++i)
 		{
 			if (UserData.faceData.isAdded[i] == false)
 			{
@@ -695,22 +695,21 @@ public class MuscleDataManager : SingletonBehaviour<MuscleDataManager>
 
 		if (faceList.Count == 0)
 		{
-			for (int i = 1; i < 8; ++i)
+			for (int i = 1; i < FaceData.FACE_PATTERN_NUM; ++i)
 			{
 				faceList.Add((FaceData.FacePattern)i);
 			}
 		}
 
 		int rand = UnityEngine.Random.Range(0, faceList.Count);
-		FaceData.FacePattern ret = faceList[rand];
-		return ret;
+		return faceList[rand];
 	}
 
 	public int GetSpecialFaceAddedCount()
 	{
 		int count = 0;
 
-		for (int i = 1; i < 8; ++i)
+		for (int i = 1; i < FaceData.FACE_PATTERN_NUM; ++i)
 		{
 			if (UserData.faceData.isAdded[i])
 			{

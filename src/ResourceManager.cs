@@ -172,74 +172,73 @@ public class ResourceManager : SingletonBehaviour<ResourceManager>
 		// Picks the sprite set by character id and returns the first sprite whose name equals
 		// srcString exactly; no match returns null, and an id without a set here is logged and
 		// also returns null.
-		CommonConst.CharacterID characterID = id;
-		if (characterID == CommonConst.CharacterID.MainHeroWhite)
+		if (id == CommonConst.CharacterID.MainHeroWhite)
 		{
-			foreach (Sprite line in mainHeroWhiteSprites)
+			foreach (Sprite sprite in mainHeroWhiteSprites)
 			{
-				if (srcString == line.name)
+				if (srcString == sprite.name)
 				{
-					return line;
+					return sprite;
 				}
 			}
 		}
-		else if (characterID == CommonConst.CharacterID.MainHeroBlack)
+		else if (id == CommonConst.CharacterID.MainHeroBlack)
 		{
-			foreach (Sprite line in mainHeroBlackSprites)
+			foreach (Sprite sprite in mainHeroBlackSprites)
 			{
-				if (srcString == line.name)
+				if (srcString == sprite.name)
 				{
-					return line;
+					return sprite;
 				}
 			}
 		}
-		else if (characterID == CommonConst.CharacterID.MainHeroDoped)
+		else if (id == CommonConst.CharacterID.MainHeroDoped)
 		{
-			foreach (Sprite line in dopedSprites)
+			foreach (Sprite sprite in dopedSprites)
 			{
-				if (srcString == line.name)
+				if (srcString == sprite.name)
 				{
-					return line;
+					return sprite;
 				}
 			}
 		}
-		else if (characterID == CommonConst.CharacterID.Trainer)
+		else if (id == CommonConst.CharacterID.Trainer)
 		{
-			foreach (Sprite line in trainerSprites)
+			foreach (Sprite sprite in trainerSprites)
 			{
-				if (srcString == line.name)
+				if (srcString == sprite.name)
 				{
-					return line;
+					return sprite;
 				}
 			}
 		}
-		else if (characterID == CommonConst.CharacterID.Boss)
+		else if (id == CommonConst.CharacterID.Boss)
 		{
-			foreach (Sprite line in bossSprites)
+			foreach (Sprite sprite in bossSprites)
 			{
-				if (srcString == line.name)
+				if (srcString == sprite.name)
 				{
-					return line;
+					return sprite;
 				}
 			}
 		}
-		else if (characterID == CommonConst.CharacterID.BossBlack)
+		else if (id == CommonConst.CharacterID.BossBlack)
 		{
-			foreach (Sprite line in bossBlackSprites)
+			foreach (Sprite sprite in bossBlackSprites)
 			{
-				if (srcString == line.name)
+				if (srcString == sprite.name)
 				{
-					return line;
+					return sprite;
 				}
 			}
 		}
-		else if (characterID == CommonConst.CharacterID.BossWhite)
+		else if (id == CommonConst.CharacterID.BossWhite)
 		{
-			foreach (Sprite line in bossWhiteSprites)
+			foreach (Sprite sprite in bossWhiteSprites)
 			{
-				if (srcString == line.name)
+				if (srcString == sprite.name)
 				{
-					return line;
+					return sprite;
 				}
 			}
 		}
@@ -362,10 +361,10 @@ public class ResourceManager : SingletonBehaviour<ResourceManager>
 
 		// Both boss part objects are hidden for every character and only the boss cases turn them
 		// back on, so calling this again with a non-boss id leaves them hidden.
-		GameObject partsLObj = srcObject.transform.FindChild("kinnikuanime/Chest/partsR").gameObject;
-		partsLObj.SetActive(false);
-		GameObject partsRObj = srcObject.transform.FindChild("kinnikuanime/Chest/partsL").gameObject;
+		GameObject partsRObj = srcObject.transform.FindChild("kinnikuanime/Chest/partsR").gameObject;
 		partsRObj.SetActive(false);
+		GameObject partsLObj = srcObject.transform.FindChild("kinnikuanime/Chest/partsL").gameObject;
+		partsLObj.SetActive(false);
 
 		// Ids not listed here keep the default parts and leave Head and Tail as they were.
 		switch ((CommonConst.CharacterID) id)
@@ -399,8 +398,8 @@ public class ResourceManager : SingletonBehaviour<ResourceManager>
 				SetImageToOnotherPosition(srcObject, "kinnikuanime/Chest/partsR", "character_Boss_parts_0", id);
 				SetImageToOnotherPosition(srcObject, "kinnikuanime/Chest/partsL", "character_Boss_parts_1", id);
 
-				partsLObj.SetActive(true);
 				partsRObj.SetActive(true);
+				partsLObj.SetActive(true);
 				break;
 			case CommonConst.CharacterID.BossWhite:
 				SetImageToOnotherPosition(srcObject, "kinnikuanime/Chest/Head", string.Empty, id);
@@ -410,8 +409,8 @@ public class ResourceManager : SingletonBehaviour<ResourceManager>
 				SetImageToOnotherPosition(srcObject, "kinnikuanime/Chest/partsR", "character_Boss_parts_white_0", id);
 				SetImageToOnotherPosition(srcObject, "kinnikuanime/Chest/partsL", "character_Boss_parts_white_1", id);
 
-				partsLObj.SetActive(true);
 				partsRObj.SetActive(true);
+				partsLObj.SetActive(true);
 				break;
 		}
 	}
@@ -433,8 +432,8 @@ public class ResourceManager : SingletonBehaviour<ResourceManager>
 		// muscleData[6].GetPartsID() returns 9, the Rarm position gets the Larm sprite.
 		for (int dataIndex = 0; dataIndex < ResourceManager.resourceMuscleNameString.Length; dataIndex++)
 		{
-			// Only ids 2, 3 and 4 assign anything: 2 reads GetPartsID and 3 reads GetBlackPartsID.
-			if (id == 2)
+			// Only MainHeroWhite, MainHeroBlack and MainHeroDoped assign anything: MainHeroWhite reads GetPartsID and MainHeroBlack reads GetBlackPartsID.
+			if (id == (int)CommonConst.CharacterID.MainHeroWhite)
 			{
 				SetImageToOnotherPosition(
 					srcObject, 
@@ -443,7 +442,7 @@ public class ResourceManager : SingletonBehaviour<ResourceManager>
 					id);
 			}
 
-			if (id == 3)
+			if (id == (int)CommonConst.CharacterID.MainHeroBlack)
 			{
 				SetImageToOnotherPosition(
 					srcObject, 
@@ -452,7 +451,7 @@ public class ResourceManager : SingletonBehaviour<ResourceManager>
 					id);
 			}
 
-			if (id == 4)
+			if (id == (int)CommonConst.CharacterID.MainHeroDoped)
 			{
 				string name;
 				// Id 4 follows the suntan flag, using black part ids while isSuntannedProgress is
