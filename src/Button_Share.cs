@@ -121,27 +121,27 @@ public class Button_Share : MonoBehaviour {
         string hashtagString = "#大胸筋RPG";
         shareMessage = string.Empty;
 
-        if (CommonUtil.nowUIName == CommonUtil.UINames[6])
+        if (CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.Story])
         {
             if (SingletonBehaviour<TrainingManager>.Instance != null)//トレーニング
-                CommonUtil.nowUIName = CommonUtil.UINames[7];
+                CommonUtil.nowUIName = CommonUtil.UINames[(int)CommonUtil.UINameType.Training];
             if (SingletonBehaviour<SculptureManager>.Instance != null)//闘技場
-                CommonUtil.nowUIName = CommonUtil.UINames[4];
+                CommonUtil.nowUIName = CommonUtil.UINames[(int)CommonUtil.UINameType.Battle];
         }
 
-        if (CommonUtil.nowUIName == CommonUtil.UINames[7])//トレーニング
+        if (CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.Training])//トレーニング
             shareMessage = "鍛えてマッスル ";
-        else if (CommonUtil.nowUIName == CommonUtil.UINames[4])//闘技場
+        else if (CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.Battle])//闘技場
             shareMessage = "戦ってマッスル ";
-        else if (CommonUtil.nowUIName == CommonUtil.UINames[3])
+        else if (CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.RankUp])
             shareMessage = "ボクこんな身体になっちゃった ";
-        else if (CommonUtil.nowUIName == CommonUtil.UINames[0])//コレクション
+        else if (CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.Collection])//コレクション
             shareMessage = "肉塊、あつめてマッスル ";
-        else if (CommonUtil.nowUIName == CommonUtil.UINames[8])//身体占い結果
+        else if (CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.OraclePopup])//身体占い結果
             shareMessage = "今日の運勢、占いマッスル ";
-        else if (CommonUtil.nowUIName == CommonUtil.UINames[5])//リザルト画面
+        else if (CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.Status])//リザルト画面
             shareMessage = "マッスルなう、しマッスル ";
-        else if (CommonUtil.nowUIName == CommonUtil.UINames[6])
+        else if (CommonUtil.nowUIName == CommonUtil.UINames[(int)CommonUtil.UINameType.Story])
             shareMessage = "肉がしゃべった！！！ ";
 
         if (!isLine)

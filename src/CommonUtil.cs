@@ -289,14 +289,14 @@ public class CommonUtil : SingletonBehaviour<CommonUtil> {
 		noticeObject0.SetActive(false);
 		noticeObject1.SetActive(false);
 
-		for (int num = 1; num < 18; num++)
+		for (int i = 1; i < MuscleDataManager.PARTS_NUM; i++)
 		{
-			if (SingletonBehaviour<MuscleDataManager>.Instance.IsPartsUsed((MuscleData.muscleType)num, false) && !UserData.isMuscleInformationShowed[num])
+			if (SingletonBehaviour<MuscleDataManager>.Instance.IsPartsUsed((MuscleData.muscleType)i, false) && !UserData.isMuscleInformationShowed[i])
 			{
 				noticeObject0.SetActive(true);
 			}
 
-			if (SingletonBehaviour<MuscleDataManager>.Instance.IsPartsUsed((MuscleData.muscleType)num, true) && !UserData.isBlackMuscleInformationShowed[num])
+			if (SingletonBehaviour<MuscleDataManager>.Instance.IsPartsUsed((MuscleData.muscleType)i, true) && !UserData.isBlackMuscleInformationShowed[i])
 			{
 				noticeObject0.SetActive(true);
 			}
@@ -326,11 +326,11 @@ public class CommonUtil : SingletonBehaviour<CommonUtil> {
 	/// <returns>指定の順番をランダムに入れ替えた配列を返す</returns>
 	public static int[] GetShuffledArray(int[] array)
 	{
-		for (int num = 0; num < array.Length; num++)
+		for (int i = 0; i < array.Length; i++)
 		{
-			var tempInt = array[num];
-			int randomNumber = UnityEngine.Random.Range(num, array.Length);
-			array[num] = array[randomNumber];
+			var tempInt = array[i];
+			int randomNumber = UnityEngine.Random.Range(i, array.Length);
+			array[i] = array[randomNumber];
 			array[randomNumber] = tempInt;
 		}
 
@@ -395,9 +395,9 @@ public class CommonUtil : SingletonBehaviour<CommonUtil> {
 	public void ApplyCollectionText(Text srcText)
 	{
 		int specialFaceAdded = SingletonBehaviour<MuscleDataManager>.Instance.GetSpecialFaceAddedCount();    // スペシャルフェイスの取得数
-		int boyName = SingletonBehaviour<MuscleDataManager>.Instance.GetMuscleAddedCount();                 // 筋肉の取得数
-		if (UserData.TransmigrationCount >= 6) boyName = 34;
-		int haveNumber = specialFaceAdded + boyName;                                     // 取得済合計値
+		int muscleAddedCount = SingletonBehaviour<MuscleDataManager>.Instance.GetMuscleAddedCount();                 // 筋肉の取得数
+		if (UserData.TransmigrationCount >= 6) muscleAddedCount = 34;
+		int haveNumber = specialFaceAdded + muscleAddedCount;                                     // 取得済合計値
 		int allNumber = 41;                                                              // 全体数
 
 		// テキスト反映

@@ -119,7 +119,7 @@ public class DebugButton : SingletonBehaviour<DebugButton>
 	public void DebugRankUp()
 	{
         UserData.NowRank++;
-		if(UserData.NowRank > 6)
+		if(UserData.NowRank > RankManager.RANK_MAX)
 		{
 			UserData.NowRank = 0;
 		}

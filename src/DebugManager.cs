@@ -87,7 +87,7 @@ public class DebugManager : SingletonBehaviour<DebugManager>
     {
         Debug.Log("isDebugVisibleMode:" + isDebugVisibleMode);
 
-        isDebugVisibleMode = (isDebugVisibleMode ? 0 : 1) == 1;
+        isDebugVisibleMode = !isDebugVisibleMode;
 
         Debug.Log("isDebugVisibleMode:" + isDebugVisibleMode);
 
@@ -173,9 +173,9 @@ public class DebugManager : SingletonBehaviour<DebugManager>
 			var rect4 = new Rect(0, h * 3, w, h);
 			var rect5 = new Rect(0, h * 4, w, h);
 
-			var num = 5;
+			var lineCount = 5;
 
-			var totalRect = new Rect (0, h * 0, w, h * (num + 1));
+			var totalRect = new Rect (0, h * 0, w, h * (lineCount + 1));
 
 			GUI.Box(totalRect,string.Empty);
 

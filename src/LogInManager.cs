@@ -40,21 +40,21 @@ public class LogInManager : SingletonBehaviour<LogInManager>
 	{
 	    if ( !TimeManager.Instance.IsLogInRewardAvailable () )
 	    {
-	        System.DateTime nextRewardTime = UserData.lastShareRewardGetTime;
-	        Debug.Log(nextRewardTime.AddDays(1) + "までログイン報酬受け取り不可");
+	        System.DateTime lastRewardTime = UserData.lastShareRewardGetTime;
+	        Debug.Log(lastRewardTime.AddDays(1) + "までログイン報酬受け取り不可");
 			return;
 		}
 		
 		// プロテインを購入済みで、かつvirtueが30の場合は修行力回復処理を行わない
 		bool isBuyProteinAndMaxVirtue_b = false;
-		if ( UserData.virtueCreateMax >= 30 ) {
+		if ( UserData.virtueCreateMax >= LevelDesignConst.VIRTUE_CREATE_MAX_LIMIT ) {
 			isBuyProteinAndMaxVirtue_b = true;
 		}
 
 		// 修行最大値増加
-		UserData.virtueCreateMax += 5;
-		if ( UserData.virtueCreateMax >= 30 ) {
-			UserData.virtueCreateMax = 30;
+		UserData.virtueCreateMax += LevelDesignConst.VIRTUE_CREATE_ADD_VALUE;
+		if ( UserData.virtueCreateMax >= LevelDesignConst.VIRTUE_CREATE_MAX_LIMIT ) {
+			UserData.virtueCreateMax = LevelDesignConst.VIRTUE_CREATE_MAX_LIMIT;
 		}
 
 		// プロテインを購入済みで、かつvirtueが30の場合は修行力回復処理を行わない
@@ -69,7 +69,7 @@ public class LogInManager : SingletonBehaviour<LogInManager>
 
 		// スタンプを回復
 		int addVirtueQuantity = 0;
-		addVirtueQuantity = (UserData.virtueCreateMax - 10) / 5;
+		addVirtueQuantity = (UserData.virtueCreateMax - LevelDesignConst.VIRTUE_CREATE_MAX_DEFAULT) / LevelDesignConst.VIRTUE_CREATE_ADD_VALUE;
 
 		// マイページにいる場合にスタンプを押す演出
 		if ( !isBuyProteinAndMaxVirtue_b && GameObject.Find ("UI_Status") != null ) {
@@ -80,7 +80,7 @@ public class LogInManager : SingletonBehaviour<LogInManager>
     /// ログインボーナスリセット
     private void ResetLogInReward() {
         // 精進最大量をリセット
-        UserData.virtueCreateMax = 10;
+        UserData.virtueCreateMax = LevelDesignConst.VIRTUE_CREATE_MAX_DEFAULT;
         SaveDataManager.Instance.SaveVirtueCreateMax(UserData.virtueCreateMax);
 
 	    // 画面上にいた場合に

@@ -187,7 +187,7 @@ public class StatusPopup : SingletonBehaviour<StatusPopup> {
 		timer = 0;
 
 		int stampNum = 0;
-		stampNum = (UserData.virtueCreateMax - 10) / 5;
+		stampNum = (UserData.virtueCreateMax - LevelDesignConst.VIRTUE_CREATE_MAX_DEFAULT) / LevelDesignConst.VIRTUE_CREATE_ADD_VALUE;
 
 		foreach (GameObject stampObject in stampObjects) {
 			stampObject.SetActive(false);
@@ -195,7 +195,7 @@ public class StatusPopup : SingletonBehaviour<StatusPopup> {
 		for (int i = 0; i < stampNum; i++) {
 			stampObjects[i].SetActive(true);
 		}
-		if (UserData.virtueCreateMax == 30) {
+		if (UserData.virtueCreateMax == LevelDesignConst.VIRTUE_CREATE_MAX_LIMIT) {
 			//マックスになったら
 			stampTextObject.text = "ブロマイドコンプリート";
 		} else if (DebugManager.Instance.IsOfficialMode()) {

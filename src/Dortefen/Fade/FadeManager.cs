@@ -1,8 +1,8 @@
 /*
  * Fades the screen for the page flow and the battle. PlayAll fades the front fade object (over
  * everything), PlayMenu the back one (under the header and menu), by the alpha of a CanvasGroup on
- * them, over the given seconds. FADEIN and Out cover the screen, FADEOUT and In reveal it: the two
- * pairs of names are the same two fades. IsFade() is true while a fade runs.
+ * them, over the given seconds. FADEIN covers the screen, FADEOUT reveals it. IsFade() is true
+ * while a fade runs.
  */
 using UnityEngine;
 using Dortefen.PageFlow;
