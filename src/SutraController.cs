@@ -12,8 +12,8 @@ public class SutraController : MonoBehaviour {
 	}
 
 	public void StopAnimation(){
-		TrainingManager.Instance.stage2BackgroundObjects [3].GetComponent<Animator> ().playbackTime = 0;
-		TrainingManager.Instance.stage2BackgroundObjects [3].GetComponent<Animator> ().speed = 0;
+		TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Sutra].GetComponent<Animator> ().playbackTime = 0;
+		TrainingManager.Instance.stage2BackgroundObjects [(int)TrainingManager.Stage2ObjectType.Sutra].GetComponent<Animator> ().speed = 0;
 	}
 
 }

@@ -175,7 +175,7 @@ public class TrainingAnimalBehaviour : MonoBehaviour
 	private void WalkCharacter()
 	{
 		//目的地を決める
-		Vector2 destPos = new Vector2(Random.Range(-200, 200), Random.Range(-280, 250));
+		Vector2 destPos = new Vector2(Random.Range(CommonConst.TRAINING_FIELD_LIMIT_X_MIN, CommonConst.TRAINING_FIELD_LIMIT_X_MAX), Random.Range(CommonConst.TRAINING_FIELD_LIMIT_Y_MIN, CommonConst.TRAINING_FIELD_LIMIT_Y_MAX));
 		//目的地までの距離を出す
 		float dis = Vector2.Distance(this.gameObject.transform.localPosition, destPos);
 		//動かす時間を出す
@@ -415,9 +415,9 @@ public class TrainingAnimalBehaviour : MonoBehaviour
 						&& SingletonBehaviour<TimeManager>.Instance.IsAdMovieAvailable())
 				{
 					SingletonBehaviour<TrainingManager>.Instance.SetActiveChargeButton(true);
-					if (!UserData.isTutorialShowed[4])
+					if (!UserData.isTutorialShowed[(int)TutorialManager.TUTO.MEMORY_CHARGE])
 					{
-						SingletonBehaviour<TutorialManager>.Instance.StartTutorial(4);
+						SingletonBehaviour<TutorialManager>.Instance.StartTutorial((int)TutorialManager.TUTO.MEMORY_CHARGE);
 					}
 				}
 			}

@@ -75,7 +75,7 @@ public class TrainingCharacterBehaviour : SingletonBehaviour<TrainingCharacterBe
 
 		}
 		//目的地を決める
-		Vector2 destPos = new Vector2(Random.Range(-200, 200), Random.Range(-40, 350));
+		Vector2 destPos = new Vector2(Random.Range(CommonConst.TRAINING_FIELD_LIMIT_X_MIN, CommonConst.TRAINING_FIELD_LIMIT_X_MAX), Random.Range(-40, CommonConst.TRAINING_FIELD_PLAYER_LIMIT_Y_MAX));
 		//目的地までの距離を出す
 		float dis = Vector2.Distance(this.gameObject.transform.localPosition, destPos);
 		//動かす時間を出す

@@ -209,9 +209,9 @@ public class TrainingManager : SingletonBehaviour<TrainingManager>
 
             if (SingletonBehaviour<DebugManager>.Instance.IsDebugVisibleMode())
             {
-                if (!UserData.isTutorialShowed[4])
+                if (!UserData.isTutorialShowed[(int)TutorialManager.TUTO.MEMORY_CHARGE])
                 {
-                    SingletonBehaviour<TutorialManager>.Instance.StartTutorial(4);
+                    SingletonBehaviour<TutorialManager>.Instance.StartTutorial((int)TutorialManager.TUTO.MEMORY_CHARGE);
                 }
 
                 SetActiveChargeButton(true);
@@ -247,7 +247,7 @@ public class TrainingManager : SingletonBehaviour<TrainingManager>
                 Button_Fever.timer -= Button_Fever.WAIT_TIME;
 
                 //フィーバーのアイテム数分フィーバー中に生成
-                for (int i = 0; i < SingletonBehaviour<BuddhaPowerUnleashManager>.Instance.bonusVirtueItemQuantity / 5; i++)
+                for (int i = 0; i < SingletonBehaviour<BuddhaPowerUnleashManager>.Instance.bonusVirtueItemQuantity / Button_Fever.BONUS_VIRTUE_SPLIT_QUANTITY; i++)
                 {
                     if (SingletonBehaviour<TrainingManager>.Instance == null)
                     {
@@ -305,7 +305,7 @@ public class TrainingManager : SingletonBehaviour<TrainingManager>
     {
         isShowStageClearEffect = false;
 
-        if (UserData.NowRank == 6)
+        if (UserData.NowRank == RankManager.RANK_MAX)
         {
             virtueText.text = "MP";
         }
@@ -395,7 +395,7 @@ public class TrainingManager : SingletonBehaviour<TrainingManager>
 
         createCount = Mathf.Min(UserData.virtueCreateMax, createCountTemp + lastVirtueQuantityOnField);
 
-        if (UserData.NowRank == 6)
+        if (UserData.NowRank == RankManager.RANK_MAX)
         {
             createCount = 1;
         }
@@ -683,7 +683,7 @@ public class TrainingManager : SingletonBehaviour<TrainingManager>
     private void SetRandomParts(GameObject srcObj, bool isWhite = true)
     {
         Debug.Log(" Random!");
-        int scale = (isWhite) ? 2 : 3;
+        int characterId = (isWhite) ? (int)CommonConst.CharacterID.MainHeroWhite : (int)CommonConst.CharacterID.MainHeroBlack;
 
         int[] handPositionNameIds = new int[] {
                             (int)ResourceManager.ResourceMuscleName.Rhand,
@@ -715,37 +715,37 @@ public class TrainingManager : SingletonBehaviour<TrainingManager>
 
         //写真を変更
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.BodyLow, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.BodyLow, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.BodyHigh, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.BodyHigh, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Rleg, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Rleg, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Rshin, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Rshin, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Rfoot, (ResourceManager.ResourceMuscleName)handPositionNameIdsRand[rndHandPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Rfoot, (ResourceManager.ResourceMuscleName)handPositionNameIdsRand[rndHandPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Lleg, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Lleg, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Lshin, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Lshin, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Lfoot, (ResourceManager.ResourceMuscleName)handPositionNameIdsRand[rndHandPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Lfoot, (ResourceManager.ResourceMuscleName)handPositionNameIdsRand[rndHandPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Rarm, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Rarm, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Rforearm, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Rforearm, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Rhand, (ResourceManager.ResourceMuscleName)handPositionNameIdsRand[rndHandPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Rhand, (ResourceManager.ResourceMuscleName)handPositionNameIdsRand[rndHandPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Larm, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Larm, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Lforearm, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Lforearm, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Lhand, (ResourceManager.ResourceMuscleName)handPositionNameIdsRand[rndHandPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Lhand, (ResourceManager.ResourceMuscleName)handPositionNameIdsRand[rndHandPos++], characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Chest, ResourceManager.ResourceMuscleName.Chest, scale);
+            srcObj, ResourceManager.ResourceMuscleName.Chest, ResourceManager.ResourceMuscleName.Chest, characterId);
         SingletonBehaviour<ResourceManager>.Instance.SetImageToOnotherPosition(
-            srcObj, ResourceManager.ResourceMuscleName.Neck, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], scale);
+            srcObj, ResourceManager.ResourceMuscleName.Neck, (ResourceManager.ResourceMuscleName)otherPositionNameIdsRand[rndOtherPos++], characterId);
     }
 
     //フィーバーエフェクトのON/OFF

@@ -12,10 +12,10 @@ public class VirtueBarManager : MonoBehaviour {
 
 	// Use this for initialization
 	private void Awake () {
-		VirtueBarManager.slider = GameObject.Find("VirtueGauge").GetComponent<Slider>();
-		VirtueBarManager.slider.minValue = 0;
-		VirtueBarManager.slider.maxValue = 1;
-		VirtueBarManager.nowValue = 0;
+		slider = GameObject.Find("VirtueGauge").GetComponent<Slider>();
+		slider.minValue = 0;
+		slider.maxValue = 1;
+		nowValue = 0;
 	}
 
 	// Use this for initialization
@@ -46,8 +46,8 @@ public class VirtueBarManager : MonoBehaviour {
 		if (StageManager.virtueQuota [UserData.NowStage] == 0) {
 			return;
 		}
-		VirtueBarManager.visibleValue = UserData.NowVirtueQuantity * 1.0f / StageManager.virtueQuota [UserData.NowStage];
-        VirtueBarManager.slider.value = VirtueBarManager.visibleValue;
+		visibleValue = UserData.NowVirtueQuantity / StageManager.virtueQuota [UserData.NowStage];
+        slider.value = visibleValue;
 	}
 
 	void ApplyGaugeValueSmoothly()
@@ -59,26 +59,26 @@ public class VirtueBarManager : MonoBehaviour {
 		if (StageManager.virtueQuota [UserData.NowStage] == 0) {
 			return;
 		}
-        VirtueBarManager.nowValue = UserData.NowVirtueQuantity * 1.0f / StageManager.virtueQuota[UserData.NowStage];
+        nowValue = UserData.NowVirtueQuantity / StageManager.virtueQuota[UserData.NowStage];
 
-        if (VirtueBarManager.visibleValue < VirtueBarManager.nowValue)
+        if (visibleValue < nowValue)
         {
-            VirtueBarManager.visibleValue += ADD_SPEED;
-            if (VirtueBarManager.visibleValue > VirtueBarManager.nowValue)
+            visibleValue += ADD_SPEED;
+            if (visibleValue > nowValue)
             {
-                VirtueBarManager.visibleValue = VirtueBarManager.nowValue;
+                visibleValue = nowValue;
             }
         }
-        if (VirtueBarManager.visibleValue > VirtueBarManager.nowValue)
+        if (visibleValue > nowValue)
         {
-            VirtueBarManager.visibleValue -= ADD_SPEED;
-            if (VirtueBarManager.visibleValue < VirtueBarManager.nowValue)
+            visibleValue -= ADD_SPEED;
+            if (visibleValue < nowValue)
             {
-                VirtueBarManager.visibleValue = VirtueBarManager.nowValue;
+                visibleValue = nowValue;
             }
         }
 
-        VirtueBarManager.slider.value = VirtueBarManager.visibleValue;
+        slider.value = visibleValue;
     }
 
 

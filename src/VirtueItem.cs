@@ -187,7 +187,7 @@ public class VirtueItem : MonoBehaviour
 		startPosY = gameObject.transform.localPosition.y;
 
 		//画像セット
-		if (UserData.NowRank == 6) {
+		if (UserData.NowRank == RankManager.RANK_MAX) {
 			// Rank 6 swaps in the last-stage sprite; SetNativeSize then resizes the image to
 			// whichever sprite it holds.
 			virtueImage.sprite = lastStageVirtueSprite;
@@ -296,7 +296,7 @@ public class VirtueItem : MonoBehaviour
 			}
 
 			//徳量により処理わける
-			if (UserData.NowRank == 6) {
+			if (UserData.NowRank == RankManager.RANK_MAX) {
 				//最終ステージの場合
 				hotokeGoodEffectObject.SetActive(true);//エフェクト
 				SingletonBehaviour<SoundPlayManager> .Instance.PlaySeTokuCatchJika();//効果音
@@ -377,9 +377,9 @@ public class VirtueItem : MonoBehaviour
 				SingletonBehaviour<TrainingManager>.Instance.SetActiveChargeButton(true);
 
 				//チュートリアル
-				if(!UserData.isTutorialShowed[4]) {
-					// Tutorial 4 starts only while isTutorialShowed[4] is still false.
-					SingletonBehaviour<TutorialManager>.Instance.StartTutorial(4);
+				if(!UserData.isTutorialShowed[(int)TutorialManager.TUTO.MEMORY_CHARGE]) {
+					// The MEMORY_CHARGE tutorial starts only while it is still unshown.
+					SingletonBehaviour<TutorialManager>.Instance.StartTutorial((int)TutorialManager.TUTO.MEMORY_CHARGE);
 				}
 			}
 
@@ -462,7 +462,7 @@ public class VirtueItem : MonoBehaviour
 		}
 
 		//仏獲得処理
-		if (UserData.NowRank == 6) {
+		if (UserData.NowRank == RankManager.RANK_MAX) {
 			//仏の場合
 			addVirtueValue = 1;
 			//仏徳音演出分タップで生成した徳は無視
@@ -598,7 +598,7 @@ public class VirtueItem : MonoBehaviour
 			effectObject.sprite = goodSprite;
 		}
 		//仏の場合
-		if(isFeverItem || UserData.NowRank == 6) {
+		if(isFeverItem || UserData.NowRank == RankManager.RANK_MAX) {
 			effectObject.sprite = hotokeSprite;
 		}
 		effectObject.SetNativeSize();
