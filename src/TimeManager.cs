@@ -246,7 +246,7 @@ public class TimeManager : SingletonBehaviour<TimeManager>
         // 3分おきに見られるようにする.
         if (UserData.lastPlayAdMovieTime.CompareTo(DateTime.UtcNow) < 0)
         {
-            if ((DateTime.UtcNow - UserData.lastPlayAdMovieTime).TotalMinutes >= 3)
+            if ((DateTime.UtcNow - UserData.lastPlayAdMovieTime).TotalMinutes >= LevelDesignConst.MOVIE_REWARD_GETABLE_MINUTE)
             {
                 ret = true;
             }
@@ -266,7 +266,7 @@ public class TimeManager : SingletonBehaviour<TimeManager>
     {
         bool ret = false;
 
-        if (UserData.virtueCreateMax == 10)
+        if (UserData.virtueCreateMax == LevelDesignConst.VIRTUE_CREATE_MAX_DEFAULT)
         {
             return true;
         }
@@ -372,8 +372,8 @@ public class TimeManager : SingletonBehaviour<TimeManager>
             Debug.Log("TM 326 restTimeSpan:" + restTimeSpan + ", UtcNow:" + System.DateTime.UtcNow + ", tempTimeSpan:" + tempTimeSpan + ", virtueCureStartTime:" + UserData.virtueCureStartTime);
         }
 
-        TimeSpan now = System.DateTime.UtcNow - UserData.virtueCureStartTime;
-        SingletonBehaviour<DebugManager>.Instance.debugOnGUIText4 = "UtcNow:" + System.DateTime.UtcNow + ", 開始:" + UserData.virtueCureStartTime.ToString() + ", あと" + (10 - now.TotalSeconds).ToString("F1") + "秒";
+        TimeSpan elapsed = System.DateTime.UtcNow - UserData.virtueCureStartTime;
+        SingletonBehaviour<DebugManager>.Instance.debugOnGUIText4 = "UtcNow:" + System.DateTime.UtcNow + ", 開始:" + UserData.virtueCureStartTime.ToString() + ", あと" + (10 - elapsed.TotalSeconds).ToString("F1") + "秒";
     }
 
     private bool IsWithInVirtueDelayTime()
@@ -411,7 +411,7 @@ public class TimeManager : SingletonBehaviour<TimeManager>
     {
         bool isAvailable = false;
 
-        if (UserData.virtueCreateMax == 10)
+        if (UserData.virtueCreateMax == LevelDesignConst.VIRTUE_CREATE_MAX_DEFAULT)
         {
             return true;
         }

@@ -31,7 +31,7 @@ public class TutorialArrowController : MonoBehaviour {
 
 	void Update(){
 
-		if (UserData.NowStoryMajorID == 2) {
+		if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.TUTORIAL) {
 			if(UserData.NowStoryMinorID == 1){
 				theta += Time.deltaTime * 2 * Mathf.PI * speedRate[0];
 				float x = defaultPosition[0].x + (radius * Mathf.Sin (theta));
@@ -52,7 +52,7 @@ public class TutorialArrowController : MonoBehaviour {
 
 
 	private void Move(){
-		if (UserData.NowStoryMajorID == 2) {
+		if (UserData.NowStoryMajorID == (int)StoryData.STORY_MAJOR_ID.TUTORIAL) {
 			if(UserData.NowStoryMinorID == 1){
 				gameObject.transform.rotation = Quaternion.Euler(0,0,defaultRotation[0]);
 			}

@@ -30,7 +30,7 @@ public class TutorialManager : SingletonBehaviour<TutorialManager>
     public void StartTutorial(int minorId)
     {
         Debug.Log("チュートリアル:" + minorId);
-        UserData.NowStoryMajorID = 2;       //ここにチュートリアルいれとく
+        UserData.NowStoryMajorID = (int)StoryData.STORY_MAJOR_ID.TUTORIAL;       //ここにチュートリアルいれとく
         UserData.NowStoryMinorID = minorId;
 
         GameObject uiStoryPrefab = (GameObject)Resources.Load("Screen/UI/UI_Story");

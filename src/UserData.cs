@@ -317,7 +317,7 @@ public class UserData : MonoBehaviour
 		TotalVirtueQuantity = 0.0f;
 		NowStage = 0;
 		IsTrainingFase = true;
-		MaxStamina = 581;
+		MaxStamina = LevelDesignConst.DEFAULT_MAX_STAMINA;
 		NowStamina = MaxStamina;
 		NowRank = 0;
 		NowStoryMajorID = 1;
@@ -373,7 +373,7 @@ public class UserData : MonoBehaviour
 			lastBuddhaMaterial[i] = 0;
 		}
 		lastCorrectionBackgroundImageID = 0;
-		virtueCreateMax = 10;
+		virtueCreateMax = LevelDesignConst.VIRTUE_CREATE_MAX_DEFAULT;
 		isTutorialShowed = new bool[TUTORIAL_KIND_NUM + 1];
 		for(int i = 0 ; i < TUTORIAL_KIND_NUM + 1 ; i++)
 		{
@@ -462,7 +462,7 @@ public class UserData : MonoBehaviour
 		NowVirtueQuantityOnField = -1;
 		NowStage = 0;
 		IsTrainingFase = true;
-		MaxStamina = 581;
+		MaxStamina = LevelDesignConst.DEFAULT_MAX_STAMINA;
 		NowStamina = MaxStamina;
 		NowRank = 0;
 		NowStoryMajorID = 1;
