@@ -1336,13 +1336,15 @@ public class SaveDataManager : SingletonBehaviour<SaveDataManager>
 
         // フィールド上の徳の座標位置
         int count = 0;
+        // The saved virtueCreateMax caps the copy (UserData's is restored later); read it once.
+        int savedVirtueCreateMax = SingletonBehaviour<SaveDataManager>.Instance.LoadVirtueCreateMax();
         // The loop copies each stored position as a new Vector2 into the preallocated
         // UserData.NowVirtuePositionsOnField array.
         foreach (var pos in SingletonBehaviour<SaveDataManager>.Instance.LoadFieldVirtuePositions())
         {
-            // Stops once count reaches the saved virtueCreateMax (UserData's is restored later), so
-            // with a cap of 3 and five saved positions only the first three are copied.
-            if (count >= SingletonBehaviour<SaveDataManager>.Instance.LoadVirtueCreateMax()) { break; }
+            // Stops once count reaches the saved virtueCreateMax, so with a cap of 3 and five saved
+            // positions only the first three are copied.
+            if (count >= savedVirtueCreateMax) { break; }
             // count is increased after the assignment, so positions fill slots 0, 1, 2 in stored
             // order.
             UserData.NowVirtuePositionsOnField[count++] = new Vector2(pos.x, pos.y);
